@@ -1,0 +1,20 @@
+using UnityEngine;
+
+[System.Serializable]
+public partial class deadPoint : MonoBehaviour {
+	public deadPoint () {
+	}
+
+	/// <summary>
+	/// Releases the point so it can be occupied again and destroys the held object.
+	/// </summary>
+	public virtual void  Clear () {
+		holded = false;
+		Destroy (this.killed);
+		// Drops the reference so a repeat Clear has nothing left to destroy.
+		this.killed = null;
+	}
+
+	public virtual void  Main () {
+	}
+}
