@@ -1152,6 +1152,79 @@ public partial class Scriptings : MonoBehaviour {
         }
     }
 
+    /// <summary>
+    /// This switches off the lights of the chosen piece's plane and of its targets.
+    /// </summary>
+    public virtual void lightsOff() {
+        if (lastObjLight != null) {
+            if (lastPlaceLight.Count != 0) {
+                for (int m = 0; m <= lastPlaceLight.Count - 1; m++) {
+                    ((Light)((Component)lastPlaceLight[m].transform.Find("AttackLight")).gameObject.GetComponent(typeof(Light))).enabled = false;
+                    ((Light)((Component)lastPlaceLight[m].transform.Find("MoveLight")).gameObject.GetComponent(typeof(Light))).enabled = false;
+                    ((Renderer)((Component)lastPlaceLight[m].transform.Find("LightKeeper")).gameObject.GetComponent(typeof(Renderer))).enabled = false;
+                }
+                lastPlaceLight.Clear();
+            }
+            ((Light)((Component)lastObjLight.transform.Find("DynamicLight")).gameObject.GetComponent(typeof(Light))).enabled = false;
+            ((Renderer)((Component)lastObjLight.transform.Find("LightKeeper")).gameObject.GetComponent(typeof(Renderer))).enabled = false;
+            lastObjLight = null;
+        }
+    }
+
+    /// <summary>
+    /// A press on the board chooses a piece of the side to move, or moves the chosen piece to a
+    /// legal target; a release on another legal target moves it as well (a drag). A pawn reaching
+    /// the last rank opens the promotion panel instead, and OnGUI makes the move.
+    /// </summary>
+    public virtual void DragDetect() {
+        if (showChoice || gameover || C0.c0_moving || move_animator > 0 || (!twoPlayers && C0.c0_sidemoves != C0.c0_side)) {
+            return;
+        }
+        bool press = Input.GetMouseButtonDown(0);
+        if (!press && !Input.GetMouseButtonUp(0)) {
+            return;
+        }
+        string at = String.Empty;
+        RaycastHit foundGO;
+        if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out foundGO, (float)1000) && foundGO.rigidbody != null && foundGO.rigidbody.name.StartsWith("plane_")) {
+            // Planes are named by screen position and pieces by engine square.
+            at = foundGO.rigidbody.name.Substring(6, 2);
+            if (C0.c0_side < 0) {
+                at = Revert_at(at);
+            }
+        }
+        bool move = drag1_at.Length > 0 && at.Length > 0 && at != drag1_at && C0.c0_D_can_be_moved(drag1_at, at);
+        if (!press && !move) {
+            return;
+        }
+        lightsOff();
+        if (move) {
+            if (C0.c0_D_what_at(drag1_at).Substring(1, 1) == "p" && (at.Substring(1, 1) == "8" || at.Substring(1, 1) == "1")) {
+                // drag1_at is kept for the panel's choice. Against the computer the engine is held
+                // until the panel has faded.
+                showChoice = true;
+                showChoiceAT = at;
+                if (!twoPlayers) {
+                    twoPlayers = true;
+                    twoPlayersHoldedPiecePromoted = true;
+                }
+            } else {
+                C0.c0_move_to(drag1_at, at);
+                C0.c0_sidemoves = -C0.c0_sidemoves;
+                drag1_at = String.Empty;
+            }
+        } else {
+            drag1_at = String.Empty;
+            if (at.Length > 0 && C0.c0_D_what_at(at).StartsWith(C0.c0_sidemoves > 0 ? "w" : "b")) {
+                drag1_at = at;
+                lastObjLight = GameObject.Find("plane_" + (C0.c0_side < 0 ? Revert_at(at) : at));
+                ((Light)((Component)lastObjLight.transform.Find("DynamicLight")).gameObject.GetComponent(typeof(Light))).enabled = true;
+                ((Renderer)((Component)lastObjLight.transform.Find("LightKeeper")).gameObject.GetComponent(typeof(Renderer))).enabled = true;
+                findLights();
+            }
+        }
+    }
+
     public virtual void findLights() {
         string rached1 = String.Empty;
         if (drag1_at != String.Empty) {
@@ -1733,19 +1806,7 @@ public partial class Scriptings : MonoBehaviour {
                             }
                         }
                     }
-                    if (lastObjLight != null) {
-                        if (lastPlaceLight.Count != 0) {
-                            for (int m = 0; m <= lastPlaceLight.Count - 1; m++) {
-                                ((Light)((Component)lastPlaceLight[m].transform.Find("AttackLight")).gameObject.GetComponent(typeof(Light))).enabled = false;
-                                ((Light)((Component)lastPlaceLight[m].transform.Find("MoveLight")).gameObject.GetComponent(typeof(Light))).enabled = false;
-                                ((Renderer)((Component)lastPlaceLight[m].transform.Find("LightKeeper")).gameObject.GetComponent(typeof(Renderer))).enabled = false;
-                            }
-                            lastPlaceLight.Clear();
-                        }
-                        ((Light)((Component)lastObjLight.transform.Find("DynamicLight")).gameObject.GetComponent(typeof(Light))).enabled = false;
-                        ((Renderer)((Component)lastObjLight.transform.Find("LightKeeper")).gameObject.GetComponent(typeof(Renderer))).enabled = false;
-                        lastObjLight = null;
-                    }
+                    lightsOff();
                     float helpF;
                     Color helpC;
                     // Undo clears every end-of-game and check overlay before stepping back.

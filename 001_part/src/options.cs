@@ -278,6 +278,20 @@ public partial class options : MonoBehaviour
 		{
 			Language = "RUS";
 		}
+		// In the menu nothing else loads the saved settings, so the buttons show them from here.
+		if (menu)
+		{
+			LoadSettings();
+		}
+	}
+
+	/// <summary>
+	/// 1 shows the reflection of the board (the Map object's renderer), 0 hides it.
+	/// </summary>
+	public virtual void reflection(int on)
+	{
+		MapModel = GameObject.Find("Map");
+		((Renderer)MapModel.GetComponent(typeof(Renderer))).enabled = on == 1;
 	}
 
 	/// <summary>

@@ -20,7 +20,7 @@ public class setMap : UnityEngine.MonoBehaviour
 	/// <summary>
 	/// Shows only the saved option's highlight, and relies on the other four starting disabled.
 	/// </summary>
-	public override void Start()
+	public virtual void Start()
 	{
 		W = UnityEngine.Screen.width;
 		H = UnityEngine.Screen.height;
@@ -50,7 +50,7 @@ public class setMap : UnityEngine.MonoBehaviour
 		((UnityEngine.GUITexture)lastObj.GetComponent(typeof(UnityEngine.GUITexture))).enabled = true;
 	}
 
-	public override void OnGUI()
+	public virtual void OnGUI()
 	{
 		if (UnityEngine.Event.current.type == UnityEngine.EventType.MouseDown)
 		{
@@ -115,7 +115,7 @@ public class setMap : UnityEngine.MonoBehaviour
 		}
 	}
 
-	public override void Main()
+	public virtual void Main()
 	{
 	}
 }

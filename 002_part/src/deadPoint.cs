@@ -2,6 +2,9 @@ using UnityEngine;
 
 [System.Serializable]
 public partial class deadPoint : MonoBehaviour {
+	public bool holded;
+	public GameObject killed;
+
 	public deadPoint () {
 	}
 
