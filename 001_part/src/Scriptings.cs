@@ -388,10 +388,10 @@ public partial class Scriptings : MonoBehaviour {
         }
         if (timeLimit) {
             streamWriter.Write("1");
-            streamWriter.Write(timeMinutesW);
-            streamWriter.Write(timeMinutesB);
-            // Seconds are padded to two digits because Load reads exactly two characters for each
-            // clock's seconds.
+            // Minutes and seconds are padded to two digits because Load reads exactly two
+            // characters for each.
+            streamWriter.Write(timeMinutesW.ToString("00"));
+            streamWriter.Write(timeMinutesB.ToString("00"));
             if (timeSecondsW < 10) {
                 streamWriter.Write("0" + timeSecondsW.ToString());
             } else {
@@ -480,14 +480,14 @@ public partial class Scriptings : MonoBehaviour {
                 C0.c0_sidemoves = -1;
             }
             endPawns += 1;
-            // A time flag of "1" is followed by one character for each side's minutes, then two
+            // A time flag of "1" is followed by two characters for each side's minutes, then two
             // characters for each side's seconds.
             if (Convert.ToInt32(data.Substring(endPawns + 1, 1)) == 1) {
                 endPawns += 1;
-                timeMinutesW = Convert.ToInt32(data.Substring(endPawns + 1, 1));
-                endPawns += 1;
-                timeMinutesB = Convert.ToInt32(data.Substring(endPawns + 1, 1));
-                endPawns += 1;
+                timeMinutesW = Convert.ToInt32(data.Substring(endPawns + 1, 2));
+                endPawns += 2;
+                timeMinutesB = Convert.ToInt32(data.Substring(endPawns + 1, 2));
+                endPawns += 2;
                 timeSecondsW = Convert.ToInt32(data.Substring(endPawns + 1, 2));
                 endPawns += 2;
                 timeSecondsB = Convert.ToInt32(data.Substring(endPawns + 1, 2));

@@ -63,6 +63,8 @@ public class itemsPropose : UnityEngine.MonoBehaviour
 
     public virtual void Update()
     {
+        // The button shows off unless the item shown is in use, which the branches below mark.
+        ((UnityEngine.GUITexture)this.buttonToSet.GetComponent(typeof(UnityEngine.GUITexture))).texture = (UnityEngine.Texture)this.itemOff;
         int tag = this.tagID;
         if (0 == tag) 
         {
@@ -88,7 +90,7 @@ public class itemsPropose : UnityEngine.MonoBehaviour
                     }
                 }
                 // models_type 0 means the default pack is in use, so the button shows as turned
-                // on. Nothing here resets the button when the pack is not in use.
+                // on.
                 if (UnityEngine.PlayerPrefs.GetInt("models_type", 0) == 0) 
                 {
                     ((UnityEngine.GUITexture)((UnityEngine.Component)this.buttonToSet.GetComponent(typeof(UnityEngine.GUITexture)))).texture = (UnityEngine.Texture)this.itemTurned;
@@ -229,11 +231,33 @@ public class itemsPropose : UnityEngine.MonoBehaviour
     }
 
     /// <summary>
-    /// Empty Unity callbacks kept for the UnityScript layout. They do no work.
+    /// A release on buttonToSet puts the item shown to use: models_type 0 or 2 for the model packs,
+    /// textures_type 0 for the default textures.
     /// </summary>
     public virtual void OnGUI()
     {
+        UnityEngine.Transform b = this.buttonToSet.transform;
+        UnityEngine.Vector2 m = UnityEngine.Event.current.mousePosition;
+        if (UnityEngine.Event.current.type == UnityEngine.EventType.MouseUp && m.x / UnityEngine.Screen.width >= b.position.x - b.localScale.x / 2 && m.x / UnityEngine.Screen.width <= b.position.x + b.localScale.x / 2 && m.y / UnityEngine.Screen.height >= 1 - b.position.y - b.localScale.y / 2 && m.y / UnityEngine.Screen.height <= 1 - b.position.y + b.localScale.y / 2)
+        {
+            if (this.setID == "models_default")
+            {
+                UnityEngine.PlayerPrefs.SetInt("models_type", 0);
+            }
+            else if (this.setID == "models_advanced")
+            {
+                UnityEngine.PlayerPrefs.SetInt("models_type", 2);
+            }
+            else if (this.setID == "textures_default")
+            {
+                UnityEngine.PlayerPrefs.SetInt("textures_type", 0);
+            }
+        }
     }
+
+    /// <summary>
+    /// Empty Unity callback kept for the UnityScript layout.
+    /// </summary>
 
     public virtual void Main()
     {

@@ -168,12 +168,22 @@ namespace UnityEngine
 		public Vector3 localPosition;
 		public Vector3 localScale = Vector3.one;
 
-		/// <summary>The parent's position plus the local position (scale and rotation of the
-		/// parent are not applied).</summary>
+		/// <summary>The parent's position plus the local position scaled by the parent's scale
+		/// (the parent's rotation is not applied).</summary>
 		public Vector3 position
 		{
-			get { return parentValue == null ? localPosition : parentValue.position + localPosition; }
-			set { localPosition = parentValue == null ? value : value - parentValue.position; }
+			get { return parentValue == null ? localPosition : parentValue.position + Scale(localPosition, parentValue.lossyScale, false); }
+			set { localPosition = parentValue == null ? value : Scale(value - parentValue.position, parentValue.lossyScale, true); }
+		}
+
+		public Vector3 lossyScale
+		{
+			get { return parentValue == null ? localScale : Scale(localScale, parentValue.lossyScale, false); }
+		}
+
+		static Vector3 Scale(Vector3 v, Vector3 s, bool divide)
+		{
+			return divide ? new Vector3(v.x / s.x, v.y / s.y, v.z / s.z) : new Vector3(v.x * s.x, v.y * s.y, v.z * s.z);
 		}
 
 		/// <summary>Normalised on every assignment, as in Unity.</summary>
