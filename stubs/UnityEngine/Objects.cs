@@ -95,6 +95,7 @@ namespace UnityEngine
 			return null;
 		}
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
+		public T[] GetComponents<T>() where T : Component { return components.FindAll(c => c is T).ConvertAll(c => (T)c).ToArray(); }
 		internal List<Component> Components { get { return components; } }
 
 		/// <summary>Calls the named method on each of the object's scripts, passing value when the

@@ -90,17 +90,6 @@ namespace UnityEngine
 				return m < 1e-6f ? identity : new Quaternion(x / m, y / m, z / m, w / m);
 			}
 		}
-
-		/// <summary>The yaw, in degrees from 0 to 360, that the rotation turns about the y axis.</summary>
-		internal float yaw
-		{
-			get
-			{
-				double siny = 2 * (w * y + x * z), cosy = 1 - 2 * (x * x + y * y);
-				double d = Math.Atan2(siny, cosy) * 180 / Math.PI;
-				return (float)(d < 0 ? d + 360 : d);
-			}
-		}
 	}
 
 	public struct Color
