@@ -287,20 +287,6 @@ public class ChessEngineSearch {
         return list.ToArray();
     }
 
-    /// <summary>Counts leaf nodes of the legal move tree (for testing the generator).</summary>
-    public long Perft(int depth, int ply = 0) {
-        if (depth == 0) return 1;
-        int[] mv = moveBuf[ply];
-        int n = Generate(mv, false);
-        long total = 0;
-        for (int i = 0; i < n; i++) {
-            Make(mv[i]);
-            if (!LeftInCheck()) total += Perft(depth - 1, ply + 1);
-            Unmake(mv[i]);
-        }
-        return total;
-    }
-
     public static string MoveToString(int m) {
         int from = m & 63, to = (m >> 6) & 63, promo = (m >> 12) & 7;
         string s = Square(from) + "-" + Square(to);
