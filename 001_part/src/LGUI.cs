@@ -230,9 +230,9 @@ public class LGUI : MonoBehaviour {
 		        temp=System.Convert.ToInt32(lastIndex.y/Event.current.mousePosition.y);
 		        if(temp>multiplier){
 		         multiplier=temp;
-				 // Upward scroll stops once minXToSee+1 reaches Count-9, which keeps the eight
-				 // visible rows within the list.
-				 if(minXToSee+1<listItems.Count-9){
+				 // Upward scroll stops once minXToSee passes Count-9, which keeps the eight
+				 // visible rows within the list (its last row is the empty trailing one).
+				 if(minXToSee+1<=listItems.Count-9){
 				  minXToSee=minXToSee+1;
 				  // All rows are hidden and moved up one row height; the drawing loop then shows
 				  // only the new visible eight.

@@ -29,16 +29,17 @@ public class NotaGenerate : MonoBehaviour
                 for (var i = 1; i < split.Length; i++)
                 {
                     // Piece 9 ends with "10", so two characters are trimmed, while its own number
-                    // is still the single digit "9".
+                    // is still the single digit "9". The last piece has no next number, only its
+                    // trailing space.
                     if (i == 9)
                     {
                         split[i] = Convert.ToString(split[i - 1][split[i - 1].Length - 1] + ". " + split[i]);
-                        text.Add(split[i].Substring(0, split[i].Length - 2));
+                        text.Add(split[i].Substring(0, split[i].Length - (i == split.Length - 1 ? 1 : 2)));
                     }
                     else if (i >= 10 && i < 100)
                     {
                         split[i] = Convert.ToString(split[i - 1].Substring(split[i - 1].Length - 2, 2) + ". " + split[i]);
-                        text.Add(split[i].Substring(0, split[i].Length - 2));
+                        text.Add(split[i].Substring(0, split[i].Length - (i == split.Length - 1 ? 1 : 2)));
                     }
                     else
                     {

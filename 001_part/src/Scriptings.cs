@@ -505,6 +505,11 @@ public partial class Scriptings : MonoBehaviour {
             NewGameFlag = true;
             return true;
         } catch (Exception) {
+            // A file that cannot be read leaves the game as it was, against the engine too.
+            if (rechangeColor) {
+                twoPlayers = false;
+                rechangeColor = false;
+            }
             return false;
         }
     }
