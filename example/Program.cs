@@ -34,7 +34,7 @@ public static class Player
 		Application.persistentDataPath = dataFolder;
 		PlayerPrefs.path = settingsFile;
 		Scenes.Register();
-		Engine.quit = false;
+		Engine.Reset();
 		Engine.LoadScene("start");
 		Engine.Frame();
 		Engine.Frame();

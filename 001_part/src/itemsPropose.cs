@@ -167,7 +167,7 @@ public class itemsPropose : UnityEngine.MonoBehaviour
                 if (0 == index) 
                 {
                     // NoAds 1 means ad removal is owned. Without it the picture and all three
-                    // labels are cleared, and setID keeps whatever value it had before.
+                    // labels are cleared, and nothing can be picked.
                     if (UnityEngine.PlayerPrefs.GetInt("NoAds", 0) == 1) 
                     {
                         ((UnityEngine.GUITexture)((UnityEngine.Component)this.TEX.GetComponent(typeof(UnityEngine.GUITexture)))).texture = (UnityEngine.Texture)this.TEXdef;
@@ -197,6 +197,7 @@ public class itemsPropose : UnityEngine.MonoBehaviour
                         ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Name")).GetComponent(typeof(UnityEngine.GUIText))).text = System.String.Empty;
                         ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Category")).GetComponent(typeof(UnityEngine.GUIText))).text = System.String.Empty;
                         ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Description")).GetComponent(typeof(UnityEngine.GUIText))).text = System.String.Empty;
+                        this.setID = System.String.Empty;
                     }
                 }
                 else
