@@ -977,8 +977,9 @@ public partial class Scriptings : MonoBehaviour {
         }
         if (hideChoice) {
             // sidemoves has already flipped by the time the choice is hidden, so -1 fades the
-            // white panel and 1 fades the black one.
-            if ((fadesChoice && C0.c0_sidemoves == -1 && ((GUITexture)GameObject.Find("chooseWhite").GetComponent(typeof(GUITexture))).color.a > 0) || (C0.c0_sidemoves == 1 && ((GUITexture)GameObject.Find("chooseBlack").GetComponent(typeof(GUITexture))).color.a > 0)) {
+            // white panel and 1 fades the black one, also when the choice came before the panel
+            // had faded in.
+            if ((C0.c0_sidemoves == -1 && ((GUITexture)GameObject.Find("chooseWhite").GetComponent(typeof(GUITexture))).color.a > 0) || (C0.c0_sidemoves == 1 && ((GUITexture)GameObject.Find("chooseBlack").GetComponent(typeof(GUITexture))).color.a > 0)) {
                 if (C0.c0_sidemoves == -1) {
                     float help = ((((GUITexture)GameObject.Find("chooseWhite").GetComponent(typeof(GUITexture))).color.a) - (1.5f * Time.deltaTime));
                     Color helpC = ((GUITexture)GameObject.Find("chooseWhite").GetComponent(typeof(GUITexture))).color;
@@ -991,7 +992,7 @@ public partial class Scriptings : MonoBehaviour {
                     ((GUITexture)GameObject.Find("chooseBlack").GetComponent(typeof(GUITexture))).color = helpC;
                 }
             } else {
-                if ((fadesChoice && C0.c0_sidemoves == -1 && ((GUITexture)GameObject.Find("chooseWhite").GetComponent(typeof(GUITexture))).color.a <= 0) || (C0.c0_sidemoves == 1 && ((GUITexture)GameObject.Find("chooseBlack").GetComponent(typeof(GUITexture))).color.a <= 0)) {
+                if ((C0.c0_sidemoves == -1 && ((GUITexture)GameObject.Find("chooseWhite").GetComponent(typeof(GUITexture))).color.a <= 0) || (C0.c0_sidemoves == 1 && ((GUITexture)GameObject.Find("chooseBlack").GetComponent(typeof(GUITexture))).color.a <= 0)) {
                     fadesChoice = false;
                     showChoice = false;
                     // This ends the temporary two-player state that twoPlayersHoldedPiecePromoted
@@ -1198,7 +1199,8 @@ public partial class Scriptings : MonoBehaviour {
                 at = Revert_at(at);
             }
         }
-        bool move = drag1_at.Length > 0 && at.Length > 0 && at != drag1_at && C0.c0_D_can_be_moved(drag1_at, at);
+        string mover = C0.c0_sidemoves > 0 ? "w" : "b";
+        bool move = drag1_at.Length > 0 && at.Length > 0 && at != drag1_at && C0.c0_D_what_at(drag1_at).StartsWith(mover) && C0.c0_D_can_be_moved(drag1_at, at);
         if (!press && !move) {
             return;
         }
@@ -1220,7 +1222,7 @@ public partial class Scriptings : MonoBehaviour {
             }
         } else {
             drag1_at = String.Empty;
-            if (at.Length > 0 && C0.c0_D_what_at(at).StartsWith(C0.c0_sidemoves > 0 ? "w" : "b")) {
+            if (at.Length > 0 && C0.c0_D_what_at(at).StartsWith(mover)) {
                 drag1_at = at;
                 lastObjLight = GameObject.Find("plane_" + (C0.c0_side < 0 ? Revert_at(at) : at));
                 ((Light)((Component)lastObjLight.transform.Find("DynamicLight")).gameObject.GetComponent(typeof(Light))).enabled = true;
@@ -1812,6 +1814,9 @@ public partial class Scriptings : MonoBehaviour {
                         }
                     }
                     lightsOff();
+                    // The overlays are cleared below, so an end of game reached again fades its
+                    // overlay in anew.
+                    fades = false;
                     float helpF;
                     Color helpC;
                     // Undo clears every end-of-game and check overlay before stepping back.
