@@ -1,3 +1,4 @@
+using System;
 using System.Globalization;
 using UnityEngine;
 using Xunit;
@@ -244,15 +245,16 @@ public class GameTests
 	}
 
 	[Fact]
-	public void StalemateEndsTheGameWithTheDrawDisplay()
+	public void StalemateEndsTheGameWithTheDrawDisplayAndOneInterstitial()
 	{
 		TwoPlayers();
 		Moves("e2e3 a7a5 d1h5 a8a6 h5a5 h7h5 h2h4 a6h6 a5c7 f7f6 c7d7 e8f7 d7b7 d8d3 b7b8 d3h7 b8c8 f7g6");
 		Assert.False(Game.gameover);
-		Play.Do(Click("c8"), Click("e6"));
-		Assert.Contains("Stalemate, draw 1/2-1/2;", FramesUntilGameOver(20));
+		string ended = null;
+		string errors = Play.ErrorsOf(() => { Play.Do(Click("c8"), Click("e6")); ended = FramesUntilGameOver(20); Play.Do("wait 5"); });
+		Assert.Contains("Stalemate, draw 1/2-1/2;", ended);
 		Assert.False(Game.checkmate);
-		Play.Do("wait 5");
+		Assert.Single(Array.FindAll(errors.Split('\n'), l => l.Trim() == "ads: interstitial requested"));
 		Assert.InRange(Alpha("Draw"), 0.2f, 0.99f);
 		Assert.Equal(0, Alpha("Checkmate"));
 		Assert.Equal(".....bnr/....p.pq/....Qpkr/.......p/.......P/....P.../PPPP.PP./RNB.KBNR", Play.Board());

@@ -45,17 +45,6 @@ public class PauseTests
 
 	static string Clock(string label) { return GameObject.Find(label).GetComponent<GUIText>().text; }
 
-	/// <summary>What the action writes to standard error.</summary>
-	static string ErrorsOf(Action action)
-	{
-		TextWriter old = Console.Error;
-		var captured = new StringWriter();
-		Console.SetError(captured);
-		try { action(); }
-		finally { Console.SetError(old); }
-		return captured.ToString();
-	}
-
 	[Fact]
 	public void SettingsFromThePauseMenuActAtOnce()
 	{
@@ -292,26 +281,14 @@ public class PauseTests
 	public void MainMenuRequestsAnInterstitialUnlessNoAds()
 	{
 		TwoPlayers();
-		string errors = ErrorsOf(() => Play.Do("click 0.08 0.07", "click 0.2 0.77", "wait 2"));
+		string errors = Play.ErrorsOf(() => Play.Do("click 0.08 0.07", "click 0.2 0.77", "wait 2"));
 		Assert.Contains("ads: interstitial requested", errors);
 		Assert.StartsWith("scene menu\n", Play.Show());
 
 		Play.Start("OnLoadLang=0", "NoAds=1");
 		Play.Do("click 0.15 0.42", "click 0.6 0.8", "wait 3");
-		errors = ErrorsOf(() => Play.Do("click 0.08 0.07", "click 0.2 0.77", "wait 2"));
+		errors = Play.ErrorsOf(() => Play.Do("click 0.08 0.07", "click 0.2 0.77", "wait 2"));
 		Assert.DoesNotContain("ads: interstitial requested", errors);
 		Assert.StartsWith("scene menu\n", Play.Show());
-	}
-
-	[Fact]
-	public void StalemateRequestsOneInterstitial()
-	{
-		TwoPlayers();
-		string[] moves = { "e2e3", "a7a5", "d1h5", "a8a6", "h5a5", "h7h5", "h2h4", "a6h6", "a5c7", "f7f6", "c7d7", "e8f7", "d7b7", "d8d3", "b7b8", "d3h7", "b8c8", "f7g6" };
-		foreach (string m in moves) Play.Move(m.Substring(0, 2), m.Substring(2, 2));
-		string errors = ErrorsOf(() => { Play.Move("c8", "e6"); Play.Do("wait 30"); });
-		Assert.True(Game().gameover);
-		Assert.False(Game().checkmate);
-		Assert.Single(Array.FindAll(errors.Split('\n'), l => l.Trim() == "ads: interstitial requested"));
 	}
 }

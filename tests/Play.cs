@@ -61,6 +61,17 @@ public static class Play
 		Do("click " + Square(from), "click " + Square(to), "wait 12");
 	}
 
+	/// <summary>What the action writes to standard error.</summary>
+	public static string ErrorsOf(Action action)
+	{
+		TextWriter old = Console.Error;
+		var captured = new StringWriter();
+		Console.SetError(captured);
+		try { action(); }
+		finally { Console.SetError(old); }
+		return captured.ToString();
+	}
+
 	public static int PrefInt(string key) { return PlayerPrefs.GetInt(key, -1); }
 
 	public static T Script<T>(string objectName) where T : Component { return GameObject.Find(objectName).GetComponent<T>(); }
