@@ -7,22 +7,6 @@ public class GameTests
 {
 	static Scriptings Game { get { return Play.Script<Scriptings>("Script2"); } }
 
-	static void TwoPlayers(params string[] panel)
-	{
-		Play.Start("OnLoadLang=0");
-		Play.Do("click 0.15 0.42");
-		Play.Do(panel);
-		Play.Do("click 0.6 0.8", "wait 3");
-	}
-
-	static void OnePlayer(params string[] panel)
-	{
-		Play.Start("OnLoadLang=0");
-		Play.Do("click 0.15 0.3");
-		Play.Do(panel);
-		Play.Do("click 0.6 0.8", "wait 3");
-	}
-
 	/// <summary>Plays "e2e4"-style moves, each with Play.Move.</summary>
 	static void Moves(string moves)
 	{
@@ -74,7 +58,7 @@ public class GameTests
 	[Fact]
 	public void ChosenPieceLightsItsTargetsSlidesAndAnIllegalClickChangesNothing()
 	{
-		TwoPlayers();
+		Play.TwoPlayers();
 		string start = Play.Board();
 		Play.Do(Click("e7"));
 		Assert.False(Lit("e7", "DynamicLight"));
@@ -99,7 +83,7 @@ public class GameTests
 	[Fact]
 	public void CapturedPieceFliesToItsSlotAndItsIconAppears()
 	{
-		TwoPlayers();
+		Play.TwoPlayers();
 		Play.Move("e2", "e4");
 		Play.Do("down " + Play.Square("d7"), "drag " + Play.Square("d6"), "up " + Play.Square("d5"), "wait 12");
 		Play.Do(Click("e4"));
@@ -119,7 +103,7 @@ public class GameTests
 	[Fact]
 	public void ComputerRepliesAtTheChosenStrengthShowingThinkingMeanwhile()
 	{
-		OnePlayer("down 0.425 0.3", "up 0.425 0.3");
+		Play.OnePlayer("down 0.425 0.3", "up 0.425 0.3");
 		Play.Do(Click("e2"), Click("e4"));
 		int thinkingShown = 0;
 		for (int i = 0; i < 60 && Game.C0.c0_moveslist.Length < 8; i++)
@@ -143,7 +127,7 @@ public class GameTests
 	[Fact]
 	public void PawnOnTheLastRankOpensThePanelAndTheKnightQuadrantMakesAKnight()
 	{
-		TwoPlayers();
+		Play.TwoPlayers();
 		Moves(ToPromotion);
 		Play.Do(Click("b7"), Click("a8"), "wait 8");
 		Assert.True(Game.showChoice);
@@ -160,7 +144,7 @@ public class GameTests
 	[Fact]
 	public void PromotionChosenWhileThePanelFadesInLetsTheGameGoOn()
 	{
-		TwoPlayers();
+		Play.TwoPlayers();
 		Moves(ToPromotion);
 		Play.Do(Click("b7"), Click("a8"), "click 0.58 0.65", "wait 20");
 		Assert.Equal("N..qkbnr/..pppppp", Play.Board().Substring(0, 17));
@@ -172,7 +156,7 @@ public class GameTests
 	[Fact]
 	public void PromotionAgainstTheComputerWaitsUntilThePanelHasFaded()
 	{
-		OnePlayer();
+		Play.OnePlayer();
 		foreach (string m in "a2a4 a4a5 a1a2 c2c3 a5a6 a6b7".Split(' ')) MoveAndReply(m);
 		Assert.Equal("a2a4d7d5a4a5e7e5a1a2b8c6c2c3c8f5a5a6f5b1a6b7b1a2", Game.C0.c0_moveslist);
 		Play.Do(Click("b7"), Click("a8"), "wait 8");
@@ -196,7 +180,7 @@ public class GameTests
 	[Fact]
 	public void CheckRaisesTheOverlayAndOnlyAMoveOutOfCheckIsAccepted()
 	{
-		TwoPlayers();
+		Play.TwoPlayers();
 		Moves("e2e4 f7f5 d1h5");
 		float a = Alpha("Check");
 		Play.Do("wait 1");
@@ -213,7 +197,7 @@ public class GameTests
 	[Fact]
 	public void FoolsMateEndsTheGameWithTheCheckmateDisplay()
 	{
-		TwoPlayers();
+		Play.TwoPlayers();
 		Moves("f2f3 e7e5 g2g4");
 		Play.Do(Click("d8"), Click("h4"));
 		Assert.Contains("Checkmate! 0:1;", FramesUntilGameOver(20));
@@ -231,7 +215,7 @@ public class GameTests
 	[Fact]
 	public void UndoAfterMateGoesOnAndRedoShowsTheCheckmateAgain()
 	{
-		TwoPlayers();
+		Play.TwoPlayers();
 		Moves("f2f3 e7e5 g2g4 d8h4");
 		Play.Do("wait 30");
 		Assert.Equal(1, Alpha("Checkmate"));
@@ -247,7 +231,7 @@ public class GameTests
 	[Fact]
 	public void StalemateEndsTheGameWithTheDrawDisplayAndOneInterstitial()
 	{
-		TwoPlayers();
+		Play.TwoPlayers();
 		Moves("e2e3 a7a5 d1h5 a8a6 h5a5 h7h5 h2h4 a6h6 a5c7 f7f6 c7d7 e8f7 d7b7 d8d3 b7b8 d3h7 b8c8 f7g6");
 		Assert.False(Game.gameover);
 		string ended = null;
@@ -271,7 +255,7 @@ public class GameTests
 	public void GraceTimeThenTheClockOfTheSideToMoveRunsUntilTheFlagFalls()
 	{
 		// Clock 5 minutes, first-move time 5 seconds.
-		TwoPlayers("down 0.45 0.45", "up 0.45 0.45", "down 0.45 0.6", "up 0.45 0.6");
+		Play.TwoPlayers("down 0.45 0.45", "up 0.45 0.45", "down 0.45 0.6", "up 0.45 0.6");
 		Assert.Equal("\"5:0\"", Clock("White"));
 		int grace = Game.timeFirstMove;
 		Assert.InRange(grace, 3, 5);
@@ -304,7 +288,7 @@ public class GameTests
 	[Fact]
 	public void UndoAndRedoBetweenTwoPlayersStepOneHalfMove()
 	{
-		TwoPlayers();
+		Play.TwoPlayers();
 		Moves("e2e4 d7d5 e4d5");
 		Play.Do("wait 30");
 		Assert.Equal("txBP", Icon("notePlace1/place1"));
@@ -327,7 +311,7 @@ public class GameTests
 	[Fact]
 	public void UndoAndRedoAgainstTheComputerStepAWholeMove()
 	{
-		OnePlayer();
+		Play.OnePlayer();
 		MoveAndReply("e2e4");
 		string replied = Play.Board();
 		Assert.Equal(8, Game.C0.c0_moveslist.Length);
@@ -346,7 +330,7 @@ public class GameTests
 	[Fact]
 	public void CastlingMovesKingAndRook()
 	{
-		TwoPlayers();
+		Play.TwoPlayers();
 		Moves("e2e4 e7e5 g1f3 b8c6 f1c4 f8c5");
 		Play.Do(Click("e1"));
 		Assert.True(Lit("g1", "MoveLight"));
@@ -358,7 +342,7 @@ public class GameTests
 	[Fact]
 	public void EnPassantRemovesThePassedPawn()
 	{
-		TwoPlayers();
+		Play.TwoPlayers();
 		Moves("e2e4 a7a6 e4e5 d7d5");
 		Play.Do(Click("e5"));
 		Assert.True(Lit("d6", "AttackLight"));

@@ -12,16 +12,6 @@ public class PauseTests
 
 	static Scriptings Game() { return Play.Script<Scriptings>("Script2"); }
 
-	/// <summary>Opens a two-player game from the program's start, running the commands on the
-	/// Two Players panel before play.</summary>
-	static void TwoPlayers(params string[] onPanel)
-	{
-		Play.Start("OnLoadLang=0");
-		Play.Do("click 0.15 0.42");
-		Play.Do(onPanel);
-		Play.Do("click 0.6 0.8", "wait 3");
-	}
-
 	/// <summary>From the game: pause menu, save, the name, OK, the success dialog's OK, close.</summary>
 	static void SaveAs(string name)
 	{
@@ -48,7 +38,7 @@ public class PauseTests
 	[Fact]
 	public void SettingsFromThePauseMenuActAtOnce()
 	{
-		TwoPlayers();
+		Play.TwoPlayers();
 		Play.Do("click 0.08 0.07", "click 0.15 0.65");
 		Assert.Contains("texture OS ", Play.Show());
 		var light = GameObject.Find("Directional light").GetComponent<Light>();
@@ -90,7 +80,7 @@ public class PauseTests
 	[Fact]
 	public void PauseMenuByButtonAndEscapeHoldsTheBoardAndNewGameResetsIt()
 	{
-		TwoPlayers();
+		Play.TwoPlayers();
 		Play.Move("e2", "e4");
 		Play.Do("click 0.08 0.07");
 		Assert.Contains("texture PS ", Play.Show());
@@ -124,7 +114,7 @@ public class PauseTests
 	[Fact]
 	public void NotationShowsTheLastElevenMovesAndLeavingRestores()
 	{
-		TwoPlayers();
+		Play.TwoPlayers();
 		var camera = GameObject.Find("Main Camera").GetComponent<Camera>();
 		float size = camera.orthographicSize;
 		for (int i = 0; i < 6; i++)
@@ -156,7 +146,7 @@ public class PauseTests
 	[Fact]
 	public void SaveUnderATypedNameOrCancel()
 	{
-		TwoPlayers();
+		Play.TwoPlayers();
 		Play.Move("e2", "e4");
 		Play.Do("click 0.08 0.07", "click 0.85 0.55", "wait 1");
 		Assert.Contains("texture GUI/Save ", Play.Show());
@@ -177,7 +167,7 @@ public class PauseTests
 	[Fact]
 	public void LoadShowsTheSavedPosition()
 	{
-		TwoPlayers();
+		Play.TwoPlayers();
 		Play.Move("e2", "e4");
 		SaveAs("opening");
 		Play.Do("click 0.08 0.07", "click 0.15 0.42", "wait 2");
@@ -196,7 +186,7 @@ public class PauseTests
 	[Fact]
 	public void LoadListDeletesARowAndCancelCloses()
 	{
-		TwoPlayers();
+		Play.TwoPlayers();
 		SaveAs("one");
 		SaveAs("two");
 		OpenLoad();
@@ -215,7 +205,7 @@ public class PauseTests
 	[Fact]
 	public void LongLoadListScrollsToItsLastFile()
 	{
-		TwoPlayers();
+		Play.TwoPlayers();
 		Play.Move("e2", "e4");
 		SaveAs("game");
 		string saved = File.ReadAllText(Path.Combine(Play.DataFolder, "game"));
@@ -259,7 +249,7 @@ public class PauseTests
 	[Fact]
 	public void LoadedGameShowsTheClocksItHad()
 	{
-		TwoPlayers("down 0.6 0.45", "drag 0.65 0.45", "up 0.65 0.45");
+		Play.TwoPlayers("down 0.6 0.45", "drag 0.65 0.45", "up 0.65 0.45");
 		Assert.Equal("15:0", Clock("TimeWhite"));
 		Play.Do("wait 35", "click 0.08 0.07", "click 0.85 0.55", "wait 1", "type clock", "click 0.4 0.65");
 		int seconds = Game().timeSecondsW;
@@ -280,7 +270,7 @@ public class PauseTests
 	[Fact]
 	public void MainMenuRequestsAnInterstitialUnlessNoAds()
 	{
-		TwoPlayers();
+		Play.TwoPlayers();
 		string errors = Play.ErrorsOf(() => Play.Do("click 0.08 0.07", "click 0.2 0.77", "wait 2"));
 		Assert.Contains("ads: interstitial requested", errors);
 		Assert.StartsWith("scene menu\n", Play.Show());

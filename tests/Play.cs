@@ -29,6 +29,20 @@ public static class Play
 		Player.Start(DataFolder, SettingsFile);
 	}
 
+	/// <summary>From the program's start, a game for two or against the computer, running the
+	/// commands on the menu's panel before play.</summary>
+	public static void TwoPlayers(params string[] panel) { Game("click 0.15 0.42", panel); }
+
+	public static void OnePlayer(params string[] panel) { Game("click 0.15 0.3", panel); }
+
+	static void Game(string button, string[] panel)
+	{
+		Start("OnLoadLang=0");
+		Do(button);
+		Do(panel);
+		Do("click 0.6 0.8", "wait 3");
+	}
+
 	/// <summary>Runs the commands, one a line; returns what "show" printed.</summary>
 	public static string Do(params string[] commands)
 	{
