@@ -223,9 +223,6 @@ namespace UnityEngine
 			return t;
 		}
 
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
-
 		public void Rotate(float x, float y, float z) { rotation = rotationValue * Quaternion.Euler(x, y, z); }
 	}
 
