@@ -64,10 +64,12 @@ public static class Scenes
 	}
 
 	/// <summary>The One Player (settingsForAI) or Two Players (settingsForTP) panel: the slider
-	/// lines, play, and an inactive ChangeLevel that opens the game.</summary>
+	/// lines, play, and an inactive ChangeLevel that opens the game. The panel is unscaled, so that
+	/// the sliders' widgets sit on their bars; its picture is the child "background".</summary>
 	static GameObject PlayPanel<T>(string name) where T : settingsForAI, new()
 	{
-		GameObject panel = UI(name, null, 0.6f, 0.5f, 0.6f, 0.7f);
+		GameObject panel = Obj(name, null);
+		UI("background", panel, 0.6f, 0.5f, 0.6f, 0.7f);
 		var s = Add<T>(panel);
 		s.play = UI("play", panel, 0.6f, 0.8f, 0.2f, 0.08f);
 		s.loadLevel = Obj("level", panel);

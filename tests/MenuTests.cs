@@ -46,7 +46,7 @@ public class MenuTests
 		Assert.Contains("text OnePlayer/TextRUS \"ОДИН ИГРОК\"", screen);
 		Assert.DoesNotContain("ONE PLAYER", screen);
 		Assert.Equal(1, Play.PrefInt("Language"));
-		Assert.Contains("texture SPS_RUS ", Play.Do(One, "show"));
+		Assert.Contains("texture SPS_RUS/background ", Play.Do(One, "show"));
 	}
 
 	[Fact]
@@ -77,16 +77,16 @@ public class MenuTests
 	public void MenuOpensOnePanelAtATime()
 	{
 		Play.Start("OnLoadLang=0");
-		Assert.Contains("texture SPS ", Play.Do(One, "show"));
+		Assert.Contains("texture SPS/background ", Play.Do(One, "show"));
 		string screen = Play.Do(Two, Settings, CustomBtn, Tutor, "show");
-		Assert.DoesNotContain("texture NZH ", screen);
+		Assert.DoesNotContain("texture NZH/background ", screen);
 		Assert.DoesNotContain("texture OS ", screen);
 		Assert.DoesNotContain("CustomScreen", screen);
 		Assert.DoesNotContain("tutorialPanel", screen);
 		Assert.True(Player.Execute(Quit, TextWriter.Null));
 
 		Play.Start("OnLoadLang=0");
-		Assert.Contains("texture NZH ", Play.Do(Two, "show"));
+		Assert.Contains("texture NZH/background ", Play.Do(Two, "show"));
 		Play.Start("OnLoadLang=0");
 		Assert.Contains("texture OS ", Play.Do(Settings, "wait 1", "show"));
 	}
@@ -123,6 +123,7 @@ public class MenuTests
 		Assert.Equal(5, Play.PrefInt("GameTime"));
 		Play.Do("drag 0.75 0.45", "up 0.75 0.45");
 		Assert.Equal("30", Text("NZH/clock/value"));
+		Assert.Contains("texture NZH/clock/widget - at 0.750 0.450 ", Play.Show());
 		Assert.Equal(30, Play.PrefInt("GameTime"));
 	}
 
@@ -181,7 +182,7 @@ public class MenuTests
 		Assert.Contains("texture OS/shadows changeSOnMode ", Play.Show());
 		Play.Do("click 0.85 0.85");
 		Assert.DoesNotContain("texture OS ", Play.Show());
-		Assert.Contains("texture SPS ", Play.Do(One, "show"));
+		Assert.Contains("texture SPS/background ", Play.Do(One, "show"));
 	}
 
 	[Fact]
@@ -207,7 +208,7 @@ public class MenuTests
 		screen = Play.Do("click 0.2 0.12", "click 0.26 0.28", "show");
 		Assert.Contains("texture CustomScreen/StyleActivity/black blackOn ", screen);
 		Assert.False(Play.Script<Custom>("Custom")._white);
-		Assert.DoesNotContain("texture NZH ", Play.Do(Two, "show"));
+		Assert.DoesNotContain("texture NZH/background ", Play.Do(Two, "show"));
 		Play.Do("click 0.9 0.93");
 		Assert.False(Play.Script<Custom>("Custom")._Custom);
 		Assert.DoesNotContain("CustomScreen", Play.Show());
@@ -271,6 +272,7 @@ public class MenuTests
 		Play.Do(Forward, "wait 1", Pick);
 		Assert.Equal("DEFAULT", Text("CustomScreen/MODActivity/TEX/Name"));
 		Assert.Equal(0, Play.PrefInt("models_type"));
+		Assert.Contains("texture CustomScreen/MODActivity/buttonToSet itemTurned ", Play.Show());
 	}
 
 	[Fact]
@@ -348,12 +350,12 @@ public class MenuTests
 		string screen = Play.Do(Tutor, One, "show");
 		Assert.Contains("texture tutorialPanel ", screen);
 		Assert.Contains("texture tutorial tutorOn", screen);
-		Assert.DoesNotContain("texture SPS ", screen);
+		Assert.DoesNotContain("texture SPS/background ", screen);
 		Assert.True(Player.Execute(Quit, TextWriter.Null));
 		screen = Play.Do(Tutor, "show");
 		Assert.DoesNotContain("tutorialPanel", screen);
 		Assert.Contains("texture tutorial tutorOff", screen);
-		Assert.Contains("texture SPS ", Play.Do(One, "show"));
+		Assert.Contains("texture SPS/background ", Play.Do(One, "show"));
 		Assert.DoesNotContain("tutorialPanel", Play.Do(Tutor, "show"));
 	}
 

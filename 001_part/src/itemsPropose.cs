@@ -149,6 +149,10 @@ public class itemsPropose : UnityEngine.MonoBehaviour
                                 ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Description")).GetComponent(typeof(UnityEngine.GUIText))).text = "Стандартный пакет\nмоделей, со всеми\nфигурами.";
                             }
                         }
+                        if (UnityEngine.PlayerPrefs.GetInt("models_type", 0) == 0) 
+                        {
+                            ((UnityEngine.GUITexture)((UnityEngine.Component)this.buttonToSet.GetComponent(typeof(UnityEngine.GUITexture)))).texture = (UnityEngine.Texture)this.itemTurned;
+                        }
                         this.setID = "models_default";
                     }
                 }
@@ -259,7 +263,6 @@ public class itemsPropose : UnityEngine.MonoBehaviour
     /// <summary>
     /// Empty Unity callback kept for the UnityScript layout.
     /// </summary>
-
     public virtual void Main()
     {
     }

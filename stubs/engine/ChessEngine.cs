@@ -78,8 +78,6 @@ public class ChessEngineSearch {
 
     /// <summary>Nodes visited by the last Think call.</summary>
     public long Nodes;
-    /// <summary>Deepest fully completed depth and its score of the last Think call.</summary>
-    public int LastDepth, LastScore;
 
     public ChessEngineSearch() {
         for (int i = 0; i < moveBuf.Length; i++) { moveBuf[i] = new int[256]; scoreBuf[i] = new int[256]; }
@@ -326,7 +324,7 @@ public class ChessEngineSearch {
     /// <summary>Iterative deepening to max(1, level) plies; keeps the best move of the last full depth.</summary>
     public string Think(int level, long nodeBudget) {
         int maxDepth = Math.Max(1, Math.Min(level, MaxPly / 2));
-        Nodes = 0; stop = false; LastDepth = 0; LastScore = 0;
+        Nodes = 0; stop = false;
         Array.Clear(killers, 0, killers.Length);
         string[] legal = LegalMoves();
         if (legal.Length == 0) return "";
@@ -338,7 +336,6 @@ public class ChessEngineSearch {
             int score = Search(d, -Inf, Inf, 0);
             if (stop || rootBest == 0) break;
             best = prevBest = rootBest;
-            LastDepth = d; LastScore = score;
             if (legal.Length == 1 || Math.Abs(score) > Mate - MaxPly) break;
         }
         return best == 0 ? legal[0] : MoveToString(best);
