@@ -1224,7 +1224,7 @@ public partial class Scriptings : MonoBehaviour {
             drag1_at = String.Empty;
             if (at.Length > 0 && C0.c0_D_what_at(at).StartsWith(mover)) {
                 drag1_at = at;
-                lastObjLight = GameObject.Find("plane_" + (C0.c0_side < 0 ? Revert_at(at) : at));
+                lastObjLight = foundGO.rigidbody.gameObject;
                 ((Light)((Component)lastObjLight.transform.Find("DynamicLight")).gameObject.GetComponent(typeof(Light))).enabled = true;
                 ((Renderer)((Component)lastObjLight.transform.Find("LightKeeper")).gameObject.GetComponent(typeof(Renderer))).enabled = true;
                 findLights();
