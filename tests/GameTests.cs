@@ -328,6 +328,20 @@ public class GameTests
 	}
 
 	[Fact]
+	public void UndoOfTheComputersFirstMoveWhenThePlayerHasBlackLetsItMoveAgain()
+	{
+		Play.Start("OnLoadLang=0", "MoveColor=-1");
+		Play.Do("click 0.15 0.3", "click 0.6 0.8", "wait 3", "wait 40");
+		Assert.Equal(1, Game.lastToRead);
+		string errors = Play.ErrorsOf(() => Play.Do("click 0.08 0.92", "wait 3"));
+		Assert.Equal("", errors);
+		Assert.Equal(0, Game.lastToRead);
+		Play.Do("wait 40");
+		Assert.Equal(1, Game.lastToRead);
+		Assert.Equal(-1, Game.C0.c0_sidemoves);
+	}
+
+	[Fact]
 	public void CastlingMovesKingAndRook()
 	{
 		Play.TwoPlayers();

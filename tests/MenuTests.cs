@@ -177,8 +177,9 @@ public class MenuTests
 		string screen = Play.Show();
 		Assert.Contains("texture OS/view ", screen);
 		Assert.DoesNotContain("texture OS/shadows ", screen);
-		Play.Do("click 0.18 0.15", "click 0.36 0.34");
+		Play.Do("click 0.18 0.15", "click 0.36 0.34", "click 0.5 0.25");
 		Assert.Equal(1, Play.PrefInt("Shadows"));
+		Assert.Equal(3, Play.PrefInt("TextureQuality"));
 		Assert.Contains("texture OS/shadows changeSOnMode ", Play.Show());
 		Play.Do("click 0.85 0.85");
 		Assert.DoesNotContain("texture OS ", Play.Show());

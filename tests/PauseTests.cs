@@ -238,8 +238,17 @@ public class PauseTests
 		File.WriteAllText(Path.Combine(Play.DataFolder, "notes.txt"), "not a game");
 		Play.Do("click 0.85 0.4", "wait 2", "click 0.4 0.9", "wait 1");
 		Assert.Contains("texture GUI/Failure ", Play.Show());
+		Play.Do("click 0.5 0.6");
+
+		// A save cut short (after 1.e4 of a game for two, Black to move) fails after its history
+		// and side were read; the game keeps its own.
+		File.WriteAllText(Path.Combine(Play.DataFolder, "notes.txt"), "8822221122[2]88882222222222221111[4]e2e4110");
+		Play.Do("click 0.85 0.4", "wait 2", "click 0.4 0.9", "wait 1");
+		Assert.Contains("texture GUI/Failure ", Play.Show());
 		Play.Do("click 0.5 0.6", "click 0.08 0.07");
 		Assert.Equal(StartBoard, Play.Board());
+		Assert.Equal(1, Game().C0.c0_sidemoves);
+		Assert.Equal("8", Game().maxPawnsW);
 		Play.Move("e2", "e4");
 		Play.Do("wait 40");
 		Assert.NotEqual(AfterE4, Play.Board());

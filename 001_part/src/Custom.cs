@@ -66,7 +66,7 @@ public class Custom : MonoBehaviour
 			nowBut = GameObject.Find("CUSTOMRUS").gameObject;
 			
 			StyleActivity.transform.Find("txt").GetComponent<GUIText>().text="ЦВЕТ:";
-			white.GetComponent<GUITexture>().texture = whiteOffRUS;
+			white.GetComponent<GUITexture>().texture = whiteOnRUS;
 			// whiteOn/whiteOff are overwritten, so later colour toggles keep using the Russian
 			// textures.
 			whiteOn = whiteOnRUS;whiteOff = whiteOffRUS;

@@ -170,8 +170,8 @@ public class LGUI : MonoBehaviour {
 	 }	    
 	}
 	
-	 // Cancel and OK act on release only if the press also began on a button (hold), so dragging
-	 // onto a button does not trigger it.
+	 // Cancel and OK act on release only if the press also began on that button (hold, and the
+	 // panel's texture names it), so dragging onto a button does not trigger it.
 	 if(Event.current.mousePosition.x/wi>=Cancel.transform.position.x-Cancel.transform.localScale.x/2&&
 	    Event.current.mousePosition.x/wi<=Cancel.transform.position.x+Cancel.transform.localScale.x/2&&
 	    Event.current.mousePosition.y/he>=1-Cancel.transform.position.y-Cancel.transform.localScale.y/2&&
@@ -179,13 +179,13 @@ public class LGUI : MonoBehaviour {
 	     if(Event.current.type==EventType.MouseDown){
 		  hold=true;
 		  GetComponent<GUITexture>().texture=SavePanelCancel;
-		 } else if(Event.current.type==EventType.MouseUp&&hold){
+		 } else if(Event.current.type==EventType.MouseUp&&hold&&GetComponent<GUITexture>().texture==SavePanelCancel){
 		  hold=false;
 		  GameObject.Find("Script2").GetComponent<Scriptings>().blockToChoose=false;
           turned=false;
 		  Show=false;
 		  gameObject.SetActive(false);
-		 }
+		 } else if(Event.current.type==EventType.MouseUp)hold=false;
 		} else
 	 if(Event.current.mousePosition.x/wi>=OK.transform.position.x-OK.transform.localScale.x/2&&
 	    Event.current.mousePosition.x/wi<=OK.transform.position.x+OK.transform.localScale.x/2&&
@@ -194,7 +194,7 @@ public class LGUI : MonoBehaviour {
 	     if(Event.current.type==EventType.MouseDown){
 		   hold=true;
 		  GetComponent<GUITexture>().texture=SavePanelOK;
-		 } else if(Event.current.type==EventType.MouseUp&&hold){
+		 } else if(Event.current.type==EventType.MouseUp&&hold&&GetComponent<GUITexture>().texture==SavePanelOK){
           // ActiveIndex can point at the trailing empty row or stay 0 with no files, so it is
           // checked against fileInfo.Length before loading; otherwise Fail is set.
           if(ActiveIndex<fileInfo.Length&&GameObject.Find("Script2").GetComponent<Scriptings>().Load(fileInfo[ActiveIndex].Name))transform.parent.gameObject.GetComponent<GUIControl>().Succ=true;
@@ -204,7 +204,7 @@ public class LGUI : MonoBehaviour {
           turned=false;
 		  Show=false;
           gameObject.SetActive(false);
-		 }
+		 } else if(Event.current.type==EventType.MouseUp)hold=false;
 		} else if(Event.current.type==EventType.MouseUp)hold=false;
 	
 	

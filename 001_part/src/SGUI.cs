@@ -61,7 +61,8 @@ public class SGUI : MonoBehaviour
         {
           if (Event.current.type == EventType.MouseUp)
           {
-            if (hold)
+            // The panel's texture tells which button the press began on.
+            if (hold && ((GUITexture)GetComponent(typeof(GUITexture))).texture == SavePanelCancel)
             {
               hold = false;
               ((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).blockToChoose = false;
@@ -69,6 +70,7 @@ public class SGUI : MonoBehaviour
               Show = false;
               gameObject.SetActive(false);
             }
+            hold = false;
           }
         }
       }
@@ -86,7 +88,7 @@ public class SGUI : MonoBehaviour
         {
           if (Event.current.type == EventType.MouseUp)
           {
-            if (hold)
+            if (hold && ((GUITexture)GetComponent(typeof(GUITexture))).texture == SavePanelOK)
             {
               // The typed text is joined to the persistent data folder as given, so an empty name
               // points at that folder itself.
@@ -108,6 +110,7 @@ public class SGUI : MonoBehaviour
               Show = false;
               gameObject.SetActive(false);
             }
+            hold = false;
           }
         }
       }

@@ -413,6 +413,10 @@ public partial class Scriptings : MonoBehaviour {
     }
 
     public virtual bool Load(string fileName) {
+        // What Load overwrites before a malformed file fails is kept here and put back in the catch.
+        int[][] keptCounts = { (int[])pawns.Clone(), (int[])knights.Clone(), (int[])rooks.Clone(), (int[])queens.Clone(), (int[])bishops.Clone() };
+        string[] keptHistory = { maxPawnsW, maxPawnsB, maxKnightsW, maxKnightsB, maxRooksW, maxRooksB, maxBishopsW, maxBishopsB, maxQueensW, maxQueensB, NSPOS };
+        int[] keptState = { NSLTR, C0.c0_sidemoves, timeMinutesW, timeMinutesB, timeSecondsW, timeSecondsB };
         try{
             // Loading always goes through the two-player path, so RollBackAction accepts the new
             // game whatever side is to move. rechangeColor remembers to switch back to engine play
@@ -506,6 +510,28 @@ public partial class Scriptings : MonoBehaviour {
             return true;
         } catch (Exception) {
             // A file that cannot be read leaves the game as it was, against the engine too.
+            pawns = keptCounts[0];
+            knights = keptCounts[1];
+            rooks = keptCounts[2];
+            queens = keptCounts[3];
+            bishops = keptCounts[4];
+            maxPawnsW = keptHistory[0];
+            maxPawnsB = keptHistory[1];
+            maxKnightsW = keptHistory[2];
+            maxKnightsB = keptHistory[3];
+            maxRooksW = keptHistory[4];
+            maxRooksB = keptHistory[5];
+            maxBishopsW = keptHistory[6];
+            maxBishopsB = keptHistory[7];
+            maxQueensW = keptHistory[8];
+            maxQueensB = keptHistory[9];
+            NSPOS = keptHistory[10];
+            NSLTR = keptState[0];
+            C0.c0_sidemoves = keptState[1];
+            timeMinutesW = keptState[2];
+            timeMinutesB = keptState[3];
+            timeSecondsW = keptState[4];
+            timeSecondsB = keptState[5];
             if (rechangeColor) {
                 twoPlayers = false;
                 rechangeColor = false;
@@ -1836,9 +1862,9 @@ public partial class Scriptings : MonoBehaviour {
                         C0.c0_take_back();
                         lastToRead--;
                         // Against the engine, one undo that leaves the engine to move takes back a
-                        // second half-move, returning the turn to the player. lastToRead follows
-                        // each step.
-                        if (C0.c0_sidemoves != C0.c0_side && !twoPlayers) {
+                        // second half-move, if there is one, returning the turn to the player.
+                        // lastToRead follows each step.
+                        if (C0.c0_sidemoves != C0.c0_side && !twoPlayers && C0.c0_moveslist != String.Empty) {
                             C0.c0_take_back();
                             lastToRead--;
                         }

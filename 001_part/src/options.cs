@@ -602,7 +602,7 @@ public partial class options : MonoBehaviour
 					PlayerPrefs.SetInt("TextureQuality", 2);
 					((GUITexture)changeTMode.GetComponent(typeof(GUITexture))).texture = changeTLMode;
 				}
-				else if ((Language == "ENG" && !(Event.current.mousePosition.x <= 0.42f * W) && !(Event.current.mousePosition.x >= 0.436f * W) && !(Event.current.mousePosition.y <= 0.208f * H) && Event.current.mousePosition.y < 0.295f * H) || (Language == "RUS" && !(Event.current.mousePosition.x <= 0.432f * W) && !(Event.current.mousePosition.x >= 0.569f * W) && !(Event.current.mousePosition.y <= 0.221f * H) && !(Event.current.mousePosition.y >= 0.277f * H)))
+				else if ((Language == "ENG" && !(Event.current.mousePosition.x <= 0.42f * W) && !(Event.current.mousePosition.x >= 0.569f * W) && !(Event.current.mousePosition.y <= 0.208f * H) && Event.current.mousePosition.y < 0.295f * H) || (Language == "RUS" && !(Event.current.mousePosition.x <= 0.432f * W) && !(Event.current.mousePosition.x >= 0.569f * W) && !(Event.current.mousePosition.y <= 0.221f * H) && !(Event.current.mousePosition.y >= 0.277f * H)))
 				{
 					QualitySettings.SetQualityLevel(3, true);
 					PlayerPrefs.SetInt("TextureQuality", 3);

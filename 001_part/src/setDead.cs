@@ -141,6 +141,15 @@ public class setDead : MonoBehaviour
 					if( !((deadPoint)tempGO.transform.Find( ("Place" + i) ).GetComponent( typeof(deadPoint) )).holded )
 					{
 						obj = ( GameObject )Instantiate( model, tempGO.transform.Find( ("Place" + i) ).transform.position, transform.rotation );
+						if( !color )
+						{
+							( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).material = ( ( Renderer )GameObject.Find( "black_rook_scaled_a8" ).GetComponent( typeof(Renderer) ) ).material;
+							( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelRB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelGB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelBB", 255)) / 255f,1);
+						}
+						else
+						{
+							( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelR", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelG", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelB", 255)) / 255f,1);
+						}
 						( ( deadPoint )tempGO.transform.Find( ("Place" + i) ).GetComponent( typeof(deadPoint) ) ).killed = obj;
 						( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).enabled = true;
 						( ( deadPoint )tempGO.transform.Find( ("Place" + i) ).GetComponent( typeof(deadPoint) ) ).holded = true;
