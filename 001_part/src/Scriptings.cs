@@ -414,7 +414,8 @@ public partial class Scriptings : MonoBehaviour {
 
     public virtual bool Load(string fileName) {
         // What Load overwrites before a malformed file fails is kept here and put back in the catch.
-        int[][] keptCounts = { (int[])pawns.Clone(), (int[])knights.Clone(), (int[])rooks.Clone(), (int[])queens.Clone(), (int[])bishops.Clone() };
+        // The piece counts are left out: GetListOfPieces recounts them from the position before
+        // anything shows them.
         string[] keptHistory = { maxPawnsW, maxPawnsB, maxKnightsW, maxKnightsB, maxRooksW, maxRooksB, maxBishopsW, maxBishopsB, maxQueensW, maxQueensB, NSPOS };
         int[] keptState = { NSLTR, C0.c0_sidemoves, timeMinutesW, timeMinutesB, timeSecondsW, timeSecondsB };
         try{
@@ -510,11 +511,6 @@ public partial class Scriptings : MonoBehaviour {
             return true;
         } catch (Exception) {
             // A file that cannot be read leaves the game as it was, against the engine too.
-            pawns = keptCounts[0];
-            knights = keptCounts[1];
-            rooks = keptCounts[2];
-            queens = keptCounts[3];
-            bishops = keptCounts[4];
             maxPawnsW = keptHistory[0];
             maxPawnsB = keptHistory[1];
             maxKnightsW = keptHistory[2];
