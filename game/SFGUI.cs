@@ -36,7 +36,7 @@ public class SFGUI : MonoBehaviour
       // event.
       if (!turned)
       {
-        ((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).blockToChoose = true;
+        GameObject.Find("Script2").GetComponent<Scriptings>().blockToChoose = true;
         turned = true;
       }
 
@@ -48,7 +48,7 @@ public class SFGUI : MonoBehaviour
         if (Event.current.type == EventType.MouseDown)
         {
           hold = true;
-          ((GUITexture)GetComponent(typeof(GUITexture))).texture = PanelOK;
+          (GetComponent<GUITexture>()).texture = PanelOK;
         }
         else
         {
@@ -59,7 +59,7 @@ public class SFGUI : MonoBehaviour
             if (hold)
             {
               hold = false;
-              ((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).blockToChoose = false;
+              GameObject.Find("Script2").GetComponent<Scriptings>().blockToChoose = false;
               turned = false;
               Show = false;
               gameObject.SetActive(false);
@@ -74,7 +74,7 @@ public class SFGUI : MonoBehaviour
 
       if (!hold)
       {
-        ((GUITexture)GetComponent(typeof(GUITexture))).texture = PanelDefault;
+        (GetComponent<GUITexture>()).texture = PanelDefault;
       }
     }
   }

@@ -39,7 +39,7 @@ public class SGUI : MonoBehaviour
     {
       if (!turned)
       {
-        ((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).blockToChoose = true;
+        GameObject.Find("Script2").GetComponent<Scriptings>().blockToChoose = true;
         turned = true;
       }
 
@@ -55,17 +55,17 @@ public class SGUI : MonoBehaviour
         if (Event.current.type == EventType.MouseDown)
         {
           hold = true;
-          ((GUITexture)GetComponent(typeof(GUITexture))).texture = SavePanelCancel;
+          (GetComponent<GUITexture>()).texture = SavePanelCancel;
         }
         else
         {
           if (Event.current.type == EventType.MouseUp)
           {
             // The panel's texture tells which button the press began on.
-            if (hold && ((GUITexture)GetComponent(typeof(GUITexture))).texture == SavePanelCancel)
+            if (hold && (GetComponent<GUITexture>()).texture == SavePanelCancel)
             {
               hold = false;
-              ((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).blockToChoose = false;
+              GameObject.Find("Script2").GetComponent<Scriptings>().blockToChoose = false;
               turned = false;
               Show = false;
               gameObject.SetActive(false);
@@ -82,30 +82,30 @@ public class SGUI : MonoBehaviour
         if (Event.current.type == EventType.MouseDown)
         {
           hold = true;
-          ((GUITexture)GetComponent(typeof(GUITexture))).texture = SavePanelOK;
+          (GetComponent<GUITexture>()).texture = SavePanelOK;
         }
         else
         {
           if (Event.current.type == EventType.MouseUp)
           {
-            if (hold && ((GUITexture)GetComponent(typeof(GUITexture))).texture == SavePanelOK)
+            if (hold && (GetComponent<GUITexture>()).texture == SavePanelOK)
             {
               // The typed text is joined to the persistent data folder as given, so an empty name
               // points at that folder itself.
               file = new FileInfo(Application.persistentDataPath + "/" + textFieldString);
               // The result is reported to GUIControl on the parent through Succ or Fail, and the
               // dialog closes either way.
-              if (((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).Save(file))
+              if (GameObject.Find("Script2").GetComponent<Scriptings>().Save(file))
               {
-                ((GUIControl)transform.parent.gameObject.GetComponent(typeof(GUIControl))).Succ = true;
+                transform.parent.gameObject.GetComponent<GUIControl>().Succ = true;
               }
               else
               {
-                ((GUIControl)transform.parent.gameObject.GetComponent(typeof(GUIControl))).Fail = true;
+                transform.parent.gameObject.GetComponent<GUIControl>().Fail = true;
               }
 
               hold = false;
-              ((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).blockToChoose = false;
+              GameObject.Find("Script2").GetComponent<Scriptings>().blockToChoose = false;
               turned = false;
               Show = false;
               gameObject.SetActive(false);
@@ -121,7 +121,7 @@ public class SGUI : MonoBehaviour
 
       if (!hold)
       {
-        ((GUITexture)GetComponent(typeof(GUITexture))).texture = SavePanelDefault;
+        (GetComponent<GUITexture>()).texture = SavePanelDefault;
       }
     }
   }

@@ -182,7 +182,7 @@ public partial class Scriptings : MonoBehaviour {
             ChangeLanguage (PS.transform.Find ("load").gameObject, PS.transform.Find ("load/RUS").gameObject);
             ChangeLanguage (PS.transform.Find ("save").gameObject, PS.transform.Find ("save/RUS").gameObject);
             OS = OS_RUS;
-            ((GUIControl)GameObject.Find ("GUI").GetComponent (typeof(GUIControl))).setLanguage (Language);
+            GameObject.Find ("GUI").GetComponent<GUIControl>().setLanguage (Language);
         }
     }
 
@@ -190,8 +190,8 @@ public partial class Scriptings : MonoBehaviour {
     /// This hides the first GUITexture and shows the second.
     /// </summary>
     public virtual void ChangeLanguage(GameObject WOFF, GameObject  WON) {
-        ((GUITexture)WOFF.GetComponent (typeof(GUITexture))).enabled = false;
-        ((GUITexture)WON.GetComponent (typeof(GUITexture))).enabled = true;
+        WOFF.GetComponent<GUITexture>().enabled = false;
+        WON.GetComponent<GUITexture>().enabled = true;
     }
 
     /// <summary>
@@ -203,14 +203,14 @@ public partial class Scriptings : MonoBehaviour {
         Vector3 vector;
         if (choice == true) {
             notaEnabled = true;
-            ((options)OS.GetComponent (typeof(options))).DP.SetActive (false);
+            OS.GetComponent<options>().DP.SetActive (false);
             h = 17f;
             vector = GameObject.Find ("CameraPivot").transform.position;
             vector.x = h;
             Vector3 a;
             GameObject.Find ("CameraPivot").transform.position = a = vector;
-            ortoSize = (int)((Camera)((Component)GameObject.Find ("CameraPivot").transform.Find ("Main Camera")).GetComponent (typeof(Camera))).orthographicSize;
-            ((Camera)((Component)GameObject.Find ("CameraPivot").transform.Find ("Main Camera")).GetComponent (typeof(Camera))).orthographicSize = (float)35;
+            ortoSize = (int)GameObject.Find ("CameraPivot").transform.Find ("Main Camera").GetComponent<Camera>().orthographicSize;
+            GameObject.Find ("CameraPivot").transform.Find ("Main Camera").GetComponent<Camera>().orthographicSize = (float)35;
             NT.SetActive (true);
         } else {
             notaEnabled = false;
@@ -219,7 +219,7 @@ public partial class Scriptings : MonoBehaviour {
             vector.x = h;
             Vector3 b;
             GameObject.Find ("CameraPivot").transform.position = b = vector;
-            ((Camera)((Component)GameObject.Find ("CameraPivot").transform.Find ("Main Camera")).GetComponent (typeof(Camera))).orthographicSize = (float)ortoSize;
+            GameObject.Find ("CameraPivot").transform.Find ("Main Camera").GetComponent<Camera>().orthographicSize = (float)ortoSize;
             NT.SetActive (false);
         }
     }
@@ -233,13 +233,13 @@ public partial class Scriptings : MonoBehaviour {
         Renderer renderer;
         // lastONMLF and lastONMLT are always assigned together, so one null check covers both.
         if (lastONMLF != null) {
-            light = (Light)((Component)lastONMLF.transform.Find("OldNewMoveLight")).gameObject.GetComponent(typeof(Light));
+            light = lastONMLF.transform.Find("OldNewMoveLight").gameObject.GetComponent<Light>();
             light.enabled = false;
-            renderer = (Renderer)((Component)lastONMLF.transform.Find("LightKeeper")).gameObject.GetComponent(typeof(Renderer));
+            renderer = lastONMLF.transform.Find("LightKeeper").gameObject.GetComponent<Renderer>();
             renderer.enabled = false;
-            light = (Light)((Component)lastONMLT.transform.Find("OldNewMoveLight")).gameObject.GetComponent(typeof(Light));
+            light = lastONMLT.transform.Find("OldNewMoveLight").gameObject.GetComponent<Light>();
             light.enabled = false;
-            renderer = (Renderer)((Component)lastONMLT.transform.Find("LightKeeper")).gameObject.GetComponent(typeof(Renderer));
+            renderer = lastONMLT.transform.Find("LightKeeper").gameObject.GetComponent<Renderer>();
             renderer.enabled = false;
         }
         if (C0.c0_D_last_move_was() != String.Empty) {
@@ -250,28 +250,28 @@ public partial class Scriptings : MonoBehaviour {
             } else {
                 lastONMLF = GameObject.Find("plane_" + C0.c0_D_last_move_was().Substring(0, 2));
             }
-            light = (Light)((Component)lastONMLF.transform.Find("OldNewMoveLight")).gameObject.GetComponent(typeof(Light));
+            light = lastONMLF.transform.Find("OldNewMoveLight").gameObject.GetComponent<Light>();
             light.enabled = true;
-            renderer = (Renderer)((Component)lastONMLF.transform.Find("LightKeeper")).gameObject.GetComponent(typeof(Renderer));
+            renderer = lastONMLF.transform.Find("LightKeeper").gameObject.GetComponent<Renderer>();
             renderer.enabled = true;
             if (C0.c0_side < 0) {
                 lastONMLT = GameObject.Find("plane_" + Revert_at(C0.c0_D_last_move_was().Substring(2, 2)));
             } else {
                 lastONMLT = GameObject.Find("plane_" + C0.c0_D_last_move_was().Substring(2, 2));
             }
-            light = (Light)((Component)lastONMLT.transform.Find("OldNewMoveLight")).gameObject.GetComponent(typeof(Light));
+            light = lastONMLT.transform.Find("OldNewMoveLight").gameObject.GetComponent<Light>();
             light.enabled = true;
-            renderer = (Renderer)((Component)lastONMLT.transform.Find("LightKeeper")).gameObject.GetComponent(typeof(Renderer));
+            renderer = lastONMLT.transform.Find("LightKeeper").gameObject.GetComponent<Renderer>();
             renderer.enabled = true;
         } else {
             if (lastONMLF != null) {
-                light = (Light)((Component)lastONMLF.transform.Find("OldNewMoveLight")).gameObject.GetComponent(typeof(Light));
+                light = lastONMLF.transform.Find("OldNewMoveLight").gameObject.GetComponent<Light>();
                 light.enabled = false;
-                renderer = (Renderer)((Component)lastONMLF.transform.Find("LightKeeper")).gameObject.GetComponent(typeof(Renderer));
+                renderer = lastONMLF.transform.Find("LightKeeper").gameObject.GetComponent<Renderer>();
                 renderer.enabled = false;
-                light = (Light)((Component)lastONMLT.transform.Find("OldNewMoveLight")).gameObject.GetComponent(typeof(Light));
+                light = lastONMLT.transform.Find("OldNewMoveLight").gameObject.GetComponent<Light>();
                 light.enabled = false;
-                renderer = (Renderer)((Component)lastONMLT.transform.Find("LightKeeper")).gameObject.GetComponent(typeof(Renderer));
+                renderer = lastONMLT.transform.Find("LightKeeper").gameObject.GetComponent<Renderer>();
                 renderer.enabled = false;
             }
         }
@@ -606,10 +606,10 @@ public partial class Scriptings : MonoBehaviour {
                                 // The current camera mode is remembered so that leaving notation
                                 // view restores it.
                                 rememberMode = GameOMode;
-                                ((options)OS.GetComponent(typeof(options))).changeOrtoMode(2);
+                                OS.GetComponent<options>().changeOrtoMode(2);
                                 notaEnable(true);
                             }else {
-                                ((options)OS.GetComponent(typeof(options))).changeOrtoMode(rememberMode);
+                                OS.GetComponent<options>().changeOrtoMode(rememberMode);
                                 notaEnable(false);
                             }
                             optionsMenu = false;
@@ -640,13 +640,13 @@ public partial class Scriptings : MonoBehaviour {
                                     if ((Event.current.mousePosition.x / W) <= (gO.transform.position.x + gO.transform.localScale.x / 2))
                                         if ((Event.current.mousePosition.y / H) >= (1 - gO.transform.position.y - gO.transform.localScale.y / 2))
                                             if ((Event.current.mousePosition.y / H) <= (1 - gO.transform.position.y + gO.transform.localScale.y / 2))
-                                                ((GUIControl)GUIGO.GetComponent(typeof(GUIControl))).Load = true;
+                                                GUIGO.GetComponent<GUIControl>().Load = true;
                                 gO = GameObject.Find("save");
                                 if ((Event.current.mousePosition.x / W) >= (gO.transform.position.x - gO.transform.localScale.x / 2))
                                     if ((Event.current.mousePosition.x / W) <= (gO.transform.position.x + gO.transform.localScale.x / 2))
                                         if ((Event.current.mousePosition.y / H) >= (1 - gO.transform.position.y - gO.transform.localScale.y / 2))
                                             if ((Event.current.mousePosition.y / H) <= (1 - gO.transform.position.y + gO.transform.localScale.y / 2))
-                                                ((GUIControl)GUIGO.GetComponent(typeof(GUIControl))).Save = true;
+                                                GUIGO.GetComponent<GUIControl>().Save = true;
                             }
                         }
                     }
@@ -733,9 +733,9 @@ public partial class Scriptings : MonoBehaviour {
     }
 
     public virtual void Start () {
-        ((Renderer)GameObject.Find("Script1").GetComponent(typeof(Renderer))).enabled = false;
-        ((Renderer)GameObject.Find("Script2").GetComponent(typeof(Renderer))).enabled = false;
-        ((Renderer)GameObject.Find("Script4").GetComponent(typeof(Renderer))).enabled = false;
+        GameObject.Find("Script1").GetComponent<Renderer>().enabled = false;
+        GameObject.Find("Script2").GetComponent<Renderer>().enabled = false;
+        GameObject.Find("Script4").GetComponent<Renderer>().enabled = false;
         // The click hit-tests use this size from Start, so they assume the screen does not change
         // size afterwards.
         W = Screen.width;
@@ -752,15 +752,15 @@ public partial class Scriptings : MonoBehaviour {
         int dimT = PlayerPrefs.GetInt("TextureMap", 0);
         // TextureMap 0–4 selects a board texture; other values leave the material unchanged.
         if (dimT == 0) {
-            ((Renderer)GameObject.Find("board").GetComponent(typeof(Renderer))).material.mainTexture = (Texture)DifferentMapTexturePacks001;
+            GameObject.Find("board").GetComponent<Renderer>().material.mainTexture = (Texture)DifferentMapTexturePacks001;
         } else if (dimT == 1) {
-            ((Renderer)GameObject.Find("board").GetComponent(typeof(Renderer))).material.mainTexture = (Texture)DifferentMapTexturePacks002;
+            GameObject.Find("board").GetComponent<Renderer>().material.mainTexture = (Texture)DifferentMapTexturePacks002;
         } else if (dimT == 2) {
-            ((Renderer)GameObject.Find("board").GetComponent(typeof(Renderer))).material.mainTexture = (Texture)DifferentMapTexturePacks003;
+            GameObject.Find("board").GetComponent<Renderer>().material.mainTexture = (Texture)DifferentMapTexturePacks003;
         } else if (dimT == 3) {
-            ((Renderer)GameObject.Find("board").GetComponent(typeof(Renderer))).material.mainTexture = (Texture)DifferentMapTexturePacks004;
+            GameObject.Find("board").GetComponent<Renderer>().material.mainTexture = (Texture)DifferentMapTexturePacks004;
         } else if (dimT == 4) {
-            ((Renderer)GameObject.Find("board").GetComponent(typeof(Renderer))).material.mainTexture = (Texture)DifferentMapTexturePacks005;
+            GameObject.Find("board").GetComponent<Renderer>().material.mainTexture = (Texture)DifferentMapTexturePacks005;
         }
     }
 
@@ -807,17 +807,17 @@ public partial class Scriptings : MonoBehaviour {
                 }
                 if (twoPlayers) {
                     if (timeMinutesB > -1 && timeMinutesW > -1) {
-                        ((GUIText)GameObject.Find("TimeBlack").GetComponent(typeof(GUIText))).text = timeMinutesB + ":" + timeSecondsB;
-                        ((GUIText)GameObject.Find("TimeWhite").GetComponent(typeof(GUIText))).text = timeMinutesW + ":" + timeSecondsW;
+                        GameObject.Find("TimeBlack").GetComponent<GUIText>().text = timeMinutesB + ":" + timeSecondsB;
+                        GameObject.Find("TimeWhite").GetComponent<GUIText>().text = timeMinutesW + ":" + timeSecondsW;
                     }
                 } else {
                     if (timeMinutesB > -1 && timeMinutesW > -1) {
                         // Against the engine only TimeWhite is shown, and it carries whichever
                         // clock belongs to the player.
                         if (C0.c0_side < 0) {
-                            ((GUIText)GameObject.Find("TimeWhite").GetComponent(typeof(GUIText))).text = timeMinutesB + ":" + timeSecondsB;
+                            GameObject.Find("TimeWhite").GetComponent<GUIText>().text = timeMinutesB + ":" + timeSecondsB;
                         } else {
-                            ((GUIText)GameObject.Find("TimeWhite").GetComponent(typeof(GUIText))).text = timeMinutesW + ":" + timeSecondsW;
+                            GameObject.Find("TimeWhite").GetComponent<GUIText>().text = timeMinutesW + ":" + timeSecondsW;
                         }
                     }
                 }
@@ -889,12 +889,12 @@ public partial class Scriptings : MonoBehaviour {
                 timeMinutesW = PlayerPrefs.GetInt("GameTime", 0);
                 timeLimit = true;
                 if (twoPlayers) {
-                    ((GUIText)GameObject.Find("TimeBlack").GetComponent(typeof(GUIText))).text = timeMinutesB + ":" + timeSecondsB;
+                    GameObject.Find("TimeBlack").GetComponent<GUIText>().text = timeMinutesB + ":" + timeSecondsB;
                 }
-                ((GUIText)GameObject.Find("TimeWhite").GetComponent(typeof(GUIText))).text = timeMinutesW + ":" + timeSecondsW;
+                GameObject.Find("TimeWhite").GetComponent<GUIText>().text = timeMinutesW + ":" + timeSecondsW;
             } else {
-                ((GUIText)GameObject.Find("TimeBlack").GetComponent(typeof(GUIText))).text = string.Empty;
-                ((GUIText)GameObject.Find("TimeWhite").GetComponent(typeof(GUIText))).text = string.Empty;
+                GameObject.Find("TimeBlack").GetComponent<GUIText>().text = string.Empty;
+                GameObject.Find("TimeWhite").GetComponent<GUIText>().text = string.Empty;
             }
         }
         // Animations advance before the engine is consulted, so a queued move finishes before the
@@ -909,21 +909,21 @@ public partial class Scriptings : MonoBehaviour {
         if (checkmate) {
             if (!fades) {
                 // The overlay fades in at 0.5 alpha per second, reaching full in 2 s.
-                if (((GUITexture)GameObject.Find("Checkmate").GetComponent(typeof(GUITexture))).color.a < 1f) {
-                    float help = ((((GUITexture)GameObject.Find("Checkmate").GetComponent(typeof(GUITexture))).color.a) + (0.5f * Time.deltaTime));
-                    Color helpC = ((GUITexture)GameObject.Find("Checkmate").GetComponent(typeof(GUITexture))).color;
+                if (GameObject.Find("Checkmate").GetComponent<GUITexture>().color.a < 1f) {
+                    float help = ((GameObject.Find("Checkmate").GetComponent<GUITexture>().color.a) + (0.5f * Time.deltaTime));
+                    Color helpC = GameObject.Find("Checkmate").GetComponent<GUITexture>().color;
                     helpC.a = help;
-                    ((GUITexture)GameObject.Find("Checkmate").GetComponent(typeof(GUITexture))).color = helpC;
+                    GameObject.Find("Checkmate").GetComponent<GUITexture>().color = helpC;
                 } else {
                     fades = true;
                 }
             }
             if (fades) {
-                if (((GUITexture)GameObject.Find("Checkmate").GetComponent(typeof(GUITexture))).color.a > 7f) {
-                    float help = ((((GUITexture)GameObject.Find("Checkmate").GetComponent(typeof(GUITexture))).color.a) - (0.5f * Time.deltaTime));
-                    Color helpC = ((GUITexture)GameObject.Find("Checkmate").GetComponent(typeof(GUITexture))).color;
+                if (GameObject.Find("Checkmate").GetComponent<GUITexture>().color.a > 7f) {
+                    float help = ((GameObject.Find("Checkmate").GetComponent<GUITexture>().color.a) - (0.5f * Time.deltaTime));
+                    Color helpC = GameObject.Find("Checkmate").GetComponent<GUITexture>().color;
                     helpC.a = help;
-                    ((GUITexture)GameObject.Find("Checkmate").GetComponent(typeof(GUITexture))).color = helpC;
+                    GameObject.Find("Checkmate").GetComponent<GUITexture>().color = helpC;
                 }
             }
         } else {
@@ -937,62 +937,62 @@ public partial class Scriptings : MonoBehaviour {
                     }
                 }
                 if (!fades) {
-                    if (((GUITexture)GameObject.Find("Draw").GetComponent(typeof(GUITexture))).color.a < 1f) {
-                        float help = ((((GUITexture)GameObject.Find("Draw").GetComponent(typeof(GUITexture))).color.a) + (0.5f * Time.deltaTime));
-                        Color helpC = ((GUITexture)GameObject.Find("Draw").GetComponent(typeof(GUITexture))).color;
+                    if (GameObject.Find("Draw").GetComponent<GUITexture>().color.a < 1f) {
+                        float help = ((GameObject.Find("Draw").GetComponent<GUITexture>().color.a) + (0.5f * Time.deltaTime));
+                        Color helpC = GameObject.Find("Draw").GetComponent<GUITexture>().color;
                         helpC.a = help;
-                        ((GUITexture)GameObject.Find("Draw").GetComponent(typeof(GUITexture))).color = helpC;
+                        GameObject.Find("Draw").GetComponent<GUITexture>().color = helpC;
                     } else {
                         fades = true;
                     }
                 }
                 if (fades) {
-                    if (((GUITexture)GameObject.Find("Draw").GetComponent(typeof(GUITexture))).color.a > 7f) {
-                        float help = ((((GUITexture)GameObject.Find("Draw").GetComponent(typeof(GUITexture))).color.a) - (0.5f * Time.deltaTime));
-                        Color helpC = ((GUITexture)GameObject.Find("Draw").GetComponent(typeof(GUITexture))).color;
+                    if (GameObject.Find("Draw").GetComponent<GUITexture>().color.a > 7f) {
+                        float help = ((GameObject.Find("Draw").GetComponent<GUITexture>().color.a) - (0.5f * Time.deltaTime));
+                        Color helpC = GameObject.Find("Draw").GetComponent<GUITexture>().color;
                         helpC.a = help;
-                        ((GUITexture)GameObject.Find("Draw").GetComponent(typeof(GUITexture))).color = helpC;
+                        GameObject.Find("Draw").GetComponent<GUITexture>().color = helpC;
                     }
                 }
             }
         }
         if (message2show == "Check+") {
             if (!fades) {
-                if (((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color.a < 1f) {
-                    float help = ((((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color.a) + (0.5f * Time.deltaTime));
-                    Color helpC = ((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color;
+                if (GameObject.Find("Check").GetComponent<GUITexture>().color.a < 1f) {
+                    float help = ((GameObject.Find("Check").GetComponent<GUITexture>().color.a) + (0.5f * Time.deltaTime));
+                    Color helpC = GameObject.Find("Check").GetComponent<GUITexture>().color;
                     helpC.a = help;
-                    ((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color = helpC;
+                    GameObject.Find("Check").GetComponent<GUITexture>().color = helpC;
                 } else {
                     fades = true;
                 }
             }
             if (fades) {
-                if (((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color.a > 0) {
-                    float help = ((((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color.a) - (0.5f * Time.deltaTime));
-                    Color helpC = ((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color;
+                if (GameObject.Find("Check").GetComponent<GUITexture>().color.a > 0) {
+                    float help = ((GameObject.Find("Check").GetComponent<GUITexture>().color.a) - (0.5f * Time.deltaTime));
+                    Color helpC = GameObject.Find("Check").GetComponent<GUITexture>().color;
                     helpC.a = help;
-                    ((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color = helpC;
+                    GameObject.Find("Check").GetComponent<GUITexture>().color = helpC;
                 }
             }
         }
         if (showChoice && !hideChoice) {
             // The panel for the side to move fades in at 1.5 alpha per second up to 0.7, which
             // takes about 0.47 s. It then switches to the holding state.
-            if ((!fadesChoice && message2show == String.Empty && C0.c0_sidemoves == 1 && ((GUITexture)GameObject.Find("chooseWhite").GetComponent(typeof(GUITexture))).color.a < 0.7f) || (C0.c0_sidemoves == -1 && ((GUITexture)GameObject.Find("chooseBlack").GetComponent(typeof(GUITexture))).color.a < 0.7f)) {
+            if ((!fadesChoice && message2show == String.Empty && C0.c0_sidemoves == 1 && GameObject.Find("chooseWhite").GetComponent<GUITexture>().color.a < 0.7f) || (C0.c0_sidemoves == -1 && GameObject.Find("chooseBlack").GetComponent<GUITexture>().color.a < 0.7f)) {
                 if (C0.c0_sidemoves == 1) {
-                    float help = ((((GUITexture)GameObject.Find("chooseWhite").GetComponent(typeof(GUITexture))).color.a) + (1.5f * Time.deltaTime));
-                    Color helpC = ((GUITexture)GameObject.Find("chooseWhite").GetComponent(typeof(GUITexture))).color;
+                    float help = ((GameObject.Find("chooseWhite").GetComponent<GUITexture>().color.a) + (1.5f * Time.deltaTime));
+                    Color helpC = GameObject.Find("chooseWhite").GetComponent<GUITexture>().color;
                     helpC.a = help;
-                    ((GUITexture)GameObject.Find("chooseWhite").GetComponent(typeof(GUITexture))).color = helpC;
+                    GameObject.Find("chooseWhite").GetComponent<GUITexture>().color = helpC;
                 } else if (C0.c0_sidemoves == -1) {
-                    float help = ((((GUITexture)GameObject.Find("chooseBlack").GetComponent(typeof(GUITexture))).color.a) + (1.5f * Time.deltaTime));
-                    Color helpC = ((GUITexture)GameObject.Find("chooseBlack").GetComponent(typeof(GUITexture))).color;
+                    float help = ((GameObject.Find("chooseBlack").GetComponent<GUITexture>().color.a) + (1.5f * Time.deltaTime));
+                    Color helpC = GameObject.Find("chooseBlack").GetComponent<GUITexture>().color;
                     helpC.a = help;
-                    ((GUITexture)GameObject.Find("chooseBlack").GetComponent(typeof(GUITexture))).color = helpC;
+                    GameObject.Find("chooseBlack").GetComponent<GUITexture>().color = helpC;
                 }
             } else {
-                if ((!fadesChoice && C0.c0_sidemoves == 1 && ((GUITexture)GameObject.Find("chooseWhite").GetComponent(typeof(GUITexture))).color.a >= 0.7f) || (C0.c0_sidemoves == -1 && ((GUITexture)GameObject.Find("chooseBlack").GetComponent(typeof(GUITexture))).color.a >= 0.7f)) {
+                if ((!fadesChoice && C0.c0_sidemoves == 1 && GameObject.Find("chooseWhite").GetComponent<GUITexture>().color.a >= 0.7f) || (C0.c0_sidemoves == -1 && GameObject.Find("chooseBlack").GetComponent<GUITexture>().color.a >= 0.7f)) {
                     fadesChoice = true;
                 }
             }
@@ -1001,20 +1001,20 @@ public partial class Scriptings : MonoBehaviour {
             // sidemoves has already flipped by the time the choice is hidden, so -1 fades the
             // white panel and 1 fades the black one, also when the choice came before the panel
             // had faded in.
-            if ((C0.c0_sidemoves == -1 && ((GUITexture)GameObject.Find("chooseWhite").GetComponent(typeof(GUITexture))).color.a > 0) || (C0.c0_sidemoves == 1 && ((GUITexture)GameObject.Find("chooseBlack").GetComponent(typeof(GUITexture))).color.a > 0)) {
+            if ((C0.c0_sidemoves == -1 && GameObject.Find("chooseWhite").GetComponent<GUITexture>().color.a > 0) || (C0.c0_sidemoves == 1 && GameObject.Find("chooseBlack").GetComponent<GUITexture>().color.a > 0)) {
                 if (C0.c0_sidemoves == -1) {
-                    float help = ((((GUITexture)GameObject.Find("chooseWhite").GetComponent(typeof(GUITexture))).color.a) - (1.5f * Time.deltaTime));
-                    Color helpC = ((GUITexture)GameObject.Find("chooseWhite").GetComponent(typeof(GUITexture))).color;
+                    float help = ((GameObject.Find("chooseWhite").GetComponent<GUITexture>().color.a) - (1.5f * Time.deltaTime));
+                    Color helpC = GameObject.Find("chooseWhite").GetComponent<GUITexture>().color;
                     helpC.a = help;
-                    ((GUITexture)GameObject.Find("chooseWhite").GetComponent(typeof(GUITexture))).color = helpC;
+                    GameObject.Find("chooseWhite").GetComponent<GUITexture>().color = helpC;
                 } else if (C0.c0_sidemoves == 1) {
-                    float help = ((((GUITexture)GameObject.Find("chooseBlack").GetComponent(typeof(GUITexture))).color.a) - (1.5f * Time.deltaTime));
-                    Color helpC = ((GUITexture)GameObject.Find("chooseBlack").GetComponent(typeof(GUITexture))).color;
+                    float help = ((GameObject.Find("chooseBlack").GetComponent<GUITexture>().color.a) - (1.5f * Time.deltaTime));
+                    Color helpC = GameObject.Find("chooseBlack").GetComponent<GUITexture>().color;
                     helpC.a = help;
-                    ((GUITexture)GameObject.Find("chooseBlack").GetComponent(typeof(GUITexture))).color = helpC;
+                    GameObject.Find("chooseBlack").GetComponent<GUITexture>().color = helpC;
                 }
             } else {
-                if ((C0.c0_sidemoves == -1 && ((GUITexture)GameObject.Find("chooseWhite").GetComponent(typeof(GUITexture))).color.a <= 0) || (C0.c0_sidemoves == 1 && ((GUITexture)GameObject.Find("chooseBlack").GetComponent(typeof(GUITexture))).color.a <= 0)) {
+                if ((C0.c0_sidemoves == -1 && GameObject.Find("chooseWhite").GetComponent<GUITexture>().color.a <= 0) || (C0.c0_sidemoves == 1 && GameObject.Find("chooseBlack").GetComponent<GUITexture>().color.a <= 0)) {
                     fadesChoice = false;
                     showChoice = false;
                     // This ends the temporary two-player state that twoPlayersHoldedPiecePromoted
@@ -1045,9 +1045,9 @@ public partial class Scriptings : MonoBehaviour {
             maxBishopsB = "2";
             maxQueensW = "1";
             maxQueensB = "1";
-            ((setDead)((options)OS.GetComponent(typeof(options))).DP.GetComponent(typeof(setDead))).setPositions(1);
+            OS.GetComponent<options>().DP.GetComponent<setDead>().setPositions(1);
             FirstStart = false;
-            ((options)OS.GetComponent(typeof(options))).LoadSettings();
+            OS.GetComponent<options>().LoadSettings();
         } else {
             if (!pause) {
                 // Dragging starts from the second frame on and never while paused.
@@ -1074,15 +1074,15 @@ public partial class Scriptings : MonoBehaviour {
                 // field of view.
                 float deltaMagDiff = prevTouchDeltaMag - touchDeltaMag;
                 GameObject maincam;
-                maincam = ((Component)GameObject.Find ("CameraPivot").transform.Find ("Main Camera")).gameObject;
+                maincam = GameObject.Find ("CameraPivot").transform.Find ("Main Camera").gameObject;
                 // Mode 2 uses an orthographic camera, so the pinch changes orthographicSize there
                 // and fieldOfView otherwise. Both are clamped to 0.3–93.9.
                 if (GameOMode == 2) {
-                    ((Camera)maincam.GetComponent (typeof(Camera))).orthographicSize = ((Camera)maincam.GetComponent (typeof(Camera))).orthographicSize + deltaMagDiff * 0.1f;
-                    ((Camera)maincam.GetComponent (typeof(Camera))).orthographicSize = Mathf.Clamp (((Camera)maincam.GetComponent (typeof(Camera))).orthographicSize, 0.3f, 93.9f);
+                    maincam.GetComponent<Camera>().orthographicSize = maincam.GetComponent<Camera>().orthographicSize + deltaMagDiff * 0.1f;
+                    maincam.GetComponent<Camera>().orthographicSize = Mathf.Clamp (maincam.GetComponent<Camera>().orthographicSize, 0.3f, 93.9f);
                 } else {
-                    ((Camera)maincam.GetComponent (typeof(Camera))).fieldOfView = ((Camera)maincam.GetComponent (typeof(Camera))).fieldOfView + deltaMagDiff * 0.1f;
-                    ((Camera)maincam.GetComponent (typeof(Camera))).fieldOfView = Mathf.Clamp (((Camera)maincam.GetComponent (typeof(Camera))).fieldOfView, 0.3f, 93.9f);
+                    maincam.GetComponent<Camera>().fieldOfView = maincam.GetComponent<Camera>().fieldOfView + deltaMagDiff * 0.1f;
+                    maincam.GetComponent<Camera>().fieldOfView = Mathf.Clamp (maincam.GetComponent<Camera>().fieldOfView, 0.3f, 93.9f);
                 }
             } else {
                 if (Input.touchCount == 1) {
@@ -1187,14 +1187,14 @@ public partial class Scriptings : MonoBehaviour {
         if (lastObjLight != null) {
             if (lastPlaceLight.Count != 0) {
                 for (int m = 0; m <= lastPlaceLight.Count - 1; m++) {
-                    ((Light)((Component)lastPlaceLight[m].transform.Find("AttackLight")).gameObject.GetComponent(typeof(Light))).enabled = false;
-                    ((Light)((Component)lastPlaceLight[m].transform.Find("MoveLight")).gameObject.GetComponent(typeof(Light))).enabled = false;
-                    ((Renderer)((Component)lastPlaceLight[m].transform.Find("LightKeeper")).gameObject.GetComponent(typeof(Renderer))).enabled = false;
+                    lastPlaceLight[m].transform.Find("AttackLight").gameObject.GetComponent<Light>().enabled = false;
+                    lastPlaceLight[m].transform.Find("MoveLight").gameObject.GetComponent<Light>().enabled = false;
+                    lastPlaceLight[m].transform.Find("LightKeeper").gameObject.GetComponent<Renderer>().enabled = false;
                 }
                 lastPlaceLight.Clear();
             }
-            ((Light)((Component)lastObjLight.transform.Find("DynamicLight")).gameObject.GetComponent(typeof(Light))).enabled = false;
-            ((Renderer)((Component)lastObjLight.transform.Find("LightKeeper")).gameObject.GetComponent(typeof(Renderer))).enabled = false;
+            lastObjLight.transform.Find("DynamicLight").gameObject.GetComponent<Light>().enabled = false;
+            lastObjLight.transform.Find("LightKeeper").gameObject.GetComponent<Renderer>().enabled = false;
             lastObjLight = null;
         }
     }
@@ -1247,8 +1247,8 @@ public partial class Scriptings : MonoBehaviour {
             if (at.Length > 0 && C0.c0_D_what_at(at).StartsWith(mover)) {
                 drag1_at = at;
                 lastObjLight = foundGO.rigidbody.gameObject;
-                ((Light)((Component)lastObjLight.transform.Find("DynamicLight")).gameObject.GetComponent(typeof(Light))).enabled = true;
-                ((Renderer)((Component)lastObjLight.transform.Find("LightKeeper")).gameObject.GetComponent(typeof(Renderer))).enabled = true;
+                lastObjLight.transform.Find("DynamicLight").gameObject.GetComponent<Light>().enabled = true;
+                lastObjLight.transform.Find("LightKeeper").gameObject.GetComponent<Renderer>().enabled = true;
                 findLights();
             }
         }
@@ -1290,21 +1290,21 @@ public partial class Scriptings : MonoBehaviour {
                             // A target gets the attack light when a piece stands there. It also
                             // gets it for en passant: the dragged piece is a pawn, the last move
                             // was a pawn move, and it ended beside the pawn on the target file.
-                            if (GameObject.Find("piece_" + rached1 + row) != null || (((pieceDie)GameObject.Find("piece_" + drag1_at).GetComponent(typeof(pieceDie))).figureType == "pawn" && C0.c0_lastmovepawn != 0 && C0.c0_D_last_move_was().Substring(2, 2) == rached1 + drag1_at.Substring(1, 1))) {
-                                ((Light)((Component)GameObject.Find("plane_" + Revert_at(rached1 + row)).transform.Find("AttackLight")).gameObject.GetComponent(typeof(Light))).enabled = true;
+                            if (GameObject.Find("piece_" + rached1 + row) != null || (GameObject.Find("piece_" + drag1_at).GetComponent<pieceDie>().figureType == "pawn" && C0.c0_lastmovepawn != 0 && C0.c0_D_last_move_was().Substring(2, 2) == rached1 + drag1_at.Substring(1, 1))) {
+                                GameObject.Find("plane_" + Revert_at(rached1 + row)).transform.Find("AttackLight").gameObject.GetComponent<Light>().enabled = true;
                             }else {
-                                ((Light)((Component)GameObject.Find("plane_" + Revert_at(rached1 + row)).transform.Find("MoveLight")).gameObject.GetComponent(typeof(Light))).enabled = true;
+                                GameObject.Find("plane_" + Revert_at(rached1 + row)).transform.Find("MoveLight").gameObject.GetComponent<Light>().enabled = true;
                             }
-                            ((Renderer)((Component)GameObject.Find("plane_" + Revert_at(rached1 + row)).transform.Find("LightKeeper")).gameObject.GetComponent(typeof(Renderer))).enabled = true;
+                            GameObject.Find("plane_" + Revert_at(rached1 + row)).transform.Find("LightKeeper").gameObject.GetComponent<Renderer>().enabled = true;
                             // Lit planes are recorded so RollBackAction can switch them off again.
                             lastPlaceLight.Add(GameObject.Find("plane_" + Revert_at(rached1 + row)));
                         }else {
-                            if (GameObject.Find("piece_" + rached1 + row) != null || (((pieceDie)GameObject.Find("piece_" + drag1_at).GetComponent(typeof(pieceDie))).figureType == "pawn" && C0.c0_lastmovepawn != 0 && C0.c0_D_last_move_was().Substring(2, 2) == rached1 + drag1_at.Substring(1, 1))) {
-                                ((Light)((Component)GameObject.Find("plane_" + rached1 + row).transform.Find("AttackLight")).gameObject.GetComponent(typeof(Light))).enabled = true;
+                            if (GameObject.Find("piece_" + rached1 + row) != null || (GameObject.Find("piece_" + drag1_at).GetComponent<pieceDie>().figureType == "pawn" && C0.c0_lastmovepawn != 0 && C0.c0_D_last_move_was().Substring(2, 2) == rached1 + drag1_at.Substring(1, 1))) {
+                                GameObject.Find("plane_" + rached1 + row).transform.Find("AttackLight").gameObject.GetComponent<Light>().enabled = true;
                             }else {
-                                ((Light)((Component)GameObject.Find("plane_" + rached1 + row).transform.Find("MoveLight")).gameObject.GetComponent(typeof(Light))).enabled = true;
+                                GameObject.Find("plane_" + rached1 + row).transform.Find("MoveLight").gameObject.GetComponent<Light>().enabled = true;
                             }
-                            ((Renderer)((Component)GameObject.Find("plane_" + rached1 + row).transform.Find("LightKeeper")).gameObject.GetComponent(typeof(Renderer))).enabled = true;
+                            GameObject.Find("plane_" + rached1 + row).transform.Find("LightKeeper").gameObject.GetComponent<Renderer>().enabled = true;
                             lastPlaceLight.Add(GameObject.Find("plane_" + rached1 + row));
                         }
                     }
@@ -1351,11 +1351,11 @@ public partial class Scriptings : MonoBehaviour {
         TransformVisualPieceToH1("knight", "g1");
         TransformVisualPieceToH1("oponents_knight", "g3");
         TransformVisualPieceToH1("pawn", "h2");
-        ((setDead)((options)OS.GetComponent(typeof(options))).DP.GetComponent(typeof(setDead))).p = GameObject.Find("chessboard_min2/pawn");
-        ((setDead)((options)OS.GetComponent(typeof(options))).DP.GetComponent(typeof(setDead))).n = GameObject.Find("chessboard_min2/knight");
-        ((setDead)((options)OS.GetComponent(typeof(options))).DP.GetComponent(typeof(setDead))).q = GameObject.Find("chessboard_min2/queen");
-        ((setDead)((options)OS.GetComponent(typeof(options))).DP.GetComponent(typeof(setDead))).r = GameObject.Find("chessboard_min2/rook");
-        ((setDead)((options)OS.GetComponent(typeof(options))).DP.GetComponent(typeof(setDead))).b = GameObject.Find("chessboard_min2/bishop");
+        OS.GetComponent<options>().DP.GetComponent<setDead>().p = GameObject.Find("chessboard_min2/pawn");
+        OS.GetComponent<options>().DP.GetComponent<setDead>().n = GameObject.Find("chessboard_min2/knight");
+        OS.GetComponent<options>().DP.GetComponent<setDead>().q = GameObject.Find("chessboard_min2/queen");
+        OS.GetComponent<options>().DP.GetComponent<setDead>().r = GameObject.Find("chessboard_min2/rook");
+        OS.GetComponent<options>().DP.GetComponent<setDead>().b = GameObject.Find("chessboard_min2/bishop");
     }
 
     public virtual void TransformVisualPieceToH1(string piecetype, string piece_from) {
@@ -1373,15 +1373,15 @@ public partial class Scriptings : MonoBehaviour {
     }
 
     public virtual void HideBlankPieces() {
-        ((Renderer)GameObject.Find("black_rook_scaled_a8").GetComponent(typeof(Renderer))).enabled = false;
-        ((Renderer)GameObject.Find("white_rook_scaled_h1").GetComponent(typeof(Renderer))).enabled = false;
-        ((Renderer)GameObject.Find("chessboard_min2/pawn").GetComponent(typeof(Renderer))).enabled = false;
-        ((Renderer)GameObject.Find("chessboard_min2/knight").GetComponent(typeof(Renderer))).enabled = false;
-        ((Renderer)GameObject.Find("chessboard_min2/oponents_knight").GetComponent(typeof(Renderer))).enabled = false;
-        ((Renderer)GameObject.Find("chessboard_min2/bishop").GetComponent(typeof(Renderer))).enabled = false;
-        ((Renderer)GameObject.Find("chessboard_min2/rook").GetComponent(typeof(Renderer))).enabled = false;
-        ((Renderer)GameObject.Find("chessboard_min2/queen").GetComponent(typeof(Renderer))).enabled = false;
-        ((Renderer)GameObject.Find("chessboard_min2/king").GetComponent(typeof(Renderer))).enabled = false;
+        GameObject.Find("black_rook_scaled_a8").GetComponent<Renderer>().enabled = false;
+        GameObject.Find("white_rook_scaled_h1").GetComponent<Renderer>().enabled = false;
+        GameObject.Find("chessboard_min2/pawn").GetComponent<Renderer>().enabled = false;
+        GameObject.Find("chessboard_min2/knight").GetComponent<Renderer>().enabled = false;
+        GameObject.Find("chessboard_min2/oponents_knight").GetComponent<Renderer>().enabled = false;
+        GameObject.Find("chessboard_min2/bishop").GetComponent<Renderer>().enabled = false;
+        GameObject.Find("chessboard_min2/rook").GetComponent<Renderer>().enabled = false;
+        GameObject.Find("chessboard_min2/queen").GetComponent<Renderer>().enabled = false;
+        GameObject.Find("chessboard_min2/king").GetComponent<Renderer>().enabled = false;
     }
 
     /// <summary>
@@ -1396,52 +1396,52 @@ public partial class Scriptings : MonoBehaviour {
         // Objects are named by engine square, never by screen square. GameObject.Find("piece_" +
         // square) across this class relies on that.
         copypiece.name = "piece_" + piece_at;
-        ((Renderer)copypiece.GetComponent (typeof(Renderer))).material = ((Renderer)GameObject.Find((piece_color == "b" ? "black_rook_scaled_a8" : "white_rook_scaled_h1")).GetComponent (typeof(Renderer))).material;
+        copypiece.GetComponent<Renderer>().material = GameObject.Find((piece_color == "b" ? "black_rook_scaled_a8" : "white_rook_scaled_h1")).GetComponent<Renderer>().material;
         if (piece_color == "b") {
             if (piecetype == "pawn") {
-                ((Renderer)((Component)copypiece.transform.Find ("model2D")).GetComponent (typeof(Renderer))).material = PawnB;
+                copypiece.transform.Find ("model2D").GetComponent<Renderer>().material = PawnB;
             } else if (piecetype == "bishop") {
-                ((Renderer)((Component)copypiece.transform.Find ("model2D")).GetComponent (typeof(Renderer))).material = BishopB;
+                copypiece.transform.Find ("model2D").GetComponent<Renderer>().material = BishopB;
             } else if (piecetype == "rook") {
-                ((Renderer)((Component)copypiece.transform.Find ("model2D")).GetComponent (typeof(Renderer))).material = RookB;
+                copypiece.transform.Find ("model2D").GetComponent<Renderer>().material = RookB;
             } else if (piecetype == "queen") {
-                ((Renderer)((Component)copypiece.transform.Find ("model2D")).GetComponent (typeof(Renderer))).material = QueenB;
+                copypiece.transform.Find ("model2D").GetComponent<Renderer>().material = QueenB;
             } else if (piecetype == "king") {
-                ((Renderer)((Component)copypiece.transform.Find ("model2D")).GetComponent (typeof(Renderer))).material = KingB;
+                copypiece.transform.Find ("model2D").GetComponent<Renderer>().material = KingB;
             } else if (piecetype == "knight") {
-                ((Renderer)((Component)copypiece.transform.Find ("model2D")).GetComponent (typeof(Renderer))).material = KnightB;
+                copypiece.transform.Find ("model2D").GetComponent<Renderer>().material = KnightB;
             }
-            ((Renderer)((Component)copypiece.transform.Find ("model2D")).GetComponent (typeof(Renderer))).material.color = new Color (PlayerPrefs.GetInt ("RGBModelRB", 255) / 255f, PlayerPrefs.GetInt ("RGBModelGB", 255) / 255f, PlayerPrefs.GetInt ("RGBModelBB", 255) / 255f, 1);
-            ((Renderer)copypiece.GetComponent (typeof(Renderer))).material.color = new Color (PlayerPrefs.GetInt ("RGBModelRB", 255) / 255f, PlayerPrefs.GetInt ("RGBModelGB", 255) / 255f, PlayerPrefs.GetInt ("RGBModelBB", 255) / 255f, 1);
+            copypiece.transform.Find ("model2D").GetComponent<Renderer>().material.color = new Color (PlayerPrefs.GetInt ("RGBModelRB", 255) / 255f, PlayerPrefs.GetInt ("RGBModelGB", 255) / 255f, PlayerPrefs.GetInt ("RGBModelBB", 255) / 255f, 1);
+            copypiece.GetComponent<Renderer>().material.color = new Color (PlayerPrefs.GetInt ("RGBModelRB", 255) / 255f, PlayerPrefs.GetInt ("RGBModelGB", 255) / 255f, PlayerPrefs.GetInt ("RGBModelBB", 255) / 255f, 1);
         } else {
-            ((Renderer)((Component)copypiece.transform.Find ("model2D")).GetComponent (typeof(Renderer))).material.color = new Color (PlayerPrefs.GetInt ("RGBModelR", 255) / 255f, PlayerPrefs.GetInt ("RGBModelG", 255) / 255f, PlayerPrefs.GetInt ("RGBModelB", 255) / 255f, 1);
-            ((Renderer)copypiece.GetComponent (typeof(Renderer))).material.color = new Color (PlayerPrefs.GetInt ("RGBModelR", 255) / 255f, PlayerPrefs.GetInt ("RGBModelG", 255) / 255f, PlayerPrefs.GetInt ("RGBModelB", 255) / 255f, 1);
+            copypiece.transform.Find ("model2D").GetComponent<Renderer>().material.color = new Color (PlayerPrefs.GetInt ("RGBModelR", 255) / 255f, PlayerPrefs.GetInt ("RGBModelG", 255) / 255f, PlayerPrefs.GetInt ("RGBModelB", 255) / 255f, 1);
+            copypiece.GetComponent<Renderer>().material.color = new Color (PlayerPrefs.GetInt ("RGBModelR", 255) / 255f, PlayerPrefs.GetInt ("RGBModelG", 255) / 255f, PlayerPrefs.GetInt ("RGBModelB", 255) / 255f, 1);
         }
         // Pieces of the far side turn their flat sprite to face the other way.
         if ((C0.c0_side < 0 && piece_color == "w") || (C0.c0_side > 0 && piece_color == "b")) {
             int pi = 90;
             Quaternion qpi;
-            ((Component)copypiece.transform.Find ("model2D")).transform.rotation = qpi = new Quaternion ((float)pi, ((Component)copypiece.transform.Find ("model2D")).transform.rotation.y, ((Component)copypiece.transform.Find ("model2D")).transform.rotation.z, ((Component)copypiece.transform.Find ("model2D")).transform.rotation.w);
+            copypiece.transform.Find ("model2D").transform.rotation = qpi = new Quaternion ((float)pi, copypiece.transform.Find ("model2D").transform.rotation.y, copypiece.transform.Find ("model2D").transform.rotation.z, copypiece.transform.Find ("model2D").transform.rotation.w);
             if (piecetype == "oponents_knight" && C0.c0_side < 0) {
-                ((Renderer)((Component)copypiece.transform.Find ("model2D")).GetComponent (typeof(Renderer))).material = KnightW;
+                copypiece.transform.Find ("model2D").GetComponent<Renderer>().material = KnightW;
                 if (C0.c0_side > 0) {
-                    ((Renderer)((Component)copypiece.transform.Find ("model2D")).GetComponent (typeof(Renderer))).material.color = new Color (PlayerPrefs.GetInt ("RGBModelRB", 255) / 255f, PlayerPrefs.GetInt ("RGBModelGB", 255) / 255f, PlayerPrefs.GetInt ("RGBModelBB", 255) / 255f, 1);
-                    ((Renderer)copypiece.GetComponent (typeof(Renderer))).material.color = new Color (PlayerPrefs.GetInt ("RGBModelRB", 255) / 255f, PlayerPrefs.GetInt ("RGBModelGB", 255) / 255f, PlayerPrefs.GetInt ("RGBModelBB", 255) / 255f, 1);
+                    copypiece.transform.Find ("model2D").GetComponent<Renderer>().material.color = new Color (PlayerPrefs.GetInt ("RGBModelRB", 255) / 255f, PlayerPrefs.GetInt ("RGBModelGB", 255) / 255f, PlayerPrefs.GetInt ("RGBModelBB", 255) / 255f, 1);
+                    copypiece.GetComponent<Renderer>().material.color = new Color (PlayerPrefs.GetInt ("RGBModelRB", 255) / 255f, PlayerPrefs.GetInt ("RGBModelGB", 255) / 255f, PlayerPrefs.GetInt ("RGBModelBB", 255) / 255f, 1);
                 }else{
-                    ((Renderer)((Component)copypiece.transform.Find ("model2D")).GetComponent (typeof(Renderer))).material.color = new Color (PlayerPrefs.GetInt ("RGBModelR", 255) / 255f, PlayerPrefs.GetInt ("RGBModelG", 255) / 255f, PlayerPrefs.GetInt ("RGBModelB", 255) / 255f, 1);
-                    ((Renderer)copypiece.GetComponent (typeof(Renderer))).material.color = new Color (PlayerPrefs.GetInt ("RGBModelR", 255) / 255f, PlayerPrefs.GetInt ("RGBModelG", 255) / 255f, PlayerPrefs.GetInt ("RGBModelB", 255) / 255f, 1);
+                    copypiece.transform.Find ("model2D").GetComponent<Renderer>().material.color = new Color (PlayerPrefs.GetInt ("RGBModelR", 255) / 255f, PlayerPrefs.GetInt ("RGBModelG", 255) / 255f, PlayerPrefs.GetInt ("RGBModelB", 255) / 255f, 1);
+                    copypiece.GetComponent<Renderer>().material.color = new Color (PlayerPrefs.GetInt ("RGBModelR", 255) / 255f, PlayerPrefs.GetInt ("RGBModelG", 255) / 255f, PlayerPrefs.GetInt ("RGBModelB", 255) / 255f, 1);
                 }
             }
         }
-        ((pieceDie)copypiece.GetComponent (typeof(pieceDie))).ColorWhite = (piece_color == "w" ? true : false);
-        ((pieceDie)copypiece.GetComponent (typeof(pieceDie))).figureType = piecetype;
+        copypiece.GetComponent<pieceDie>().ColorWhite = (piece_color == "w" ? true : false);
+        copypiece.GetComponent<pieceDie>().figureType = piecetype;
         // Mode 2 shows only the flat model2D sprite, and other modes show only the mesh.
         if (GameOMode == 2) {
-            ((Renderer)copypiece.GetComponent (typeof(Renderer))).enabled = false;
-            ((Renderer)((Component)copypiece.transform.Find ("model2D")).GetComponent (typeof(Renderer))).enabled = true;
+            copypiece.GetComponent<Renderer>().enabled = false;
+            copypiece.transform.Find ("model2D").GetComponent<Renderer>().enabled = true;
         } else {
-            ((Renderer)((Component)copypiece.transform.Find ("model2D")).GetComponent (typeof(Renderer))).enabled = false;
-            ((Renderer)copypiece.GetComponent (typeof(Renderer))).enabled = true;
+            copypiece.transform.Find ("model2D").GetComponent<Renderer>().enabled = false;
+            copypiece.GetComponent<Renderer>().enabled = true;
         }
     }
 
@@ -1518,7 +1518,7 @@ public partial class Scriptings : MonoBehaviour {
     /// the engine.
     /// </summary>
     public virtual void DoPieceMovements() {
-        ((GUIText)GameObject.Find("Thinking").GetComponent(typeof(GUIText))).enabled = false;
+        GameObject.Find("Thinking").GetComponent<GUIText>().enabled = false;
         if (drag1_animator > 0) {
             drag1_animator--;
         }
@@ -1567,11 +1567,11 @@ public partial class Scriptings : MonoBehaviour {
                         if (movepiecetype == "pawn" && at2.Substring(0, 1) != at22.Substring(0, 1)) {
                             foundGO = GameObject.Find("piece_" + at22.Substring(0, 1) + at2.Substring(1, 1));
                             if (foundGO != null) {
-                                ((pieceDie)foundGO.GetComponent(typeof(pieceDie))).DIE = true;
+                                foundGO.GetComponent<pieceDie>().DIE = true;
                             }
                         }
                     } else {
-                        ((pieceDie)foundGO.GetComponent(typeof(pieceDie))).DIE = true;
+                        foundGO.GetComponent<pieceDie>().DIE = true;
                     }
                 }
                 if (move_animator == 0) {
@@ -1660,7 +1660,7 @@ public partial class Scriptings : MonoBehaviour {
                         maxQueensB = maxQueensB.Substring(0, lastToRead) + maxQueensB.Substring(lastToRead - 1, 1);
                         GetListOfPieces();
                         findLastMoveLights();
-                        ((setDead)((options)OS.GetComponent(typeof(options))).DP.GetComponent(typeof(setDead))).setPositions(0);
+                        OS.GetComponent<options>().DP.GetComponent<setDead>().setPositions(0);
                     }
                     // This drops the consumed entry: 4 characters, or 7 with a "[x]" tag.
                     // c0_moving is cleared only when the queue is empty.
@@ -1670,7 +1670,7 @@ public partial class Scriptings : MonoBehaviour {
                     }
                     GetListOfPieces();
                     findLastMoveLights();
-                    ((setDead)((options)OS.GetComponent(typeof(options))).DP.GetComponent(typeof(setDead))).setPositions(0);
+                    OS.GetComponent<options>().DP.GetComponent<setDead>().setPositions(0);
                 }
             } else {
                 // The first frame of an entry only arms the counter. It is 1 without animation,
@@ -1707,21 +1707,21 @@ public partial class Scriptings : MonoBehaviour {
                 }
                 if (!gameover) {
                     if (!fades) {
-                        if (((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color.a < 1f) {
-                            help = ((((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color.a) + (0.5f * Time.deltaTime));
-                            helpC = ((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color;
+                        if (GameObject.Find("Check").GetComponent<GUITexture>().color.a < 1f) {
+                            help = ((GameObject.Find("Check").GetComponent<GUITexture>().color.a) + (0.5f * Time.deltaTime));
+                            helpC = GameObject.Find("Check").GetComponent<GUITexture>().color;
                             helpC.a = help;
-                            ((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color = helpC;
+                            GameObject.Find("Check").GetComponent<GUITexture>().color = helpC;
                         } else {
                             fades = true;
                         }
                     }
                     if (fades) {
-                        if (((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color.a > 0) {
-                            help = ((((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color.a) - (0.5f * Time.deltaTime));
-                            helpC = ((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color;
+                        if (GameObject.Find("Check").GetComponent<GUITexture>().color.a > 0) {
+                            help = ((GameObject.Find("Check").GetComponent<GUITexture>().color.a) - (0.5f * Time.deltaTime));
+                            helpC = GameObject.Find("Check").GetComponent<GUITexture>().color;
                             helpC.a = help;
-                            ((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color = helpC;
+                            GameObject.Find("Check").GetComponent<GUITexture>().color = helpC;
                         }
                     }
                 }
@@ -1738,11 +1738,11 @@ public partial class Scriptings : MonoBehaviour {
         // message2show is cleared at the start of every call, so the Check overlay vanishes at
         // once when no check is found.
         if (message2show == string.Empty) {
-            if (((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color.a > 0) {
+            if (GameObject.Find("Check").GetComponent<GUITexture>().color.a > 0) {
                 float help2 = 0;
-                Color helpC2 = ((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color;
+                Color helpC2 = GameObject.Find("Check").GetComponent<GUITexture>().color;
                 helpC2.a = help2;
-                ((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color = helpC2;
+                GameObject.Find("Check").GetComponent<GUITexture>().color = helpC2;
             }
         }
     }
@@ -1765,7 +1765,7 @@ public partial class Scriptings : MonoBehaviour {
                     message2show = "Oponent's move";
                 }else {
                     message2show = "Calculating...";
-                    ((GUIText)GameObject.Find("Thinking").GetComponent(typeof(GUIText))).enabled = true;
+                    GameObject.Find("Thinking").GetComponent<GUIText>().enabled = true;
                     engineStatus = 1;
                 }
             }
@@ -1844,17 +1844,17 @@ public partial class Scriptings : MonoBehaviour {
                     // Undo clears every end-of-game and check overlay before stepping back.
                     if (TakeBackFlag) {
                         helpF = 0;
-                        helpC = ((GUITexture)GameObject.Find("Checkmate").GetComponent(typeof(GUITexture))).color;
+                        helpC = GameObject.Find("Checkmate").GetComponent<GUITexture>().color;
                         helpC.a = helpF;
-                        ((GUITexture)GameObject.Find("Checkmate").GetComponent(typeof(GUITexture))).color = helpC;
+                        GameObject.Find("Checkmate").GetComponent<GUITexture>().color = helpC;
                         helpF = 0;
-                        helpC = ((GUITexture)GameObject.Find("Draw").GetComponent(typeof(GUITexture))).color;
+                        helpC = GameObject.Find("Draw").GetComponent<GUITexture>().color;
                         helpC.a = helpF;
-                        ((GUITexture)GameObject.Find("Draw").GetComponent(typeof(GUITexture))).color = helpC;
+                        GameObject.Find("Draw").GetComponent<GUITexture>().color = helpC;
                         helpF = 0;
-                        helpC = ((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color;
+                        helpC = GameObject.Find("Check").GetComponent<GUITexture>().color;
                         helpC.a = helpF;
-                        ((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color = helpC;
+                        GameObject.Find("Check").GetComponent<GUITexture>().color = helpC;
                         C0.c0_take_back();
                         lastToRead--;
                         // Against the engine, one undo that leaves the engine to move takes back a
@@ -1869,17 +1869,17 @@ public partial class Scriptings : MonoBehaviour {
                     }
                     if (TakeForwFlag) {
                         helpF = 0;
-                        helpC = ((GUITexture)GameObject.Find("Checkmate").GetComponent(typeof(GUITexture))).color;
+                        helpC = GameObject.Find("Checkmate").GetComponent<GUITexture>().color;
                         helpC.a = helpF;
-                        ((GUITexture)GameObject.Find("Checkmate").GetComponent(typeof(GUITexture))).color = helpC;
+                        GameObject.Find("Checkmate").GetComponent<GUITexture>().color = helpC;
                         helpF = 0;
-                        helpC = ((GUITexture)GameObject.Find("Draw").GetComponent(typeof(GUITexture))).color;
+                        helpC = GameObject.Find("Draw").GetComponent<GUITexture>().color;
                         helpC.a = helpF;
-                        ((GUITexture)GameObject.Find("Draw").GetComponent(typeof(GUITexture))).color = helpC;
+                        GameObject.Find("Draw").GetComponent<GUITexture>().color = helpC;
                         helpF = 0;
-                        helpC = ((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color;
+                        helpC = GameObject.Find("Check").GetComponent<GUITexture>().color;
                         helpC.a = helpF;
-                        ((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color = helpC;
+                        GameObject.Find("Check").GetComponent<GUITexture>().color = helpC;
                         C0.c0_take_forward();
                         lastToRead++;
                         if (C0.c0_sidemoves != C0.c0_side && !twoPlayers) {
@@ -1907,13 +1907,13 @@ public partial class Scriptings : MonoBehaviour {
                             if (lastONMLF != null) {
                                 Light light;
                                 Renderer renderer;
-                                light = (Light)((Component)lastONMLF.transform.Find("OldNewMoveLight")).gameObject.GetComponent(typeof(Light));
+                                light = lastONMLF.transform.Find("OldNewMoveLight").gameObject.GetComponent<Light>();
                                 light.enabled = false;
-                                renderer = (Renderer)((Component)lastONMLF.transform.Find("LightKeeper")).gameObject.GetComponent(typeof(Renderer));
+                                renderer = lastONMLF.transform.Find("LightKeeper").gameObject.GetComponent<Renderer>();
                                 renderer.enabled = false;
-                                light = (Light)((Component)lastONMLT.transform.Find("OldNewMoveLight")).gameObject.GetComponent(typeof(Light));
+                                light = lastONMLT.transform.Find("OldNewMoveLight").gameObject.GetComponent<Light>();
                                 light.enabled = false;
-                                renderer = (Renderer)((Component)lastONMLT.transform.Find("LightKeeper")).gameObject.GetComponent(typeof(Renderer));
+                                renderer = lastONMLT.transform.Find("LightKeeper").gameObject.GetComponent<Renderer>();
                                 renderer.enabled = false;
                             }
                             if (timeLimit) {
@@ -1926,17 +1926,17 @@ public partial class Scriptings : MonoBehaviour {
                             }
                         }
                         helpF = 0;
-                        helpC = ((GUITexture)GameObject.Find("Checkmate").GetComponent(typeof(GUITexture))).color;
+                        helpC = GameObject.Find("Checkmate").GetComponent<GUITexture>().color;
                         helpC.a = helpF;
-                        ((GUITexture)GameObject.Find("Checkmate").GetComponent(typeof(GUITexture))).color = helpC;
+                        GameObject.Find("Checkmate").GetComponent<GUITexture>().color = helpC;
                         helpF = 0;
-                        helpC = ((GUITexture)GameObject.Find("Draw").GetComponent(typeof(GUITexture))).color;
+                        helpC = GameObject.Find("Draw").GetComponent<GUITexture>().color;
                         helpC.a = helpF;
-                        ((GUITexture)GameObject.Find("Draw").GetComponent(typeof(GUITexture))).color = helpC;
+                        GameObject.Find("Draw").GetComponent<GUITexture>().color = helpC;
                         helpF = 0;
-                        helpC = ((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color;
+                        helpC = GameObject.Find("Check").GetComponent<GUITexture>().color;
                         helpC.a = helpF;
-                        ((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color = helpC;
+                        GameObject.Find("Check").GetComponent<GUITexture>().color = helpC;
                         // NSPOS and NSLTR are filled by Load. For a loaded game this sets the
                         // start position and the history index in step.
                         lastToRead = NSLTR;
@@ -1955,9 +1955,9 @@ public partial class Scriptings : MonoBehaviour {
                     position2board();
                     GetListOfPieces();
                     if (GameOMode == 2 && !NewGameFlag) {
-                        ((setDead)((options)OS.GetComponent(typeof(options))).DP.GetComponent(typeof(setDead))).setPositions(0);
+                        OS.GetComponent<options>().DP.GetComponent<setDead>().setPositions(0);
                     }else {
-                        ((setDead)((options)OS.GetComponent(typeof(options))).DP.GetComponent(typeof(setDead))).setPositions(1);
+                        OS.GetComponent<options>().DP.GetComponent<setDead>().setPositions(1);
                     }
                     NewGameFlag = false;
                     // Clearing NSPOS and NSLTR after use stops a later New Game from replaying the

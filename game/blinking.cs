@@ -26,24 +26,24 @@ public class blinking : MonoBehaviour
   public virtual IEnumerator Blink()
   {
     finish = false;
-    var alpha = ((GUITexture)GetComponent(typeof(GUITexture))).color.a;
+    var alpha = (GetComponent<GUITexture>()).color.a;
     var t = 0f;
     while (t < 1)
     {
       // Each half starts from the current alpha, so a pulse resumes smoothly from wherever the
       // last one ended.
       var newColor = new Color(1, 1, 1, Mathf.Lerp(alpha, 0.6f, t));
-      ((GUITexture)GetComponent(typeof(GUITexture))).color = newColor;
+      (GetComponent<GUITexture>()).color = newColor;
       yield return null;
       t += Time.deltaTime / 1;
     }
 
-    alpha = ((GUITexture)GetComponent(typeof(GUITexture))).color.a;
+    alpha = (GetComponent<GUITexture>()).color.a;
     t = 0f;
     while (t < 1)
     {
       var newColor = new Color(1, 1, 1, Mathf.Lerp(alpha, 0.2f, t));
-      ((GUITexture)GetComponent(typeof(GUITexture))).color = newColor;
+      (GetComponent<GUITexture>()).color = newColor;
       yield return null;
       t += Time.deltaTime / 1;
     }

@@ -64,36 +64,36 @@ public class itemsPropose : UnityEngine.MonoBehaviour
     public virtual void Update()
     {
         // The button shows off unless the item shown is in use, which the branches below mark.
-        ((UnityEngine.GUITexture)this.buttonToSet.GetComponent(typeof(UnityEngine.GUITexture))).texture = (UnityEngine.Texture)this.itemOff;
+        this.buttonToSet.GetComponent<UnityEngine.GUITexture>().texture = (UnityEngine.Texture)this.itemOff;
         int tag = this.tagID;
         if (0 == tag) 
         {
             int index = this.toShowIndex;
             if (0 == index) 
             {
-                ((UnityEngine.GUITexture)((UnityEngine.Component)this.TEX.GetComponent(typeof(UnityEngine.GUITexture)))).texture = (UnityEngine.Texture)this.TEXdef;
+                this.TEX.GetComponent<UnityEngine.GUITexture>().texture = (UnityEngine.Texture)this.TEXdef;
                 // The text is written only for Language 0 or 1. For any other value the labels
                 // keep their previous text.
                 if (UnityEngine.PlayerPrefs.GetInt("Language", 0) == 0) 
                 {
-                    ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Name")).GetComponent(typeof(UnityEngine.GUIText))).text = "DEFAULT";
-                    ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Category")).GetComponent(typeof(UnityEngine.GUIText))).text = "MODEL PACK";
-                    ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Description")).GetComponent(typeof(UnityEngine.GUIText))).text = "Default model pack\nthat includes all of\npieces.";
+                    this.TEX.transform.Find("Name").GetComponent<UnityEngine.GUIText>().text = "DEFAULT";
+                    this.TEX.transform.Find("Category").GetComponent<UnityEngine.GUIText>().text = "MODEL PACK";
+                    this.TEX.transform.Find("Description").GetComponent<UnityEngine.GUIText>().text = "Default model pack\nthat includes all of\npieces.";
                 }
                 else
                 {
                     if (UnityEngine.PlayerPrefs.GetInt("Language", 0) == 1) 
                     {
-                        ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Name")).GetComponent(typeof(UnityEngine.GUIText))).text = "СТАНДАРТНЫЙ";
-                        ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Category")).GetComponent(typeof(UnityEngine.GUIText))).text = "ПАКЕТ МОДЕЛЕЙ";
-                        ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Description")).GetComponent(typeof(UnityEngine.GUIText))).text = "Стандартный пакет\nмоделей, со всеми\nфигурами.";
+                        this.TEX.transform.Find("Name").GetComponent<UnityEngine.GUIText>().text = "СТАНДАРТНЫЙ";
+                        this.TEX.transform.Find("Category").GetComponent<UnityEngine.GUIText>().text = "ПАКЕТ МОДЕЛЕЙ";
+                        this.TEX.transform.Find("Description").GetComponent<UnityEngine.GUIText>().text = "Стандартный пакет\nмоделей, со всеми\nфигурами.";
                     }
                 }
                 // models_type 0 means the default pack is in use, so the button shows as turned
                 // on.
                 if (UnityEngine.PlayerPrefs.GetInt("models_type", 0) == 0) 
                 {
-                    ((UnityEngine.GUITexture)((UnityEngine.Component)this.buttonToSet.GetComponent(typeof(UnityEngine.GUITexture)))).texture = (UnityEngine.Texture)this.itemTurned;
+                    this.buttonToSet.GetComponent<UnityEngine.GUITexture>().texture = (UnityEngine.Texture)this.itemTurned;
                 }
                 // setID is written every frame while this item is shown, so it always matches the
                 // item on screen.
@@ -108,50 +108,50 @@ public class itemsPropose : UnityEngine.MonoBehaviour
                     // do not have.
                     if (UnityEngine.PlayerPrefs.GetInt("models_advanced", 0) == 1) 
                     {
-                        ((UnityEngine.GUITexture)((UnityEngine.Component)this.TEX.GetComponent(typeof(UnityEngine.GUITexture)))).texture = (UnityEngine.Texture)this.TEXdef;
+                        this.TEX.GetComponent<UnityEngine.GUITexture>().texture = (UnityEngine.Texture)this.TEXdef;
                         if (UnityEngine.PlayerPrefs.GetInt("Language", 0) == 0) 
                         {
-                            ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Name")).GetComponent(typeof(UnityEngine.GUIText))).text = "ADVANCED";
-                            ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Category")).GetComponent(typeof(UnityEngine.GUIText))).text = "MODEL PACK";
-                            ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Description")).GetComponent(typeof(UnityEngine.GUIText))).text = "Advanced model pack\nthat includes all of\npieces.";
+                            this.TEX.transform.Find("Name").GetComponent<UnityEngine.GUIText>().text = "ADVANCED";
+                            this.TEX.transform.Find("Category").GetComponent<UnityEngine.GUIText>().text = "MODEL PACK";
+                            this.TEX.transform.Find("Description").GetComponent<UnityEngine.GUIText>().text = "Advanced model pack\nthat includes all of\npieces.";
                         }
                         else
                         {
                             if (UnityEngine.PlayerPrefs.GetInt("Language", 0) == 1) 
                             {
-                                ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Name")).GetComponent(typeof(UnityEngine.GUIText))).text = "УЛУЧШЕННЫЙ";
-                                ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Category")).GetComponent(typeof(UnityEngine.GUIText))).text = "ПАКЕТ МОДЕЛЕЙ";
-                                ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Description")).GetComponent(typeof(UnityEngine.GUIText))).text = "Улучшенный пакет\nмоделей, вкючающий\nв себя все фигуры!";
+                                this.TEX.transform.Find("Name").GetComponent<UnityEngine.GUIText>().text = "УЛУЧШЕННЫЙ";
+                                this.TEX.transform.Find("Category").GetComponent<UnityEngine.GUIText>().text = "ПАКЕТ МОДЕЛЕЙ";
+                                this.TEX.transform.Find("Description").GetComponent<UnityEngine.GUIText>().text = "Улучшенный пакет\nмоделей, вкючающий\nв себя все фигуры!";
                             }
                         }
                         // models_type 2 marks the advanced pack as in use.
                         if (UnityEngine.PlayerPrefs.GetInt("models_type", 0) == 2) 
                         {
-                            ((UnityEngine.GUITexture)((UnityEngine.Component)this.buttonToSet.GetComponent(typeof(UnityEngine.GUITexture)))).texture = (UnityEngine.Texture)this.itemTurned;
+                            this.buttonToSet.GetComponent<UnityEngine.GUITexture>().texture = (UnityEngine.Texture)this.itemTurned;
                         }
                         this.setID = "models_advanced";
                     }
                     else
                     {
-                        ((UnityEngine.GUITexture)((UnityEngine.Component)this.TEX.GetComponent(typeof(UnityEngine.GUITexture)))).texture = (UnityEngine.Texture)this.TEXdef;
+                        this.TEX.GetComponent<UnityEngine.GUITexture>().texture = (UnityEngine.Texture)this.TEXdef;
                         if (UnityEngine.PlayerPrefs.GetInt("Language", 0) == 0) 
                         {
-                            ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Name")).GetComponent(typeof(UnityEngine.GUIText))).text = "DEFAULT";
-                            ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Category")).GetComponent(typeof(UnityEngine.GUIText))).text = "MODEL PACK";
-                            ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Description")).GetComponent(typeof(UnityEngine.GUIText))).text = "Default model pack\nthat includes all of\npieces.";
+                            this.TEX.transform.Find("Name").GetComponent<UnityEngine.GUIText>().text = "DEFAULT";
+                            this.TEX.transform.Find("Category").GetComponent<UnityEngine.GUIText>().text = "MODEL PACK";
+                            this.TEX.transform.Find("Description").GetComponent<UnityEngine.GUIText>().text = "Default model pack\nthat includes all of\npieces.";
                         }
                         else
                         {
                             if (UnityEngine.PlayerPrefs.GetInt("Language", 0) == 1) 
                             {
-                                ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Name")).GetComponent(typeof(UnityEngine.GUIText))).text = "СТАНДАРТНЫЙ";
-                                ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Category")).GetComponent(typeof(UnityEngine.GUIText))).text = "ПАКЕТ МОДЕЛЕЙ";
-                                ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Description")).GetComponent(typeof(UnityEngine.GUIText))).text = "Стандартный пакет\nмоделей, со всеми\nфигурами.";
+                                this.TEX.transform.Find("Name").GetComponent<UnityEngine.GUIText>().text = "СТАНДАРТНЫЙ";
+                                this.TEX.transform.Find("Category").GetComponent<UnityEngine.GUIText>().text = "ПАКЕТ МОДЕЛЕЙ";
+                                this.TEX.transform.Find("Description").GetComponent<UnityEngine.GUIText>().text = "Стандартный пакет\nмоделей, со всеми\nфигурами.";
                             }
                         }
                         if (UnityEngine.PlayerPrefs.GetInt("models_type", 0) == 0) 
                         {
-                            ((UnityEngine.GUITexture)((UnityEngine.Component)this.buttonToSet.GetComponent(typeof(UnityEngine.GUITexture)))).texture = (UnityEngine.Texture)this.itemTurned;
+                            this.buttonToSet.GetComponent<UnityEngine.GUITexture>().texture = (UnityEngine.Texture)this.itemTurned;
                         }
                         this.setID = "models_default";
                     }
@@ -174,33 +174,33 @@ public class itemsPropose : UnityEngine.MonoBehaviour
                     // labels are cleared, and nothing can be picked.
                     if (UnityEngine.PlayerPrefs.GetInt("NoAds", 0) == 1) 
                     {
-                        ((UnityEngine.GUITexture)((UnityEngine.Component)this.TEX.GetComponent(typeof(UnityEngine.GUITexture)))).texture = (UnityEngine.Texture)this.TEXdef;
+                        this.TEX.GetComponent<UnityEngine.GUITexture>().texture = (UnityEngine.Texture)this.TEXdef;
                         if (UnityEngine.PlayerPrefs.GetInt("Language", 0) == 0) 
                         {
-                            ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Name")).GetComponent(typeof(UnityEngine.GUIText))).text = "NO ADS";
-                            ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Category")).GetComponent(typeof(UnityEngine.GUIText))).text = "MODIFICATIONS";
-                            ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Description")).GetComponent(typeof(UnityEngine.GUIText))).text = "Delete all ads that\nincluded in game!\nOnly for 0.99$!";
+                            this.TEX.transform.Find("Name").GetComponent<UnityEngine.GUIText>().text = "NO ADS";
+                            this.TEX.transform.Find("Category").GetComponent<UnityEngine.GUIText>().text = "MODIFICATIONS";
+                            this.TEX.transform.Find("Description").GetComponent<UnityEngine.GUIText>().text = "Delete all ads that\nincluded in game!\nOnly for 0.99$!";
                         }
                         else
                         {
                             if (UnityEngine.PlayerPrefs.GetInt("Language", 0) == 1) 
                             {
-                                ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Name")).GetComponent(typeof(UnityEngine.GUIText))).text = "БЕЗ РЕКЛАМЫ";
-                                ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Category")).GetComponent(typeof(UnityEngine.GUIText))).text = "МОДИФИКАЦИИ";
-                                ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Description")).GetComponent(typeof(UnityEngine.GUIText))).text = "Поздравляем!\nТеперь реклама вас\nнепотревожит!";
+                                this.TEX.transform.Find("Name").GetComponent<UnityEngine.GUIText>().text = "БЕЗ РЕКЛАМЫ";
+                                this.TEX.transform.Find("Category").GetComponent<UnityEngine.GUIText>().text = "МОДИФИКАЦИИ";
+                                this.TEX.transform.Find("Description").GetComponent<UnityEngine.GUIText>().text = "Поздравляем!\nТеперь реклама вас\nнепотревожит!";
                             }
                         }
-                        ((UnityEngine.GUITexture)((UnityEngine.Component)this.buttonToSet.GetComponent(typeof(UnityEngine.GUITexture)))).texture = (UnityEngine.Texture)this.itemTurned;
+                        this.buttonToSet.GetComponent<UnityEngine.GUITexture>().texture = (UnityEngine.Texture)this.itemTurned;
                         // Ad removal is shown as turned on but cannot be picked, so setID is
                         // cleared.
                         this.setID = System.String.Empty;
                     }
                     else
                     {
-                        ((UnityEngine.GUITexture)((UnityEngine.Component)this.TEX.GetComponent(typeof(UnityEngine.GUITexture)))).texture = null;
-                        ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Name")).GetComponent(typeof(UnityEngine.GUIText))).text = System.String.Empty;
-                        ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Category")).GetComponent(typeof(UnityEngine.GUIText))).text = System.String.Empty;
-                        ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Description")).GetComponent(typeof(UnityEngine.GUIText))).text = System.String.Empty;
+                        this.TEX.GetComponent<UnityEngine.GUITexture>().texture = null;
+                        this.TEX.transform.Find("Name").GetComponent<UnityEngine.GUIText>().text = System.String.Empty;
+                        this.TEX.transform.Find("Category").GetComponent<UnityEngine.GUIText>().text = System.String.Empty;
+                        this.TEX.transform.Find("Description").GetComponent<UnityEngine.GUIText>().text = System.String.Empty;
                         this.setID = System.String.Empty;
                     }
                 }
@@ -222,7 +222,7 @@ public class itemsPropose : UnityEngine.MonoBehaviour
                         // left there.
                         if (UnityEngine.PlayerPrefs.GetInt("textures_type", 0) == 0) 
                         {
-                            ((UnityEngine.GUITexture)((UnityEngine.Component)this.buttonToSet.GetComponent(typeof(UnityEngine.GUITexture)))).texture = (UnityEngine.Texture)this.itemTurned;
+                            this.buttonToSet.GetComponent<UnityEngine.GUITexture>().texture = (UnityEngine.Texture)this.itemTurned;
                         }
                         this.setID = "textures_default";
                     }

@@ -101,41 +101,41 @@ public partial class options : MonoBehaviour
 		{
 			if (!menu)
 			{
-				((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).HighLevel = false;
+				GameObject.Find("Script2").GetComponent<Scriptings>().HighLevel = false;
 			}
-			((GUITexture)changeTMode.GetComponent(typeof(GUITexture))).texture = changeTLMode;
+			changeTMode.GetComponent<GUITexture>().texture = changeTLMode;
 		}
 		else if (RuntimeServices.EqualityOperator(obj, 3))
 		{
 			if (!menu)
 			{
-				((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).HighLevel = false;
+				GameObject.Find("Script2").GetComponent<Scriptings>().HighLevel = false;
 			}
-			((GUITexture)changeTMode.GetComponent(typeof(GUITexture))).texture = changeTMMode;
+			changeTMode.GetComponent<GUITexture>().texture = changeTMMode;
 		}
 		else if (RuntimeServices.EqualityOperator(obj, 4))
 		{
 			if (!menu)
 			{
-				((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).HighLevel = true;
+				GameObject.Find("Script2").GetComponent<Scriptings>().HighLevel = true;
 			}
-			((GUITexture)changeTMode.GetComponent(typeof(GUITexture))).texture = changeTHMode;
+			changeTMode.GetComponent<GUITexture>().texture = changeTHMode;
 		}
 		if (PlayerPrefs.GetInt("Shadows", 0) == 0)
 		{
 			if (!menu)
 			{
-				((Light)GameObject.Find("Directional light").GetComponent(typeof(Light))).shadows = LightShadows.None;
+				GameObject.Find("Directional light").GetComponent<Light>().shadows = LightShadows.None;
 			}
-			((GUITexture)changeSMode.GetComponent(typeof(GUITexture))).texture = changeSOffMode;
+			changeSMode.GetComponent<GUITexture>().texture = changeSOffMode;
 		}
 		else if (PlayerPrefs.GetInt("Shadows", 0) == 1)
 		{
 			if (!menu)
 			{
-				((Light)GameObject.Find("Directional light").GetComponent(typeof(Light))).shadows = LightShadows.Soft;
+				GameObject.Find("Directional light").GetComponent<Light>().shadows = LightShadows.Soft;
 			}
-			((GUITexture)changeSMode.GetComponent(typeof(GUITexture))).texture = changeSOnMode;
+			changeSMode.GetComponent<GUITexture>().texture = changeSOnMode;
 		}
 		int orthoMode = PlayerPrefs.GetInt("OrtoMode", 0);
 		if (orthoMode == 0)
@@ -144,7 +144,7 @@ public partial class options : MonoBehaviour
 			{
 				changeOrtoMode(0);
 			}
-			((GUITexture)changeMode.GetComponent(typeof(GUITexture))).texture = change3DMode;
+			changeMode.GetComponent<GUITexture>().texture = change3DMode;
 		}
 		else if (orthoMode == 1)
 		{
@@ -152,7 +152,7 @@ public partial class options : MonoBehaviour
 			{
 				changeOrtoMode(1);
 			}
-			((GUITexture)changeMode.GetComponent(typeof(GUITexture))).texture = changeORTOMode;
+			changeMode.GetComponent<GUITexture>().texture = changeORTOMode;
 		}
 		else if (orthoMode == 2)
 		{
@@ -160,34 +160,34 @@ public partial class options : MonoBehaviour
 			{
 				changeOrtoMode(2);
 			}
-			((GUITexture)changeMode.GetComponent(typeof(GUITexture))).texture = change2DMode;
+			changeMode.GetComponent<GUITexture>().texture = change2DMode;
 		}
 		if (PlayerPrefs.GetInt("Inverse", 0) == 0)
 		{
 			if (!menu)
 			{
-				((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).allowInverse = false;
+				GameObject.Find("Script2").GetComponent<Scriptings>().allowInverse = false;
 			}
-			((GUITexture)changeIMode.GetComponent(typeof(GUITexture))).texture = changeIOffMode;
+			changeIMode.GetComponent<GUITexture>().texture = changeIOffMode;
 		}
 		else if (PlayerPrefs.GetInt("Inverse", 0) == 1)
 		{
 			if (!menu)
 			{
-				((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).allowInverse = true;
+				GameObject.Find("Script2").GetComponent<Scriptings>().allowInverse = true;
 			}
-			((GUITexture)changeIMode.GetComponent(typeof(GUITexture))).texture = changeIOnMode;
+			changeIMode.GetComponent<GUITexture>().texture = changeIOnMode;
 		}
 		// "OnLoadLang" defaults to 1, so the language prompt at start is on until the player turns
 		// it off. Only the button texture is updated here, because nothing in the scene depends on
 		// this setting.
 		if (PlayerPrefs.GetInt("OnLoadLang", 1) == 0)
 		{
-			((GUITexture)changeLMode.GetComponent(typeof(GUITexture))).texture = changeLOffMode;
+			changeLMode.GetComponent<GUITexture>().texture = changeLOffMode;
 		}
 		else if (PlayerPrefs.GetInt("OnLoadLang", 1) == 1)
 		{
-			((GUITexture)changeLMode.GetComponent(typeof(GUITexture))).texture = changeLOnMode;
+			changeLMode.GetComponent<GUITexture>().texture = changeLOnMode;
 		}
 		if (PlayerPrefs.GetInt("Reflection", 0) == 0)
 		{
@@ -195,7 +195,7 @@ public partial class options : MonoBehaviour
 			{
 				reflection(0);
 			}
-			((GUITexture)changeMMode.GetComponent(typeof(GUITexture))).texture = changeMOffMode;
+			changeMMode.GetComponent<GUITexture>().texture = changeMOffMode;
 		}
 		else if (PlayerPrefs.GetInt("Reflection", 0) == 1)
 		{
@@ -203,25 +203,25 @@ public partial class options : MonoBehaviour
 			{
 				reflection(1);
 			}
-			((GUITexture)changeMMode.GetComponent(typeof(GUITexture))).texture = changeMOnMode;
+			changeMMode.GetComponent<GUITexture>().texture = changeMOnMode;
 		}
 		// Outside the menu, gyro availability comes from the Scriptings.Gyro flag. In the menu it
 		// comes straight from SystemInfo.supportsGyroscope. NoGyro is set in every branch, and
 		// OnGUI reads it to disable the gyro hotspots.
 		if (!menu)
 		{
-			if (((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).Gyro)
+			if (GameObject.Find("Script2").GetComponent<Scriptings>().Gyro)
 			{
 				NoGyro = false;
 				if (PlayerPrefs.GetInt("Gyro", 0) == 1)
 				{
-					((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).allowGyro = true;
-					((GUITexture)changeRMode.GetComponent(typeof(GUITexture))).texture = changeGYMode;
+					GameObject.Find("Script2").GetComponent<Scriptings>().allowGyro = true;
+					changeRMode.GetComponent<GUITexture>().texture = changeGYMode;
 				}
 				else if (PlayerPrefs.GetInt("Gyro", 0) == 0)
 				{
-					((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).allowGyro = false;
-					((GUITexture)changeRMode.GetComponent(typeof(GUITexture))).texture = changeTOMode;
+					GameObject.Find("Script2").GetComponent<Scriptings>().allowGyro = false;
+					changeRMode.GetComponent<GUITexture>().texture = changeTOMode;
 				}
 			}
 			else
@@ -229,7 +229,7 @@ public partial class options : MonoBehaviour
 				// Without a gyroscope the saved "Gyro" preference is ignored and the button shows
 				// changeNOGYMode. The stored value stays in PlayerPrefs and is untouched.
 				NoGyro = true;
-				((GUITexture)changeRMode.GetComponent(typeof(GUITexture))).texture = changeNOGYMode;
+				changeRMode.GetComponent<GUITexture>().texture = changeNOGYMode;
 			}
 		}
 		else if (menu && SystemInfo.supportsGyroscope)
@@ -237,17 +237,17 @@ public partial class options : MonoBehaviour
 			NoGyro = false;
 			if (PlayerPrefs.GetInt("Gyro", 0) == 1)
 			{
-				((GUITexture)changeRMode.GetComponent(typeof(GUITexture))).texture = changeGYMode;
+				changeRMode.GetComponent<GUITexture>().texture = changeGYMode;
 			}
 			else if (PlayerPrefs.GetInt("Gyro", 0) == 0)
 			{
-				((GUITexture)changeRMode.GetComponent(typeof(GUITexture))).texture = changeTOMode;
+				changeRMode.GetComponent<GUITexture>().texture = changeTOMode;
 			}
 		}
 		else if (menu && !SystemInfo.supportsGyroscope)
 		{
 			NoGyro = true;
-			((GUITexture)changeRMode.GetComponent(typeof(GUITexture))).texture = changeNOGYMode;
+			changeRMode.GetComponent<GUITexture>().texture = changeNOGYMode;
 		}
 	}
 
@@ -262,7 +262,7 @@ public partial class options : MonoBehaviour
 		MapModel = GameObject.Find("Map");
 		W = (float)Screen.width;
 		H = (float)Screen.height;
-		((GUITexture)GetComponent(typeof(GUITexture))).texture = ANGr;
+		(GetComponent<GUITexture>()).texture = ANGr;
 		mode = 0;
 		changeTMode.SetActive(true);
 		changeSMode.SetActive(true);
@@ -291,7 +291,7 @@ public partial class options : MonoBehaviour
 	public virtual void reflection(int on)
 	{
 		MapModel = GameObject.Find("Map");
-		((Renderer)MapModel.GetComponent(typeof(Renderer))).enabled = on == 1;
+		MapModel.GetComponent<Renderer>().enabled = on == 1;
 	}
 
 	/// <summary>
@@ -359,8 +359,8 @@ public partial class options : MonoBehaviour
 					piece = GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("piece_", column), row.ToString()));
 					if ((Object)piece != (Object)null)
 					{
-						((Renderer)((Component)piece.transform.Find("model2D")).gameObject.GetComponent(typeof(Renderer))).enabled = false;
-						((Renderer)piece.gameObject.GetComponent(typeof(Renderer))).enabled = true;
+						piece.transform.Find("model2D").gameObject.GetComponent<Renderer>().enabled = false;
+						piece.gameObject.GetComponent<Renderer>().enabled = true;
 					}
 				}
 			}
@@ -369,34 +369,34 @@ public partial class options : MonoBehaviour
 			for (place = 1; place <= 16; place++)
 			{
 				GameObject diePoint = GameObject.Find("DiePointW");
-				if (((deadPoint)((Component)diePoint.transform.Find(RuntimeServices.op_Addition("Place", place.ToString()))).gameObject.GetComponent(typeof(deadPoint))).holded)
+				if (diePoint.transform.Find(RuntimeServices.op_Addition("Place", place.ToString())).gameObject.GetComponent<deadPoint>().holded)
 				{
-					((Renderer)((deadPoint)((Component)diePoint.transform.Find(RuntimeServices.op_Addition("Place", place.ToString()))).gameObject.GetComponent(typeof(deadPoint))).killed.GetComponent(typeof(Renderer))).enabled = true;
+					diePoint.transform.Find(RuntimeServices.op_Addition("Place", place.ToString())).gameObject.GetComponent<deadPoint>().killed.GetComponent<Renderer>().enabled = true;
 				}
 				diePoint = GameObject.Find("DiePointB");
-				if (((deadPoint)((Component)diePoint.transform.Find(RuntimeServices.op_Addition("Place", place.ToString()))).gameObject.GetComponent(typeof(deadPoint))).holded)
+				if (diePoint.transform.Find(RuntimeServices.op_Addition("Place", place.ToString())).gameObject.GetComponent<deadPoint>().holded)
 				{
-					((Renderer)((deadPoint)((Component)diePoint.transform.Find(RuntimeServices.op_Addition("Place", place.ToString()))).gameObject.GetComponent(typeof(deadPoint))).killed.GetComponent(typeof(Renderer))).enabled = true;
+					diePoint.transform.Find(RuntimeServices.op_Addition("Place", place.ToString())).gameObject.GetComponent<deadPoint>().killed.GetComponent<Renderer>().enabled = true;
 				}
 			}
 			// DP is shown only in the flat 2D view. The 3D and orthographic views hide it.
 			DP.SetActive(false);
-			((Camera)((Component)cameraPivot.transform.Find("Main Camera")).GetComponent(typeof(Camera))).orthographic = false;
-			((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).GameOMode = 0;
+			cameraPivot.transform.Find("Main Camera").GetComponent<Camera>().orthographic = false;
+			GameObject.Find("Script2").GetComponent<Scriptings>().GameOMode = 0;
 			// Returning to a 3D-style view restores shadows from the saved preference, because the
 			// 2D view forces them off without changing "Shadows".
 			if (PlayerPrefs.GetInt("Shadows", 0) == 1)
 			{
-				((Light)GameObject.Find("Directional light").GetComponent(typeof(Light))).shadows = LightShadows.Soft;
+				GameObject.Find("Directional light").GetComponent<Light>().shadows = LightShadows.Soft;
 			}
 			else
 			{
-				((Light)GameObject.Find("Directional light").GetComponent(typeof(Light))).shadows = LightShadows.None;
+				GameObject.Find("Directional light").GetComponent<Light>().shadows = LightShadows.None;
 			}
 			// Whatever notaEnabled controls is switched off when leaving to view 0 or 1.
-			if (((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).notaEnabled)
+			if (GameObject.Find("Script2").GetComponent<Scriptings>().notaEnabled)
 			{
-				((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).notaEnable(false);
+				GameObject.Find("Script2").GetComponent<Scriptings>().notaEnable(false);
 			}
 			break;
 		}
@@ -413,7 +413,7 @@ public partial class options : MonoBehaviour
 			cameraPivot.transform.rotation = rotationZ;
 			// The 3D models only need to be restored when coming from the flat 2D view. Switching
 			// between 3D and orthographic leaves the piece renderers alone.
-			if (((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).GameOMode == 2)
+			if (GameObject.Find("Script2").GetComponent<Scriptings>().GameOMode == 2)
 			{
 				column = string.Empty;
 				for (int i = 0; i <= 7; i++)
@@ -450,8 +450,8 @@ public partial class options : MonoBehaviour
 						piece = GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("piece_", column), row.ToString()));
 						if ((Object)piece != (Object)null)
 						{
-							((Renderer)((Component)piece.transform.Find("model2D")).gameObject.GetComponent(typeof(Renderer))).enabled = false;
-							((Renderer)piece.gameObject.GetComponent(typeof(Renderer))).enabled = true;
+							piece.transform.Find("model2D").gameObject.GetComponent<Renderer>().enabled = false;
+							piece.gameObject.GetComponent<Renderer>().enabled = true;
 						}
 					}
 				}
@@ -459,30 +459,30 @@ public partial class options : MonoBehaviour
 			for (place = 1; place <= 16; place++)
 			{
 				GameObject diePoint = GameObject.Find("DiePointW");
-				if (((deadPoint)((Component)diePoint.transform.Find(RuntimeServices.op_Addition("Place", place.ToString()))).gameObject.GetComponent(typeof(deadPoint))).holded)
+				if (diePoint.transform.Find(RuntimeServices.op_Addition("Place", place.ToString())).gameObject.GetComponent<deadPoint>().holded)
 				{
-					((Renderer)((deadPoint)((Component)diePoint.transform.Find(RuntimeServices.op_Addition("Place", place.ToString()))).gameObject.GetComponent(typeof(deadPoint))).killed.GetComponent(typeof(Renderer))).enabled = true;
+					diePoint.transform.Find(RuntimeServices.op_Addition("Place", place.ToString())).gameObject.GetComponent<deadPoint>().killed.GetComponent<Renderer>().enabled = true;
 				}
 				diePoint = GameObject.Find("DiePointB");
-				if (((deadPoint)((Component)diePoint.transform.Find(RuntimeServices.op_Addition("Place", place.ToString()))).gameObject.GetComponent(typeof(deadPoint))).holded)
+				if (diePoint.transform.Find(RuntimeServices.op_Addition("Place", place.ToString())).gameObject.GetComponent<deadPoint>().holded)
 				{
-					((Renderer)((deadPoint)((Component)diePoint.transform.Find(RuntimeServices.op_Addition("Place", place.ToString()))).gameObject.GetComponent(typeof(deadPoint))).killed.GetComponent(typeof(Renderer))).enabled = true;
+					diePoint.transform.Find(RuntimeServices.op_Addition("Place", place.ToString())).gameObject.GetComponent<deadPoint>().killed.GetComponent<Renderer>().enabled = true;
 				}
 			}
 			DP.SetActive(false);
-			((Camera)((Component)cameraPivot.transform.Find("Main Camera")).GetComponent(typeof(Camera))).orthographic = true;
-			((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).GameOMode = 1;
+			cameraPivot.transform.Find("Main Camera").GetComponent<Camera>().orthographic = true;
+			GameObject.Find("Script2").GetComponent<Scriptings>().GameOMode = 1;
 			if (PlayerPrefs.GetInt("Shadows", 0) == 1)
 			{
-				((Light)GameObject.Find("Directional light").GetComponent(typeof(Light))).shadows = LightShadows.Soft;
+				GameObject.Find("Directional light").GetComponent<Light>().shadows = LightShadows.Soft;
 			}
 			else
 			{
-				((Light)GameObject.Find("Directional light").GetComponent(typeof(Light))).shadows = LightShadows.None;
+				GameObject.Find("Directional light").GetComponent<Light>().shadows = LightShadows.None;
 			}
-			if (((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).notaEnabled)
+			if (GameObject.Find("Script2").GetComponent<Scriptings>().notaEnabled)
 			{
-				((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).notaEnable(false);
+				GameObject.Find("Script2").GetComponent<Scriptings>().notaEnable(false);
 			}
 			break;
 		}
@@ -536,8 +536,8 @@ public partial class options : MonoBehaviour
 						piece = GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("piece_", column), row.ToString()));
 						if ((Object)piece != (Object)null)
 						{
-							((Renderer)((Component)piece.transform.Find("model2D")).gameObject.GetComponent(typeof(Renderer))).enabled = true;
-							((Renderer)piece.gameObject.GetComponent(typeof(Renderer))).enabled = false;
+							piece.transform.Find("model2D").gameObject.GetComponent<Renderer>().enabled = true;
+							piece.gameObject.GetComponent<Renderer>().enabled = false;
 						}
 					}
 				}
@@ -545,20 +545,20 @@ public partial class options : MonoBehaviour
 			for (place = 1; place <= 16; place++)
 			{
 				GameObject diePoint = GameObject.Find("DiePointW");
-				if (((deadPoint)((Component)diePoint.transform.Find(RuntimeServices.op_Addition("Place", place.ToString()))).gameObject.GetComponent(typeof(deadPoint))).holded)
+				if (diePoint.transform.Find(RuntimeServices.op_Addition("Place", place.ToString())).gameObject.GetComponent<deadPoint>().holded)
 				{
-					((Renderer)((deadPoint)((Component)diePoint.transform.Find(RuntimeServices.op_Addition("Place", place.ToString()))).gameObject.GetComponent(typeof(deadPoint))).killed.GetComponent(typeof(Renderer))).enabled = false;
+					diePoint.transform.Find(RuntimeServices.op_Addition("Place", place.ToString())).gameObject.GetComponent<deadPoint>().killed.GetComponent<Renderer>().enabled = false;
 				}
 				diePoint = GameObject.Find("DiePointB");
-				if (((deadPoint)((Component)diePoint.transform.Find(RuntimeServices.op_Addition("Place", place.ToString()))).gameObject.GetComponent(typeof(deadPoint))).holded)
+				if (diePoint.transform.Find(RuntimeServices.op_Addition("Place", place.ToString())).gameObject.GetComponent<deadPoint>().holded)
 				{
-					((Renderer)((deadPoint)((Component)diePoint.transform.Find(RuntimeServices.op_Addition("Place", place.ToString()))).gameObject.GetComponent(typeof(deadPoint))).killed.GetComponent(typeof(Renderer))).enabled = false;
+					diePoint.transform.Find(RuntimeServices.op_Addition("Place", place.ToString())).gameObject.GetComponent<deadPoint>().killed.GetComponent<Renderer>().enabled = false;
 				}
 			}
 			DP.SetActive(true);
-			((Camera)((Component)cameraPivot.transform.Find("Main Camera")).GetComponent(typeof(Camera))).orthographic = true;
-			((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).GameOMode = 2;
-			((Light)GameObject.Find("Directional light").GetComponent(typeof(Light))).shadows = LightShadows.None;
+			cameraPivot.transform.Find("Main Camera").GetComponent<Camera>().orthographic = true;
+			GameObject.Find("Script2").GetComponent<Scriptings>().GameOMode = 2;
+			GameObject.Find("Directional light").GetComponent<Light>().shadows = LightShadows.None;
 			break;
 		}
 		}
@@ -580,7 +580,7 @@ public partial class options : MonoBehaviour
 			// 0..1 units, so half of it on each side gives the edges.
 			if (!(Event.current.mousePosition.x / W < OK.transform.position.x - OK.transform.localScale.x / 2f) && !(Event.current.mousePosition.x / W > OK.transform.position.x + OK.transform.localScale.x / 2f) && !(Event.current.mousePosition.y / H < 1f - OK.transform.position.y - OK.transform.localScale.y / 2f) && !(Event.current.mousePosition.y / H > 1f - OK.transform.position.y + OK.transform.localScale.y / 2f))
 			{
-				((GUITexture)OK.GetComponent(typeof(GUITexture))).texture = OKOn;
+				OK.GetComponent<GUITexture>().texture = OKOn;
 			}
 		}
 		else
@@ -600,19 +600,19 @@ public partial class options : MonoBehaviour
 					// button texture.
 					QualitySettings.SetQualityLevel(2, true);
 					PlayerPrefs.SetInt("TextureQuality", 2);
-					((GUITexture)changeTMode.GetComponent(typeof(GUITexture))).texture = changeTLMode;
+					changeTMode.GetComponent<GUITexture>().texture = changeTLMode;
 				}
 				else if ((Language == "ENG" && !(Event.current.mousePosition.x <= 0.42f * W) && !(Event.current.mousePosition.x >= 0.569f * W) && !(Event.current.mousePosition.y <= 0.208f * H) && Event.current.mousePosition.y < 0.295f * H) || (Language == "RUS" && !(Event.current.mousePosition.x <= 0.432f * W) && !(Event.current.mousePosition.x >= 0.569f * W) && !(Event.current.mousePosition.y <= 0.221f * H) && !(Event.current.mousePosition.y >= 0.277f * H)))
 				{
 					QualitySettings.SetQualityLevel(3, true);
 					PlayerPrefs.SetInt("TextureQuality", 3);
-					((GUITexture)changeTMode.GetComponent(typeof(GUITexture))).texture = changeTMMode;
+					changeTMode.GetComponent<GUITexture>().texture = changeTMMode;
 				}
 				else if ((Language == "ENG" && !(Event.current.mousePosition.x <= 0.58f * W) && !(Event.current.mousePosition.x >= 0.705f * W) && !(Event.current.mousePosition.y <= 0.208f * H) && Event.current.mousePosition.y < 0.295f * H) || (Language == "RUS" && !(Event.current.mousePosition.x <= 0.575f * W) && !(Event.current.mousePosition.x >= 0.713f * W) && !(Event.current.mousePosition.y <= 0.221f * H) && !(Event.current.mousePosition.y >= 0.277f * H)))
 				{
 					QualitySettings.SetQualityLevel(4, true);
 					PlayerPrefs.SetInt("TextureQuality", 4);
-					((GUITexture)changeTMode.GetComponent(typeof(GUITexture))).texture = changeTHMode;
+					changeTMode.GetComponent<GUITexture>().texture = changeTHMode;
 				}
 				if ((Language == "ENG" && !(Event.current.mousePosition.x <= 0.329f * W) && !(Event.current.mousePosition.x >= 0.396f * W) && !(Event.current.mousePosition.y <= 0.313f * H) && Event.current.mousePosition.y < 0.367f * H) || (Language == "RUS" && !(Event.current.mousePosition.x <= 0.322f * W) && !(Event.current.mousePosition.x >= 0.398f * W) && !(Event.current.mousePosition.y <= 0.317f * H) && !(Event.current.mousePosition.y >= 0.362f * H)))
 				{
@@ -620,30 +620,30 @@ public partial class options : MonoBehaviour
 					// applies the preference to the light when the game scene loads.
 					if (!menu)
 					{
-						((Light)GameObject.Find("Directional light").GetComponent(typeof(Light))).shadows = LightShadows.Soft;
+						GameObject.Find("Directional light").GetComponent<Light>().shadows = LightShadows.Soft;
 					}
 					PlayerPrefs.SetInt("Shadows", 1);
-					((GUITexture)changeSMode.GetComponent(typeof(GUITexture))).texture = changeSOnMode;
+					changeSMode.GetComponent<GUITexture>().texture = changeSOnMode;
 				}
 				else if ((Language == "ENG" && !(Event.current.mousePosition.x <= 0.44f * W) && !(Event.current.mousePosition.x >= 0.561f * W) && !(Event.current.mousePosition.y <= 0.311f * H) && Event.current.mousePosition.y < 0.383f * H) || (Language == "RUS" && !(Event.current.mousePosition.x <= 0.452f * W) && !(Event.current.mousePosition.x >= 0.55f * W) && !(Event.current.mousePosition.y <= 0.315f * H) && !(Event.current.mousePosition.y >= 0.364f * H)))
 				{
 					if (!menu)
 					{
-						((Light)GameObject.Find("Directional light").GetComponent(typeof(Light))).shadows = LightShadows.None;
+						GameObject.Find("Directional light").GetComponent<Light>().shadows = LightShadows.None;
 					}
 					PlayerPrefs.SetInt("Shadows", 0);
-					((GUITexture)changeSMode.GetComponent(typeof(GUITexture))).texture = changeSOffMode;
+					changeSMode.GetComponent<GUITexture>().texture = changeSOffMode;
 				}
 				// The language-prompt and reflection hotspots use one layout for both languages.
 				if (!(Event.current.mousePosition.x <= 0.502f * W) && !(Event.current.mousePosition.x >= 0.612f * W) && !(Event.current.mousePosition.y <= 0.401f * H) && !(Event.current.mousePosition.y >= 0.48f * H))
 				{
 					PlayerPrefs.SetInt("OnLoadLang", 0);
-					((GUITexture)changeLMode.GetComponent(typeof(GUITexture))).texture = changeLOffMode;
+					changeLMode.GetComponent<GUITexture>().texture = changeLOffMode;
 				}
 				else if (!(Event.current.mousePosition.x <= 0.616f * W) && !(Event.current.mousePosition.x >= 0.711f * W) && !(Event.current.mousePosition.y <= 0.396f * H) && !(Event.current.mousePosition.y >= 0.484f * H))
 				{
 					PlayerPrefs.SetInt("OnLoadLang", 1);
-					((GUITexture)changeLMode.GetComponent(typeof(GUITexture))).texture = changeLOnMode;
+					changeLMode.GetComponent<GUITexture>().texture = changeLOnMode;
 				}
 				if (!(Event.current.mousePosition.x <= 0.326f * W) && !(Event.current.mousePosition.x >= 0.442f * W) && !(Event.current.mousePosition.y <= 0.513f * H) && !(Event.current.mousePosition.y >= 0.567f * H))
 				{
@@ -652,7 +652,7 @@ public partial class options : MonoBehaviour
 						reflection(0);
 					}
 					PlayerPrefs.SetInt("Reflection", 0);
-					((GUITexture)changeMMode.GetComponent(typeof(GUITexture))).texture = changeMOffMode;
+					changeMMode.GetComponent<GUITexture>().texture = changeMOffMode;
 				}
 				else if (!(Event.current.mousePosition.x <= 0.444f * W) && !(Event.current.mousePosition.x >= 0.547f * W) && !(Event.current.mousePosition.y <= 0.499f * H) && !(Event.current.mousePosition.y >= 0.565f * H))
 				{
@@ -661,7 +661,7 @@ public partial class options : MonoBehaviour
 						reflection(1);
 					}
 					PlayerPrefs.SetInt("Reflection", 1);
-					((GUITexture)changeMMode.GetComponent(typeof(GUITexture))).texture = changeMOnMode;
+					changeMMode.GetComponent<GUITexture>().texture = changeMOnMode;
 				}
 			}
 			else if (mode == 1)
@@ -676,7 +676,7 @@ public partial class options : MonoBehaviour
 						changeOrtoMode(0);
 					}
 					PlayerPrefs.SetInt("OrtoMode", 0);
-					((GUITexture)changeMode.GetComponent(typeof(GUITexture))).texture = change3DMode;
+					changeMode.GetComponent<GUITexture>().texture = change3DMode;
 				}
 				else if ((Language == "ENG" && !(Event.current.mousePosition.x <= 0.388f * W) && !(Event.current.mousePosition.x >= 0.479f * W) && !(Event.current.mousePosition.y <= 0.217f * H) && Event.current.mousePosition.y < 0.291f * H) || (Language == "RUS" && !(Event.current.mousePosition.x <= 0.55f * W) && !(Event.current.mousePosition.x >= 0.626f * W) && !(Event.current.mousePosition.y <= 0.216f * H) && !(Event.current.mousePosition.y >= 0.296f * H)))
 				{
@@ -685,7 +685,7 @@ public partial class options : MonoBehaviour
 						changeOrtoMode(2);
 					}
 					PlayerPrefs.SetInt("OrtoMode", 2);
-					((GUITexture)changeMode.GetComponent(typeof(GUITexture))).texture = change2DMode;
+					changeMode.GetComponent<GUITexture>().texture = change2DMode;
 				}
 				else if ((Language == "ENG" && !(Event.current.mousePosition.x <= 0.485f * W) && !(Event.current.mousePosition.x >= 0.727f * W) && !(Event.current.mousePosition.y <= 0.206f * H) && Event.current.mousePosition.y < 0.289f * H) || (Language == "RUS" && !(Event.current.mousePosition.x <= 0.63f * W) && !(Event.current.mousePosition.x >= 0.877f * W) && !(Event.current.mousePosition.y <= 0.211f * H) && !(Event.current.mousePosition.y >= 0.294f * H)))
 				{
@@ -694,7 +694,7 @@ public partial class options : MonoBehaviour
 						changeOrtoMode(1);
 					}
 					PlayerPrefs.SetInt("OrtoMode", 1);
-					((GUITexture)changeMode.GetComponent(typeof(GUITexture))).texture = changeORTOMode;
+					changeMode.GetComponent<GUITexture>().texture = changeORTOMode;
 				}
 				// When no gyroscope was detected, both gyro hotspots are ignored and the button
 				// keeps changeNOGYMode.
@@ -706,28 +706,28 @@ public partial class options : MonoBehaviour
 						// the preference is saved, and only if the device reports a gyroscope.
 						if (!menu)
 						{
-							((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).allowGyro = true;
+							GameObject.Find("Script2").GetComponent<Scriptings>().allowGyro = true;
 							PlayerPrefs.SetInt("Gyro", 1);
-							((GUITexture)changeRMode.GetComponent(typeof(GUITexture))).texture = changeGYMode;
+							changeRMode.GetComponent<GUITexture>().texture = changeGYMode;
 						}
 						else if (SystemInfo.supportsGyroscope)
 						{
 							PlayerPrefs.SetInt("Gyro", 1);
-							((GUITexture)changeRMode.GetComponent(typeof(GUITexture))).texture = changeGYMode;
+							changeRMode.GetComponent<GUITexture>().texture = changeGYMode;
 						}
 					}
 					else if ((Language == "ENG" && !(Event.current.mousePosition.x <= 0.438f * W) && !(Event.current.mousePosition.x >= 0.596f * W) && !(Event.current.mousePosition.y <= 0.302f * H) && Event.current.mousePosition.y < 0.374f * H) || (Language == "RUS" && !(Event.current.mousePosition.x <= 0.626f * W) && !(Event.current.mousePosition.x >= 0.777f * W) && !(Event.current.mousePosition.y <= 0.317f * H) && !(Event.current.mousePosition.y >= 0.385f * H)))
 					{
 						if (!menu)
 						{
-							((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).allowGyro = false;
+							GameObject.Find("Script2").GetComponent<Scriptings>().allowGyro = false;
 							PlayerPrefs.SetInt("Gyro", 0);
-							((GUITexture)changeRMode.GetComponent(typeof(GUITexture))).texture = changeTOMode;
+							changeRMode.GetComponent<GUITexture>().texture = changeTOMode;
 						}
 						else if (SystemInfo.supportsGyroscope)
 						{
 							PlayerPrefs.SetInt("Gyro", 0);
-							((GUITexture)changeRMode.GetComponent(typeof(GUITexture))).texture = changeTOMode;
+							changeRMode.GetComponent<GUITexture>().texture = changeTOMode;
 						}
 					}
 				}
@@ -735,19 +735,19 @@ public partial class options : MonoBehaviour
 				{
 					if (!menu)
 					{
-						((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).allowInverse = true;
+						GameObject.Find("Script2").GetComponent<Scriptings>().allowInverse = true;
 					}
 					PlayerPrefs.SetInt("Inverse", 1);
-					((GUITexture)changeIMode.GetComponent(typeof(GUITexture))).texture = changeIOnMode;
+					changeIMode.GetComponent<GUITexture>().texture = changeIOnMode;
 				}
 				else if ((Language == "ENG" && !(Event.current.mousePosition.x <= 0.582f * W) && !(Event.current.mousePosition.x >= 0.688f * W) && !(Event.current.mousePosition.y <= 0.401f * H) && Event.current.mousePosition.y < 0.477f * H) || (Language == "RUS" && !(Event.current.mousePosition.x <= 0.617f * W) && !(Event.current.mousePosition.x >= 0.745f * W) && !(Event.current.mousePosition.y <= 0.402f * H) && !(Event.current.mousePosition.y >= 0.491f * H)))
 				{
 					if (!menu)
 					{
-						((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).allowInverse = false;
+						GameObject.Find("Script2").GetComponent<Scriptings>().allowInverse = false;
 					}
 					PlayerPrefs.SetInt("Inverse", 0);
-					((GUITexture)changeIMode.GetComponent(typeof(GUITexture))).texture = changeIOffMode;
+					changeIMode.GetComponent<GUITexture>().texture = changeIOffMode;
 				}
 			}
 			// These are the two tab headers. Each one swaps the visible buttons and the background
@@ -760,7 +760,7 @@ public partial class options : MonoBehaviour
 					changeMode.SetActive(false);
 					changeRMode.SetActive(false);
 					changeIMode.SetActive(false);
-					((GUITexture)GetComponent(typeof(GUITexture))).texture = ANGr;
+					(GetComponent<GUITexture>()).texture = ANGr;
 					mode = 0;
 					changeTMode.SetActive(true);
 					changeSMode.SetActive(true);
@@ -776,7 +776,7 @@ public partial class options : MonoBehaviour
 					changeSMode.SetActive(false);
 					changeLMode.SetActive(false);
 					changeMMode.SetActive(false);
-					((GUITexture)GetComponent(typeof(GUITexture))).texture = ANGa;
+					(GetComponent<GUITexture>()).texture = ANGa;
 					mode = 1;
 					changeMode.SetActive(true);
 					changeRMode.SetActive(true);
@@ -788,14 +788,14 @@ public partial class options : MonoBehaviour
 			// activated again.
 			if (!(Event.current.mousePosition.x / W < OK.transform.position.x - OK.transform.localScale.x / 2f) && !(Event.current.mousePosition.x / W > OK.transform.position.x + OK.transform.localScale.x / 2f) && !(Event.current.mousePosition.y / H < 1f - OK.transform.position.y - OK.transform.localScale.y / 2f) && !(Event.current.mousePosition.y / H > 1f - OK.transform.position.y + OK.transform.localScale.y / 2f))
 			{
-				((Component)this).gameObject.SetActive(false);
+				this.gameObject.SetActive(false);
 			}
 			// A press that left OKOn showing is reset to OKOff on every MouseUp, including a
 			// release outside the button. This way the highlight never stays lit after the finger
 			// or mouse is lifted.
-			if ((Object)((GUITexture)OK.GetComponent(typeof(GUITexture))).texture == (Object)OKOn)
+			if ((Object)OK.GetComponent<GUITexture>().texture == (Object)OKOn)
 			{
-				((GUITexture)OK.GetComponent(typeof(GUITexture))).texture = OKOff;
+				OK.GetComponent<GUITexture>().texture = OKOff;
 			}
 		}
 	}

@@ -46,9 +46,9 @@ public class pieceDie : UnityEngine.MonoBehaviour
                 // Game mode 2 hides the child "model2D" renderer. This assumes objects named
                 // "Script2" and "model2D" exist, otherwise the lookup throws a
                 // NullReferenceException.
-                if (((Scriptings)UnityEngine.GameObject.Find("Script2").GetComponent(typeof(Scriptings))).GameOMode == 2)
+                if (UnityEngine.GameObject.Find("Script2").GetComponent<Scriptings>().GameOMode == 2)
                 {
-                    ((UnityEngine.Renderer)((UnityEngine.Component)this.transform.Find("model2D")).gameObject.GetComponent(typeof(UnityEngine.Renderer))).enabled = false;
+                    this.transform.Find("model2D").gameObject.GetComponent<UnityEngine.Renderer>().enabled = false;
                 }
                 // A figureType matching no case (the king, for example) gets no slot, and DiePoint
                 // stays as it was.
@@ -66,11 +66,11 @@ public class pieceDie : UnityEngine.MonoBehaviour
                                 // A slot counts as free while its deadPoint.holded is false.
                                 // Claiming sets holded and records this object in killed, so a
                                 // later piece in the same graveyard skips the slot.
-                                if (!((deadPoint)((UnityEngine.Component)graveYard.transform.Find(("Place" + x))).gameObject.GetComponent(typeof(deadPoint))).holded)
+                                if (!graveYard.transform.Find(("Place" + x)).gameObject.GetComponent<deadPoint>().holded)
                                 {
-                                    this.DiePoint = ((UnityEngine.Component)graveYard.transform.Find(("Place" + x))).transform.position;
-                                    ((deadPoint)((UnityEngine.Component)graveYard.transform.Find(("Place" + x))).gameObject.GetComponent(typeof(deadPoint))).holded = true;
-                                    ((deadPoint)((UnityEngine.Component)graveYard.transform.Find(("Place" + x))).gameObject.GetComponent(typeof(deadPoint))).killed = ((UnityEngine.Component)this).gameObject;
+                                    this.DiePoint = graveYard.transform.Find(("Place" + x)).transform.position;
+                                    graveYard.transform.Find(("Place" + x)).gameObject.GetComponent<deadPoint>().holded = true;
+                                    graveYard.transform.Find(("Place" + x)).gameObject.GetComponent<deadPoint>().killed = this.gameObject;
                                     break;
                                 }
                                 x = x + 1;
@@ -82,17 +82,17 @@ public class pieceDie : UnityEngine.MonoBehaviour
                     case "oponents_knight":
                     case "knight":
                         // The knight prefers Place10, then Place15, then the first free pawn slot.
-                        if (!((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place10")).gameObject.GetComponent(typeof(deadPoint))).holded)
+                        if (!graveYard.transform.Find("Place10").gameObject.GetComponent<deadPoint>().holded)
                         {
-                            this.DiePoint = ((UnityEngine.Component)graveYard.transform.Find("Place10")).transform.position;
-                            ((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place10")).gameObject.GetComponent(typeof(deadPoint))).holded = true;
-                            ((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place10")).gameObject.GetComponent(typeof(deadPoint))).killed = ((UnityEngine.Component)this).gameObject;
+                            this.DiePoint = graveYard.transform.Find("Place10").transform.position;
+                            graveYard.transform.Find("Place10").gameObject.GetComponent<deadPoint>().holded = true;
+                            graveYard.transform.Find("Place10").gameObject.GetComponent<deadPoint>().killed = this.gameObject;
                         }
-                        else if (!((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place15")).gameObject.GetComponent(typeof(deadPoint))).holded)
+                        else if (!graveYard.transform.Find("Place15").gameObject.GetComponent<deadPoint>().holded)
                         {
-                            this.DiePoint = ((UnityEngine.Component)graveYard.transform.Find("Place15")).transform.position;
-                            ((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place15")).gameObject.GetComponent(typeof(deadPoint))).holded = true;
-                            ((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place15")).gameObject.GetComponent(typeof(deadPoint))).killed = ((UnityEngine.Component)this).gameObject;
+                            this.DiePoint = graveYard.transform.Find("Place15").transform.position;
+                            graveYard.transform.Find("Place15").gameObject.GetComponent<deadPoint>().holded = true;
+                            graveYard.transform.Find("Place15").gameObject.GetComponent<deadPoint>().killed = this.gameObject;
                         }
                         else
                         {
@@ -100,11 +100,11 @@ public class pieceDie : UnityEngine.MonoBehaviour
                             x = 1;
                             while (x <= 8)
                             {
-                                if (!((deadPoint)((UnityEngine.Component)graveYard.transform.Find(("Place" + x))).gameObject.GetComponent(typeof(deadPoint))).holded)
+                                if (!graveYard.transform.Find(("Place" + x)).gameObject.GetComponent<deadPoint>().holded)
                                 {
-                                    this.DiePoint = ((UnityEngine.Component)graveYard.transform.Find(("Place" + x))).transform.position;
-                                    ((deadPoint)((UnityEngine.Component)graveYard.transform.Find(("Place" + x))).gameObject.GetComponent(typeof(deadPoint))).holded = true;
-                                    ((deadPoint)((UnityEngine.Component)graveYard.transform.Find(("Place" + x))).gameObject.GetComponent(typeof(deadPoint))).killed = ((UnityEngine.Component)this).gameObject;
+                                    this.DiePoint = graveYard.transform.Find(("Place" + x)).transform.position;
+                                    graveYard.transform.Find(("Place" + x)).gameObject.GetComponent<deadPoint>().holded = true;
+                                    graveYard.transform.Find(("Place" + x)).gameObject.GetComponent<deadPoint>().killed = this.gameObject;
                                     break;
                                 }
                                 x = x + 1;
@@ -113,17 +113,17 @@ public class pieceDie : UnityEngine.MonoBehaviour
                         break;
                     case "bishop":
                         // The bishop prefers Place11, then Place14, then the first free pawn slot.
-                        if (!((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place11")).gameObject.GetComponent(typeof(deadPoint))).holded)
+                        if (!graveYard.transform.Find("Place11").gameObject.GetComponent<deadPoint>().holded)
                         {
-                            this.DiePoint = ((UnityEngine.Component)graveYard.transform.Find("Place11")).transform.position;
-                            ((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place11")).gameObject.GetComponent(typeof(deadPoint))).holded = true;
-                            ((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place11")).gameObject.GetComponent(typeof(deadPoint))).killed = ((UnityEngine.Component)this).gameObject;
+                            this.DiePoint = graveYard.transform.Find("Place11").transform.position;
+                            graveYard.transform.Find("Place11").gameObject.GetComponent<deadPoint>().holded = true;
+                            graveYard.transform.Find("Place11").gameObject.GetComponent<deadPoint>().killed = this.gameObject;
                         }
-                        else if (!((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place14")).gameObject.GetComponent(typeof(deadPoint))).holded)
+                        else if (!graveYard.transform.Find("Place14").gameObject.GetComponent<deadPoint>().holded)
                         {
-                            this.DiePoint = ((UnityEngine.Component)graveYard.transform.Find("Place14")).transform.position;
-                            ((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place14")).gameObject.GetComponent(typeof(deadPoint))).holded = true;
-                            ((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place14")).gameObject.GetComponent(typeof(deadPoint))).killed = ((UnityEngine.Component)this).gameObject;
+                            this.DiePoint = graveYard.transform.Find("Place14").transform.position;
+                            graveYard.transform.Find("Place14").gameObject.GetComponent<deadPoint>().holded = true;
+                            graveYard.transform.Find("Place14").gameObject.GetComponent<deadPoint>().killed = this.gameObject;
                         }
                         else
                         {
@@ -131,11 +131,11 @@ public class pieceDie : UnityEngine.MonoBehaviour
                             x = 1;
                             while (x <= 8)
                             {
-                                if (!((deadPoint)((UnityEngine.Component)graveYard.transform.Find(("Place" + x))).gameObject.GetComponent(typeof(deadPoint))).holded)
+                                if (!graveYard.transform.Find(("Place" + x)).gameObject.GetComponent<deadPoint>().holded)
                                 {
-                                    this.DiePoint = ((UnityEngine.Component)graveYard.transform.Find(("Place" + x))).transform.position;
-                                    ((deadPoint)((UnityEngine.Component)graveYard.transform.Find(("Place" + x))).gameObject.GetComponent(typeof(deadPoint))).holded = true;
-                                    ((deadPoint)((UnityEngine.Component)graveYard.transform.Find(("Place" + x))).gameObject.GetComponent(typeof(deadPoint))).killed = ((UnityEngine.Component)this).gameObject;
+                                    this.DiePoint = graveYard.transform.Find(("Place" + x)).transform.position;
+                                    graveYard.transform.Find(("Place" + x)).gameObject.GetComponent<deadPoint>().holded = true;
+                                    graveYard.transform.Find(("Place" + x)).gameObject.GetComponent<deadPoint>().killed = this.gameObject;
                                     break;
                                 }
                                 x = x + 1;
@@ -145,17 +145,17 @@ public class pieceDie : UnityEngine.MonoBehaviour
 
                     case "rook":
                         // The rook prefers Place9, then Place16, then the first free pawn slot.
-                        if (!((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place9")).gameObject.GetComponent(typeof(deadPoint))).holded)
+                        if (!graveYard.transform.Find("Place9").gameObject.GetComponent<deadPoint>().holded)
                         {
-                            this.DiePoint = ((UnityEngine.Component)graveYard.transform.Find("Place9")).transform.position;
-                            ((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place9")).gameObject.GetComponent(typeof(deadPoint))).holded = true;
-                            ((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place9")).gameObject.GetComponent(typeof(deadPoint))).killed = ((UnityEngine.Component)this).gameObject;
+                            this.DiePoint = graveYard.transform.Find("Place9").transform.position;
+                            graveYard.transform.Find("Place9").gameObject.GetComponent<deadPoint>().holded = true;
+                            graveYard.transform.Find("Place9").gameObject.GetComponent<deadPoint>().killed = this.gameObject;
                         }
-                        else if (!((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place16")).gameObject.GetComponent(typeof(deadPoint))).holded)
+                        else if (!graveYard.transform.Find("Place16").gameObject.GetComponent<deadPoint>().holded)
                         {
-                            this.DiePoint = ((UnityEngine.Component)graveYard.transform.Find("Place16")).transform.position;
-                            ((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place16")).gameObject.GetComponent(typeof(deadPoint))).holded = true;
-                            ((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place16")).gameObject.GetComponent(typeof(deadPoint))).killed = ((UnityEngine.Component)this).gameObject;
+                            this.DiePoint = graveYard.transform.Find("Place16").transform.position;
+                            graveYard.transform.Find("Place16").gameObject.GetComponent<deadPoint>().holded = true;
+                            graveYard.transform.Find("Place16").gameObject.GetComponent<deadPoint>().killed = this.gameObject;
                         }
                         else
                         {
@@ -163,11 +163,11 @@ public class pieceDie : UnityEngine.MonoBehaviour
                             x = 1;
                             while (x <= 8)
                             {
-                                if (!((deadPoint)((UnityEngine.Component)graveYard.transform.Find(("Place" + x))).gameObject.GetComponent(typeof(deadPoint))).holded)
+                                if (!graveYard.transform.Find(("Place" + x)).gameObject.GetComponent<deadPoint>().holded)
                                 {
-                                    this.DiePoint = ((UnityEngine.Component)graveYard.transform.Find(("Place" + x))).transform.position;
-                                    ((deadPoint)((UnityEngine.Component)graveYard.transform.Find(("Place" + x))).gameObject.GetComponent(typeof(deadPoint))).holded = true;
-                                    ((deadPoint)((UnityEngine.Component)graveYard.transform.Find(("Place" + x))).gameObject.GetComponent(typeof(deadPoint))).killed = ((UnityEngine.Component)this).gameObject;
+                                    this.DiePoint = graveYard.transform.Find(("Place" + x)).transform.position;
+                                    graveYard.transform.Find(("Place" + x)).gameObject.GetComponent<deadPoint>().holded = true;
+                                    graveYard.transform.Find(("Place" + x)).gameObject.GetComponent<deadPoint>().killed = this.gameObject;
                                     break;
                                 }
 
@@ -178,11 +178,11 @@ public class pieceDie : UnityEngine.MonoBehaviour
                     case "queen":
                         // The queen has only one reserved slot, Place13. A second queen, such as a
                         // promoted one, falls back to the pawn slots.
-                        if (!((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place13")).gameObject.GetComponent(typeof(deadPoint))).holded)
+                        if (!graveYard.transform.Find("Place13").gameObject.GetComponent<deadPoint>().holded)
                         {
-                            this.DiePoint = ((UnityEngine.Component)graveYard.transform.Find("Place13")).transform.position;
-                            ((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place13")).gameObject.GetComponent(typeof(deadPoint))).holded = true;
-                            ((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place13")).gameObject.GetComponent(typeof(deadPoint))).killed = ((UnityEngine.Component)this).gameObject;
+                            this.DiePoint = graveYard.transform.Find("Place13").transform.position;
+                            graveYard.transform.Find("Place13").gameObject.GetComponent<deadPoint>().holded = true;
+                            graveYard.transform.Find("Place13").gameObject.GetComponent<deadPoint>().killed = this.gameObject;
                         }
                         else
                         {
@@ -190,11 +190,11 @@ public class pieceDie : UnityEngine.MonoBehaviour
                             x = 1;
                             while (x <= 8)
                             {
-                                if (!((deadPoint)((UnityEngine.Component)graveYard.transform.Find(("Place" + x))).gameObject.GetComponent(typeof(deadPoint))).holded)
+                                if (!graveYard.transform.Find(("Place" + x)).gameObject.GetComponent<deadPoint>().holded)
                                 {
-                                    this.DiePoint = ((UnityEngine.Component)graveYard.transform.Find(("Place" + x))).transform.position;
-                                    ((deadPoint)((UnityEngine.Component)graveYard.transform.Find(("Place" + x))).gameObject.GetComponent(typeof(deadPoint))).holded = true;
-                                    ((deadPoint)((UnityEngine.Component)graveYard.transform.Find(("Place" + x))).gameObject.GetComponent(typeof(deadPoint))).killed = ((UnityEngine.Component)this).gameObject;
+                                    this.DiePoint = graveYard.transform.Find(("Place" + x)).transform.position;
+                                    graveYard.transform.Find(("Place" + x)).gameObject.GetComponent<deadPoint>().holded = true;
+                                    graveYard.transform.Find(("Place" + x)).gameObject.GetComponent<deadPoint>().killed = this.gameObject;
                                     break;
                                 }
                                 x = x + 1;

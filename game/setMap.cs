@@ -47,7 +47,7 @@ public class setMap : UnityEngine.MonoBehaviour
 		{
 			lastObj = obj5;
 		}
-		((UnityEngine.GUITexture)lastObj.GetComponent(typeof(UnityEngine.GUITexture))).enabled = true;
+		lastObj.GetComponent<UnityEngine.GUITexture>().enabled = true;
 	}
 
 	public virtual void OnGUI()
@@ -74,8 +74,8 @@ public class setMap : UnityEngine.MonoBehaviour
 								// The saved index matches the order Start reads back: 0 for obj1
 								// through 4 for obj5.
 								UnityEngine.PlayerPrefs.SetInt("TextureMap", 4);
-								((UnityEngine.GUITexture)lastObj.GetComponent(typeof(UnityEngine.GUITexture))).enabled = false;
-								((UnityEngine.GUITexture)obj5.GetComponent(typeof(UnityEngine.GUITexture))).enabled = true;
+								lastObj.GetComponent<UnityEngine.GUITexture>().enabled = false;
+								obj5.GetComponent<UnityEngine.GUITexture>().enabled = true;
 								// Remembering the shown object lets the next click hide exactly
 								// one highlight.
 								lastObj = obj5;
@@ -84,32 +84,32 @@ public class setMap : UnityEngine.MonoBehaviour
 						else
 						{
 							UnityEngine.PlayerPrefs.SetInt("TextureMap", 3);
-							((UnityEngine.GUITexture)lastObj.GetComponent(typeof(UnityEngine.GUITexture))).enabled = false;
-							((UnityEngine.GUITexture)obj4.GetComponent(typeof(UnityEngine.GUITexture))).enabled = true;
+							lastObj.GetComponent<UnityEngine.GUITexture>().enabled = false;
+							obj4.GetComponent<UnityEngine.GUITexture>().enabled = true;
 							lastObj = obj4;
 						}
 					}
 					else
 					{
 						UnityEngine.PlayerPrefs.SetInt("TextureMap", 2);
-						((UnityEngine.GUITexture)lastObj.GetComponent(typeof(UnityEngine.GUITexture))).enabled = false;
-						((UnityEngine.GUITexture)obj3.GetComponent(typeof(UnityEngine.GUITexture))).enabled = true;
+						lastObj.GetComponent<UnityEngine.GUITexture>().enabled = false;
+						obj3.GetComponent<UnityEngine.GUITexture>().enabled = true;
 						lastObj = obj3;
 					}
 				}
 				else
 				{
 					UnityEngine.PlayerPrefs.SetInt("TextureMap", 1);
-					((UnityEngine.GUITexture)lastObj.GetComponent(typeof(UnityEngine.GUITexture))).enabled = false;
-					((UnityEngine.GUITexture)obj2.GetComponent(typeof(UnityEngine.GUITexture))).enabled = true;
+					lastObj.GetComponent<UnityEngine.GUITexture>().enabled = false;
+					obj2.GetComponent<UnityEngine.GUITexture>().enabled = true;
 					lastObj = obj2;
 				}
 			}
 			else
 			{
 				UnityEngine.PlayerPrefs.SetInt("TextureMap", 0);
-				((UnityEngine.GUITexture)lastObj.GetComponent(typeof(UnityEngine.GUITexture))).enabled = false;
-				((UnityEngine.GUITexture)obj1.GetComponent(typeof(UnityEngine.GUITexture))).enabled = true;
+				lastObj.GetComponent<UnityEngine.GUITexture>().enabled = false;
+				obj1.GetComponent<UnityEngine.GUITexture>().enabled = true;
 				lastObj = obj1;
 			}
 		}
