@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
@@ -92,12 +91,10 @@ public partial class options : MonoBehaviour
 		// offers. The second argument, true, applies expensive changes such as anti-aliasing as
 		// well.
 		QualitySettings.SetQualityLevel(PlayerPrefs.GetInt("TextureQuality", 3), true);
-		object obj = QualitySettings.GetQualityLevel();
-		// GetQualityLevel is boxed into an object, so the comparisons go through
-		// RuntimeServices.EqualityOperator rather than ==. A stored level other than 2, 3 or 4
-		// matches no branch, which leaves both the HighLevel flag and the button texture as they
-		// were.
-		if (RuntimeServices.EqualityOperator(obj, 2))
+		int qualityLevel = QualitySettings.GetQualityLevel();
+		// A stored level other than 2, 3 or 4 matches no branch, which leaves both the HighLevel
+		// flag and the button texture as they were.
+		if (qualityLevel == 2)
 		{
 			if (!menu)
 			{
@@ -105,7 +102,7 @@ public partial class options : MonoBehaviour
 			}
 			changeTMode.GetComponent<GUITexture>().texture = changeTLMode;
 		}
-		else if (RuntimeServices.EqualityOperator(obj, 3))
+		else if (qualityLevel == 3)
 		{
 			if (!menu)
 			{
@@ -113,7 +110,7 @@ public partial class options : MonoBehaviour
 			}
 			changeTMode.GetComponent<GUITexture>().texture = changeTMMode;
 		}
-		else if (RuntimeServices.EqualityOperator(obj, 4))
+		else if (qualityLevel == 4)
 		{
 			if (!menu)
 			{
@@ -356,7 +353,7 @@ public partial class options : MonoBehaviour
 				}
 				for (int row = 1; row <= 8; row++)
 				{
-					piece = GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("piece_", column), row.ToString()));
+					piece = GameObject.Find("piece_" + column + row.ToString());
 					if ((Object)piece != (Object)null)
 					{
 						piece.transform.Find("model2D").gameObject.GetComponent<Renderer>().enabled = false;
@@ -369,14 +366,14 @@ public partial class options : MonoBehaviour
 			for (place = 1; place <= 16; place++)
 			{
 				GameObject diePoint = GameObject.Find("DiePointW");
-				if (diePoint.transform.Find(RuntimeServices.op_Addition("Place", place.ToString())).gameObject.GetComponent<deadPoint>().holded)
+				if (diePoint.transform.Find("Place" + place.ToString()).gameObject.GetComponent<deadPoint>().holded)
 				{
-					diePoint.transform.Find(RuntimeServices.op_Addition("Place", place.ToString())).gameObject.GetComponent<deadPoint>().killed.GetComponent<Renderer>().enabled = true;
+					diePoint.transform.Find("Place" + place.ToString()).gameObject.GetComponent<deadPoint>().killed.GetComponent<Renderer>().enabled = true;
 				}
 				diePoint = GameObject.Find("DiePointB");
-				if (diePoint.transform.Find(RuntimeServices.op_Addition("Place", place.ToString())).gameObject.GetComponent<deadPoint>().holded)
+				if (diePoint.transform.Find("Place" + place.ToString()).gameObject.GetComponent<deadPoint>().holded)
 				{
-					diePoint.transform.Find(RuntimeServices.op_Addition("Place", place.ToString())).gameObject.GetComponent<deadPoint>().killed.GetComponent<Renderer>().enabled = true;
+					diePoint.transform.Find("Place" + place.ToString()).gameObject.GetComponent<deadPoint>().killed.GetComponent<Renderer>().enabled = true;
 				}
 			}
 			// DP is shown only in the flat 2D view. The 3D and orthographic views hide it.
@@ -447,7 +444,7 @@ public partial class options : MonoBehaviour
 					}
 					for (int row = 1; row <= 8; row++)
 					{
-						piece = GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("piece_", column), row.ToString()));
+						piece = GameObject.Find("piece_" + column + row.ToString());
 						if ((Object)piece != (Object)null)
 						{
 							piece.transform.Find("model2D").gameObject.GetComponent<Renderer>().enabled = false;
@@ -459,14 +456,14 @@ public partial class options : MonoBehaviour
 			for (place = 1; place <= 16; place++)
 			{
 				GameObject diePoint = GameObject.Find("DiePointW");
-				if (diePoint.transform.Find(RuntimeServices.op_Addition("Place", place.ToString())).gameObject.GetComponent<deadPoint>().holded)
+				if (diePoint.transform.Find("Place" + place.ToString()).gameObject.GetComponent<deadPoint>().holded)
 				{
-					diePoint.transform.Find(RuntimeServices.op_Addition("Place", place.ToString())).gameObject.GetComponent<deadPoint>().killed.GetComponent<Renderer>().enabled = true;
+					diePoint.transform.Find("Place" + place.ToString()).gameObject.GetComponent<deadPoint>().killed.GetComponent<Renderer>().enabled = true;
 				}
 				diePoint = GameObject.Find("DiePointB");
-				if (diePoint.transform.Find(RuntimeServices.op_Addition("Place", place.ToString())).gameObject.GetComponent<deadPoint>().holded)
+				if (diePoint.transform.Find("Place" + place.ToString()).gameObject.GetComponent<deadPoint>().holded)
 				{
-					diePoint.transform.Find(RuntimeServices.op_Addition("Place", place.ToString())).gameObject.GetComponent<deadPoint>().killed.GetComponent<Renderer>().enabled = true;
+					diePoint.transform.Find("Place" + place.ToString()).gameObject.GetComponent<deadPoint>().killed.GetComponent<Renderer>().enabled = true;
 				}
 			}
 			DP.SetActive(false);
@@ -533,7 +530,7 @@ public partial class options : MonoBehaviour
 					}
 					for (int row = 1; row <= 8; row++)
 					{
-						piece = GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("piece_", column), row.ToString()));
+						piece = GameObject.Find("piece_" + column + row.ToString());
 						if ((Object)piece != (Object)null)
 						{
 							piece.transform.Find("model2D").gameObject.GetComponent<Renderer>().enabled = true;
@@ -545,14 +542,14 @@ public partial class options : MonoBehaviour
 			for (place = 1; place <= 16; place++)
 			{
 				GameObject diePoint = GameObject.Find("DiePointW");
-				if (diePoint.transform.Find(RuntimeServices.op_Addition("Place", place.ToString())).gameObject.GetComponent<deadPoint>().holded)
+				if (diePoint.transform.Find("Place" + place.ToString()).gameObject.GetComponent<deadPoint>().holded)
 				{
-					diePoint.transform.Find(RuntimeServices.op_Addition("Place", place.ToString())).gameObject.GetComponent<deadPoint>().killed.GetComponent<Renderer>().enabled = false;
+					diePoint.transform.Find("Place" + place.ToString()).gameObject.GetComponent<deadPoint>().killed.GetComponent<Renderer>().enabled = false;
 				}
 				diePoint = GameObject.Find("DiePointB");
-				if (diePoint.transform.Find(RuntimeServices.op_Addition("Place", place.ToString())).gameObject.GetComponent<deadPoint>().holded)
+				if (diePoint.transform.Find("Place" + place.ToString()).gameObject.GetComponent<deadPoint>().holded)
 				{
-					diePoint.transform.Find(RuntimeServices.op_Addition("Place", place.ToString())).gameObject.GetComponent<deadPoint>().killed.GetComponent<Renderer>().enabled = false;
+					diePoint.transform.Find("Place" + place.ToString()).gameObject.GetComponent<deadPoint>().killed.GetComponent<Renderer>().enabled = false;
 				}
 			}
 			DP.SetActive(true);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang;
 
 /// <summary>
 /// Shows captured pieces for both sides. Icons go in the notePlace0 (white) and notePlace1 (black)
