@@ -38,61 +38,61 @@ void Update(){
   currentValue -= 50;
   currentValue = Mathf.Clamp(currentValue,minValue - 50,maxValue - 50);
  
-int temp=System.Convert.ToInt32(currentValue+50);
-bool tempBool=false;
- Debug.Log(temp);
+int trackValue=System.Convert.ToInt32(currentValue+50);
+bool onStop=false;
+ Debug.Log(trackValue);
 
 // Levels change only inside narrow windows about 14 apart (0-2, 14-16, ... 98-100); between them
 // the last stored level and widget position stay.
-if(temp>=0&&temp<=2){
- tempBool=true;
- temp=0;
+if(trackValue>=0&&trackValue<=2){
+ onStop=true;
+ trackValue=0;
  PlayerPrefs.SetInt("BotLevel", 0);
  myValueImiter.GetComponent<GUIText>().text="0";
-}else if(temp>=14&&temp<=16){
- tempBool=true;
- temp=14;
+}else if(trackValue>=14&&trackValue<=16){
+ onStop=true;
+ trackValue=14;
  PlayerPrefs.SetInt("BotLevel", 1);
  myValueImiter.GetComponent<GUIText>().text="1";
-}else if(temp>=28&&temp<=30){
- tempBool=true;
- temp=30;
+}else if(trackValue>=28&&trackValue<=30){
+ onStop=true;
+ trackValue=30;
  PlayerPrefs.SetInt("BotLevel", 2);
  myValueImiter.GetComponent<GUIText>().text="2";
-}else if(temp>=42&&temp<=44){
- tempBool=true;
- temp=44;
+}else if(trackValue>=42&&trackValue<=44){
+ onStop=true;
+ trackValue=44;
  PlayerPrefs.SetInt("BotLevel", 3);
  myValueImiter.GetComponent<GUIText>().text="3";
-}else if(temp>=56&&temp<=58){
- tempBool=true;
- temp=58;
+}else if(trackValue>=56&&trackValue<=58){
+ onStop=true;
+ trackValue=58;
  PlayerPrefs.SetInt("BotLevel", 4);
  myValueImiter.GetComponent<GUIText>().text="4";
-}else if(temp>=70&&temp<=72){
- tempBool=true;
- temp=72;
+}else if(trackValue>=70&&trackValue<=72){
+ onStop=true;
+ trackValue=72;
  PlayerPrefs.SetInt("BotLevel", 5);
  myValueImiter.GetComponent<GUIText>().text="5";
-}else if(temp>=84&&temp<=86){
- tempBool=true;
- temp=86;
+}else if(trackValue>=84&&trackValue<=86){
+ onStop=true;
+ trackValue=86;
  PlayerPrefs.SetInt("BotLevel", 6);
  myValueImiter.GetComponent<GUIText>().text="6";
-}else if(temp>=98&&temp<=100){
- tempBool=true;
- temp=100;
+}else if(trackValue>=98&&trackValue<=100){
+ onStop=true;
+ trackValue=100;
  PlayerPrefs.SetInt("BotLevel", 7);
  myValueImiter.GetComponent<GUIText>().text="7";
 }
 
-if(tempBool){
+if(onStop){
  Vector3 widgetPosition=sliderWidget.transform.localPosition;
  // Widget x is the snapped value recentred to -0.5..0.5; at the ends it is pulled in by half the
  // widget width so it stays on the bar.
- if(temp==0)widgetPosition.x=(temp-50) / maxValue + sliderWidget.transform.localScale.x/2;
- else if(temp==100)widgetPosition.x=(temp-50) / maxValue - sliderWidget.transform.localScale.x/2;
- else widgetPosition.x=(temp-50) / maxValue ;
+ if(trackValue==0)widgetPosition.x=(trackValue-50) / maxValue + sliderWidget.transform.localScale.x/2;
+ else if(trackValue==100)widgetPosition.x=(trackValue-50) / maxValue - sliderWidget.transform.localScale.x/2;
+ else widgetPosition.x=(trackValue-50) / maxValue ;
  sliderWidget.transform.localPosition=widgetPosition;
 }
  }

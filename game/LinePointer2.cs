@@ -37,9 +37,9 @@ void Update(){
  
 // Rounded to the nearest ten first, e.g. 57 becomes 60, and only multiples of 20 update, so odd
 // tens like 50 leave the setting unchanged.
-int temp=System.Convert.ToInt32((currentValue+50)/10)*10;
- if(temp%20==0){
-  switch(temp){
+int trackValue=System.Convert.ToInt32((currentValue+50)/10)*10;
+ if(trackValue%20==0){
+  switch(trackValue){
    case 0:
     PlayerPrefs.SetInt("GameTime", 0);
     myValueImiter.GetComponent<GUIText>().text="X";
@@ -67,9 +67,9 @@ int temp=System.Convert.ToInt32((currentValue+50)/10)*10;
    }
  Vector3 widgetPosition=sliderWidget.transform.localPosition;
  // Ends are pulled in by half the widget width, e.g. 0 maps to -0.5 plus that half width.
- if(temp==0)widgetPosition.x=(temp-50) / maxValue + sliderWidget.transform.localScale.x/2;
- else if(temp==100)widgetPosition.x=(temp-50) / maxValue - sliderWidget.transform.localScale.x/2;
- else widgetPosition.x=(temp-50) / maxValue ;
+ if(trackValue==0)widgetPosition.x=(trackValue-50) / maxValue + sliderWidget.transform.localScale.x/2;
+ else if(trackValue==100)widgetPosition.x=(trackValue-50) / maxValue - sliderWidget.transform.localScale.x/2;
+ else widgetPosition.x=(trackValue-50) / maxValue ;
  sliderWidget.transform.localPosition=widgetPosition;
 }
  }

@@ -57,13 +57,13 @@ public class LinePointer3 : MonoBehaviour
                 currentValue -= 50;
                 // With the defaults (0..100) the value is kept in -50..50, centred on the bar.
                 currentValue = Mathf.Clamp(currentValue, minValue - 50, maxValue - 50);
-                var tmp = 0;
+                var trackValue = 0;
                 // Rounds to the nearest ten on the 0..100 scale; e.g. a centred value of 13 gives
-                // 63, and 6.3 rounds to 6, so tmp is 60.
-                tmp = Convert.ToInt32((currentValue + 50) / 10) * 10;
+                // 63, and 6.3 rounds to 6, so trackValue is 60.
+                trackValue = Convert.ToInt32((currentValue + 50) / 10) * 10;
                 // Only even tens are stops; odd tens (10, 30, 50, 70, 90) fall through and leave
                 // the stored time and label unchanged.
-                switch (tmp)
+                switch (trackValue)
                 {
                     case 0:
                         {
@@ -110,31 +110,31 @@ public class LinePointer3 : MonoBehaviour
 
                 // The widget also snaps only on the six even stops, so between them it stays at
                 // the last stop.
-                if (tmp % 20 == 0)
+                if (trackValue % 20 == 0)
                 {
-                    if (tmp == 0)
+                    if (trackValue == 0)
                     {
                         // At the left end the widget is pushed in by half its width so it stays
-                        // inside the bar; e.g. tmp 0 gives -0.5 plus half the widget scale.
-                        float xP = (tmp - 50) / maxValue + sliderWidget.transform.localScale.x / 2;
-                        Vector3 pp = sliderWidget.transform.localPosition;
-                        pp.x = xP;
-                        sliderWidget.transform.localPosition = pp;
+                        // inside the bar; e.g. trackValue 0 gives -0.5 plus half the widget scale.
+                        float xP = (trackValue - 50) / maxValue + sliderWidget.transform.localScale.x / 2;
+                        Vector3 widgetPosition = sliderWidget.transform.localPosition;
+                        widgetPosition.x = xP;
+                        sliderWidget.transform.localPosition = widgetPosition;
                     }
-                    else if (tmp == 100)
+                    else if (trackValue == 100)
                     {
                         // At the right end it is pulled in by half its width for the same reason.
-                        float xP = (tmp - 50) / maxValue - sliderWidget.transform.localScale.x / 2;
-                        Vector3 pp = sliderWidget.transform.localPosition;
-                        pp.x = xP;
-                        sliderWidget.transform.localPosition = pp;
+                        float xP = (trackValue - 50) / maxValue - sliderWidget.transform.localScale.x / 2;
+                        Vector3 widgetPosition = sliderWidget.transform.localPosition;
+                        widgetPosition.x = xP;
+                        sliderWidget.transform.localPosition = widgetPosition;
                     }
                     else
                     {
-                        float xP = (tmp - 50) / maxValue;
-                        Vector3 pp = sliderWidget.transform.localPosition;
-                        pp.x = xP;
-                        sliderWidget.transform.localPosition = pp;
+                        float xP = (trackValue - 50) / maxValue;
+                        Vector3 widgetPosition = sliderWidget.transform.localPosition;
+                        widgetPosition.x = xP;
+                        sliderWidget.transform.localPosition = widgetPosition;
                     }
 
                 }

@@ -26,24 +26,24 @@ public class setMap : UnityEngine.MonoBehaviour
 		H = UnityEngine.Screen.height;
 		// A stored value outside 0–4 leaves lastObj as assigned in the Inspector, and that object
 		// is the one shown.
-		int num = UnityEngine.PlayerPrefs.GetInt("TextureMap", 0);
-		if (num == 0)
+		int mapIndex = UnityEngine.PlayerPrefs.GetInt("TextureMap", 0);
+		if (mapIndex == 0)
 		{
 			lastObj = obj1;
 		}
-		else if (num == 1)
+		else if (mapIndex == 1)
 		{
 			lastObj = obj2;
 		}
-		else if (num == 2)
+		else if (mapIndex == 2)
 		{
 			lastObj = obj3;
 		}
-		else if (num == 3)
+		else if (mapIndex == 3)
 		{
 			lastObj = obj4;
 		}
-		else if (num == 4)
+		else if (mapIndex == 4)
 		{
 			lastObj = obj5;
 		}
