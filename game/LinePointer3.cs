@@ -57,10 +57,9 @@ public class LinePointer3 : MonoBehaviour
                 currentValue -= 50;
                 // With the defaults (0..100) the value is kept in -50..50, centred on the bar.
                 currentValue = Mathf.Clamp(currentValue, minValue - 50, maxValue - 50);
-                var trackValue = 0;
                 // Rounds to the nearest ten on the 0..100 scale; e.g. a centred value of 13 gives
                 // 63, and 6.3 rounds to 6, so trackValue is 60.
-                trackValue = Convert.ToInt32((currentValue + 50) / 10) * 10;
+                var trackValue = Convert.ToInt32((currentValue + 50) / 10) * 10;
                 // Only even tens are stops; odd tens (10, 30, 50, 70, 90) fall through and leave
                 // the stored time and label unchanged.
                 switch (trackValue)
@@ -116,24 +115,21 @@ public class LinePointer3 : MonoBehaviour
                     {
                         // At the left end the widget is pushed in by half its width so it stays
                         // inside the bar; e.g. trackValue 0 gives -0.5 plus half the widget scale.
-                        float xP = (trackValue - 50) / maxValue + sliderWidget.transform.localScale.x / 2;
                         Vector3 widgetPosition = sliderWidget.transform.localPosition;
-                        widgetPosition.x = xP;
+                        widgetPosition.x = (trackValue - 50) / maxValue + sliderWidget.transform.localScale.x / 2;
                         sliderWidget.transform.localPosition = widgetPosition;
                     }
                     else if (trackValue == 100)
                     {
                         // At the right end it is pulled in by half its width for the same reason.
-                        float xP = (trackValue - 50) / maxValue - sliderWidget.transform.localScale.x / 2;
                         Vector3 widgetPosition = sliderWidget.transform.localPosition;
-                        widgetPosition.x = xP;
+                        widgetPosition.x = (trackValue - 50) / maxValue - sliderWidget.transform.localScale.x / 2;
                         sliderWidget.transform.localPosition = widgetPosition;
                     }
                     else
                     {
-                        float xP = (trackValue - 50) / maxValue;
                         Vector3 widgetPosition = sliderWidget.transform.localPosition;
-                        widgetPosition.x = xP;
+                        widgetPosition.x = (trackValue - 50) / maxValue;
                         sliderWidget.transform.localPosition = widgetPosition;
                     }
 

@@ -32,8 +32,7 @@ public class blinking : MonoBehaviour
     {
       // Each half starts from the current alpha, so a pulse resumes smoothly from wherever the
       // last one ended.
-      var newColor = new Color(1, 1, 1, Mathf.Lerp(alpha, 0.6f, t));
-      (GetComponent<GUITexture>()).color = newColor;
+      (GetComponent<GUITexture>()).color = new Color(1, 1, 1, Mathf.Lerp(alpha, 0.6f, t));
       yield return null;
       t += Time.deltaTime / 1;
     }
@@ -42,8 +41,7 @@ public class blinking : MonoBehaviour
     t = 0f;
     while (t < 1)
     {
-      var newColor = new Color(1, 1, 1, Mathf.Lerp(alpha, 0.2f, t));
-      (GetComponent<GUITexture>()).color = newColor;
+      (GetComponent<GUITexture>()).color = new Color(1, 1, 1, Mathf.Lerp(alpha, 0.2f, t));
       yield return null;
       t += Time.deltaTime / 1;
     }
