@@ -33,17 +33,17 @@ public class NotaGenerate : MonoBehaviour
                     // trailing space.
                     if (i == 9)
                     {
-                        split[i] = Convert.ToString(split[i - 1][split[i - 1].Length - 1] + ". " + split[i]);
+                        split[i] = split[i - 1][split[i - 1].Length - 1] + ". " + split[i];
                         text.Add(split[i].Substring(0, split[i].Length - (i == split.Length - 1 ? 1 : 2)));
                     }
                     else if (i >= 10 && i < 100)
                     {
-                        split[i] = Convert.ToString(split[i - 1].Substring(split[i - 1].Length - 2, 2) + ". " + split[i]);
+                        split[i] = split[i - 1].Substring(split[i - 1].Length - 2, 2) + ". " + split[i];
                         text.Add(split[i].Substring(0, split[i].Length - (i == split.Length - 1 ? 1 : 2)));
                     }
                     else
                     {
-                        split[i] = Convert.ToString(split[i - 1][split[i - 1].Length - 1] + ". " + split[i]);
+                        split[i] = split[i - 1][split[i - 1].Length - 1] + ". " + split[i];
                         text.Add(split[i].Substring(0, split[i].Length - 1));
                     }
                 }
@@ -61,9 +61,9 @@ public class NotaGenerate : MonoBehaviour
 
             for (var i = j; i < text.Count; i++)
             {
-                transform.Find("Text").GetComponent<GUIText>().text += (text[i] + "\n");
+                transform.Find("Text").GetComponent<GUIText>().text += text[i] + "\n";
                 // The shadow text gets the same lines so it stays aligned beneath the main text.
-                transform.Find("Shadow").GetComponent<GUIText>().text += (text[i] + "\n");
+                transform.Find("Shadow").GetComponent<GUIText>().text += text[i] + "\n";
             }
         }
     }

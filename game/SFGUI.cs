@@ -48,7 +48,7 @@ public class SFGUI : MonoBehaviour
         if (Event.current.type == EventType.MouseDown)
         {
           hold = true;
-          (GetComponent<GUITexture>()).texture = PanelOK;
+          GetComponent<GUITexture>().texture = PanelOK;
         }
         else
         {
@@ -74,7 +74,7 @@ public class SFGUI : MonoBehaviour
 
       if (!hold)
       {
-        (GetComponent<GUITexture>()).texture = PanelDefault;
+        GetComponent<GUITexture>().texture = PanelDefault;
       }
     }
   }

@@ -55,14 +55,14 @@ public class SGUI : MonoBehaviour
         if (Event.current.type == EventType.MouseDown)
         {
           hold = true;
-          (GetComponent<GUITexture>()).texture = SavePanelCancel;
+          GetComponent<GUITexture>().texture = SavePanelCancel;
         }
         else
         {
           if (Event.current.type == EventType.MouseUp)
           {
             // The panel's texture tells which button the press began on.
-            if (hold && (GetComponent<GUITexture>()).texture == SavePanelCancel)
+            if (hold && GetComponent<GUITexture>().texture == SavePanelCancel)
             {
               hold = false;
               GameObject.Find("Script2").GetComponent<Scriptings>().blockToChoose = false;
@@ -82,13 +82,13 @@ public class SGUI : MonoBehaviour
         if (Event.current.type == EventType.MouseDown)
         {
           hold = true;
-          (GetComponent<GUITexture>()).texture = SavePanelOK;
+          GetComponent<GUITexture>().texture = SavePanelOK;
         }
         else
         {
           if (Event.current.type == EventType.MouseUp)
           {
-            if (hold && (GetComponent<GUITexture>()).texture == SavePanelOK)
+            if (hold && GetComponent<GUITexture>().texture == SavePanelOK)
             {
               // The typed text is joined to the persistent data folder as given, so an empty name
               // points at that folder itself.
@@ -121,7 +121,7 @@ public class SGUI : MonoBehaviour
 
       if (!hold)
       {
-        (GetComponent<GUITexture>()).texture = SavePanelDefault;
+        GetComponent<GUITexture>().texture = SavePanelDefault;
       }
     }
   }

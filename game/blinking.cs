@@ -26,24 +26,24 @@ public class blinking : MonoBehaviour
   public virtual IEnumerator Blink()
   {
     finish = false;
-    var alpha = (GetComponent<GUITexture>()).color.a;
+    var alpha = GetComponent<GUITexture>().color.a;
     var t = 0f;
     while (t < 1)
     {
       // Each half starts from the current alpha, so a pulse resumes smoothly from wherever the
       // last one ended.
-      (GetComponent<GUITexture>()).color = new Color(1, 1, 1, Mathf.Lerp(alpha, 0.6f, t));
+      GetComponent<GUITexture>().color = new Color(1, 1, 1, Mathf.Lerp(alpha, 0.6f, t));
       yield return null;
-      t += Time.deltaTime / 1;
+      t += Time.deltaTime;
     }
 
-    alpha = (GetComponent<GUITexture>()).color.a;
+    alpha = GetComponent<GUITexture>().color.a;
     t = 0f;
     while (t < 1)
     {
-      (GetComponent<GUITexture>()).color = new Color(1, 1, 1, Mathf.Lerp(alpha, 0.2f, t));
+      GetComponent<GUITexture>().color = new Color(1, 1, 1, Mathf.Lerp(alpha, 0.2f, t));
       yield return null;
-      t += Time.deltaTime / 1;
+      t += Time.deltaTime;
     }
 
     finish = true;
