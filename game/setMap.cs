@@ -1,17 +1,19 @@
+using UnityEngine;
+
 [System.Serializable]
-public class setMap : UnityEngine.MonoBehaviour
+public class setMap : MonoBehaviour
 {
-    public UnityEngine.GameObject obj1;
+    public GameObject obj1;
 
-	public UnityEngine.GameObject obj2;
+	public GameObject obj2;
 
-	public UnityEngine.GameObject obj3;
+	public GameObject obj3;
 
-	public UnityEngine.GameObject obj4;
+	public GameObject obj4;
 
-	public UnityEngine.GameObject obj5;
+	public GameObject obj5;
 
-	public UnityEngine.GameObject lastObj;
+	public GameObject lastObj;
 
 	public float W;
 
@@ -22,11 +24,11 @@ public class setMap : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		W = UnityEngine.Screen.width;
-		H = UnityEngine.Screen.height;
+		W = Screen.width;
+		H = Screen.height;
 		// A stored value outside 0–4 leaves lastObj as assigned in the Inspector, and that object
 		// is the one shown.
-		int mapIndex = UnityEngine.PlayerPrefs.GetInt("TextureMap", 0);
+		int mapIndex = PlayerPrefs.GetInt("TextureMap", 0);
 		if (mapIndex == 0)
 		{
 			lastObj = obj1;
@@ -47,14 +49,14 @@ public class setMap : UnityEngine.MonoBehaviour
 		{
 			lastObj = obj5;
 		}
-		lastObj.GetComponent<UnityEngine.GUITexture>().enabled = true;
+		lastObj.GetComponent<GUITexture>().enabled = true;
 	}
 
 	public virtual void OnGUI()
 	{
-		if (UnityEngine.Event.current.type == UnityEngine.EventType.MouseDown)
+		if (Event.current.type == EventType.MouseDown)
 		{
-			UnityEngine.Vector2 mousePosition = UnityEngine.Event.current.mousePosition;
+			Vector2 mousePosition = Event.current.mousePosition;
 			// Hit areas are fractions of the screen size cached in Start, so a resolution change
 			// after Start leaves them stale. Event.mousePosition has y growing downward, so
 			// 0.605–0.715 of H is a band below mid-screen. Each test is the negation of "strictly
@@ -73,9 +75,9 @@ public class setMap : UnityEngine.MonoBehaviour
 							{
 								// The saved index matches the order Start reads back: 0 for obj1
 								// through 4 for obj5.
-								UnityEngine.PlayerPrefs.SetInt("TextureMap", 4);
-								lastObj.GetComponent<UnityEngine.GUITexture>().enabled = false;
-								obj5.GetComponent<UnityEngine.GUITexture>().enabled = true;
+								PlayerPrefs.SetInt("TextureMap", 4);
+								lastObj.GetComponent<GUITexture>().enabled = false;
+								obj5.GetComponent<GUITexture>().enabled = true;
 								// Remembering the shown object lets the next click hide exactly
 								// one highlight.
 								lastObj = obj5;
@@ -83,33 +85,33 @@ public class setMap : UnityEngine.MonoBehaviour
 						}
 						else
 						{
-							UnityEngine.PlayerPrefs.SetInt("TextureMap", 3);
-							lastObj.GetComponent<UnityEngine.GUITexture>().enabled = false;
-							obj4.GetComponent<UnityEngine.GUITexture>().enabled = true;
+							PlayerPrefs.SetInt("TextureMap", 3);
+							lastObj.GetComponent<GUITexture>().enabled = false;
+							obj4.GetComponent<GUITexture>().enabled = true;
 							lastObj = obj4;
 						}
 					}
 					else
 					{
-						UnityEngine.PlayerPrefs.SetInt("TextureMap", 2);
-						lastObj.GetComponent<UnityEngine.GUITexture>().enabled = false;
-						obj3.GetComponent<UnityEngine.GUITexture>().enabled = true;
+						PlayerPrefs.SetInt("TextureMap", 2);
+						lastObj.GetComponent<GUITexture>().enabled = false;
+						obj3.GetComponent<GUITexture>().enabled = true;
 						lastObj = obj3;
 					}
 				}
 				else
 				{
-					UnityEngine.PlayerPrefs.SetInt("TextureMap", 1);
-					lastObj.GetComponent<UnityEngine.GUITexture>().enabled = false;
-					obj2.GetComponent<UnityEngine.GUITexture>().enabled = true;
+					PlayerPrefs.SetInt("TextureMap", 1);
+					lastObj.GetComponent<GUITexture>().enabled = false;
+					obj2.GetComponent<GUITexture>().enabled = true;
 					lastObj = obj2;
 				}
 			}
 			else
 			{
-				UnityEngine.PlayerPrefs.SetInt("TextureMap", 0);
-				lastObj.GetComponent<UnityEngine.GUITexture>().enabled = false;
-				obj1.GetComponent<UnityEngine.GUITexture>().enabled = true;
+				PlayerPrefs.SetInt("TextureMap", 0);
+				lastObj.GetComponent<GUITexture>().enabled = false;
+				obj1.GetComponent<GUITexture>().enabled = true;
 				lastObj = obj1;
 			}
 		}
