@@ -1,15 +1,17 @@
+using UnityEngine;
+
 /// <summary>
 /// This component sends a captured piece to a free graveyard slot for its colour and moves it there
 /// smoothly. Another component starts the process by setting DIE to true.
 /// </summary>
 [System.Serializable]
-public class pieceDie : UnityEngine.MonoBehaviour
+public class pieceDie : MonoBehaviour
 {
     public bool ColorWhite;
     public bool DIE;
     public bool onceOnDIE;
     public string figureType;
-    public UnityEngine.Vector3 DiePoint;
+    public Vector3 DiePoint;
     /// <summary>
     /// onceOnDIE starts true so that slot selection runs exactly once per component.
     /// </summary>
@@ -21,7 +23,7 @@ public class pieceDie : UnityEngine.MonoBehaviour
     {
         if (DIE)
         {
-            UnityEngine.GameObject graveYard = null;
+            GameObject graveYard = null;
             float DPasl;
             DPasl = default(float);
             // Slot selection and renaming happen only on the first frame of dying. Later frames
@@ -37,18 +39,18 @@ public class pieceDie : UnityEngine.MonoBehaviour
                 // component, or the lookups below throw.
                 if (ColorWhite)
                 {
-                    graveYard = UnityEngine.GameObject.Find("DiePointW");
+                    graveYard = GameObject.Find("DiePointW");
                 }
                 else
                 {
-                    graveYard = UnityEngine.GameObject.Find("DiePointB");
+                    graveYard = GameObject.Find("DiePointB");
                 }
                 // Game mode 2 hides the child "model2D" renderer. This assumes objects named
                 // "Script2" and "model2D" exist, otherwise the lookup throws a
                 // NullReferenceException.
-                if (UnityEngine.GameObject.Find("Script2").GetComponent<Scriptings>().GameOMode == 2)
+                if (GameObject.Find("Script2").GetComponent<Scriptings>().GameOMode == 2)
                 {
-                    this.transform.Find("model2D").gameObject.GetComponent<UnityEngine.Renderer>().enabled = false;
+                    this.transform.Find("model2D").gameObject.GetComponent<Renderer>().enabled = false;
                 }
                 // A figureType matching no case (the king, for example) gets no slot, and DiePoint
                 // stays as it was.
@@ -206,7 +208,7 @@ public class pieceDie : UnityEngine.MonoBehaviour
             // Runs every frame while DIE is set, including the frame the slot was chosen. If no
             // slot was free, DiePoint keeps its old value (the origin by default), so the piece
             // flies there instead.
-            DPasl = UnityEngine.Vector3.Distance(this.transform.position, this.DiePoint);
+            DPasl = Vector3.Distance(this.transform.position, this.DiePoint);
             // Slerp only approaches the target and never quite lands on it, so the 0.1 threshold
             // is what ends the flight. The piece stops within 0.1 of the slot, not exactly on it.
             if (DPasl > 0.1f)
@@ -214,7 +216,7 @@ public class pieceDie : UnityEngine.MonoBehaviour
                 // Moves a fraction 2 * deltaTime of the remaining way each frame, so it slows near
                 // the target. At 60 fps it covers about 3% of the gap per frame, roughly halving
                 // the distance every 0.35 s.
-                this.transform.position = UnityEngine.Vector3.Slerp(this.transform.position, this.DiePoint, 2 * UnityEngine.Time.deltaTime);
+                this.transform.position = Vector3.Slerp(this.transform.position, this.DiePoint, 2 * Time.deltaTime);
             }
             else
             {
