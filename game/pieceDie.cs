@@ -68,11 +68,11 @@ public class pieceDie : MonoBehaviour
                                 // A slot counts as free while its deadPoint.holded is false.
                                 // Claiming sets holded and records this object in killed, so a
                                 // later piece in the same graveyard skips the slot.
-                                if (!graveYard.transform.Find(("Place" + x)).gameObject.GetComponent<deadPoint>().holded)
+                                if (!graveYard.transform.Find("Place" + x).gameObject.GetComponent<deadPoint>().holded)
                                 {
-                                    this.DiePoint = graveYard.transform.Find(("Place" + x)).transform.position;
-                                    graveYard.transform.Find(("Place" + x)).gameObject.GetComponent<deadPoint>().holded = true;
-                                    graveYard.transform.Find(("Place" + x)).gameObject.GetComponent<deadPoint>().killed = this.gameObject;
+                                    this.DiePoint = graveYard.transform.Find("Place" + x).transform.position;
+                                    graveYard.transform.Find("Place" + x).gameObject.GetComponent<deadPoint>().holded = true;
+                                    graveYard.transform.Find("Place" + x).gameObject.GetComponent<deadPoint>().killed = this.gameObject;
                                     break;
                                 }
                                 x = x + 1;
@@ -102,11 +102,11 @@ public class pieceDie : MonoBehaviour
                             x = 1;
                             while (x <= 8)
                             {
-                                if (!graveYard.transform.Find(("Place" + x)).gameObject.GetComponent<deadPoint>().holded)
+                                if (!graveYard.transform.Find("Place" + x).gameObject.GetComponent<deadPoint>().holded)
                                 {
-                                    this.DiePoint = graveYard.transform.Find(("Place" + x)).transform.position;
-                                    graveYard.transform.Find(("Place" + x)).gameObject.GetComponent<deadPoint>().holded = true;
-                                    graveYard.transform.Find(("Place" + x)).gameObject.GetComponent<deadPoint>().killed = this.gameObject;
+                                    this.DiePoint = graveYard.transform.Find("Place" + x).transform.position;
+                                    graveYard.transform.Find("Place" + x).gameObject.GetComponent<deadPoint>().holded = true;
+                                    graveYard.transform.Find("Place" + x).gameObject.GetComponent<deadPoint>().killed = this.gameObject;
                                     break;
                                 }
                                 x = x + 1;
@@ -133,11 +133,11 @@ public class pieceDie : MonoBehaviour
                             x = 1;
                             while (x <= 8)
                             {
-                                if (!graveYard.transform.Find(("Place" + x)).gameObject.GetComponent<deadPoint>().holded)
+                                if (!graveYard.transform.Find("Place" + x).gameObject.GetComponent<deadPoint>().holded)
                                 {
-                                    this.DiePoint = graveYard.transform.Find(("Place" + x)).transform.position;
-                                    graveYard.transform.Find(("Place" + x)).gameObject.GetComponent<deadPoint>().holded = true;
-                                    graveYard.transform.Find(("Place" + x)).gameObject.GetComponent<deadPoint>().killed = this.gameObject;
+                                    this.DiePoint = graveYard.transform.Find("Place" + x).transform.position;
+                                    graveYard.transform.Find("Place" + x).gameObject.GetComponent<deadPoint>().holded = true;
+                                    graveYard.transform.Find("Place" + x).gameObject.GetComponent<deadPoint>().killed = this.gameObject;
                                     break;
                                 }
                                 x = x + 1;
@@ -165,11 +165,11 @@ public class pieceDie : MonoBehaviour
                             x = 1;
                             while (x <= 8)
                             {
-                                if (!graveYard.transform.Find(("Place" + x)).gameObject.GetComponent<deadPoint>().holded)
+                                if (!graveYard.transform.Find("Place" + x).gameObject.GetComponent<deadPoint>().holded)
                                 {
-                                    this.DiePoint = graveYard.transform.Find(("Place" + x)).transform.position;
-                                    graveYard.transform.Find(("Place" + x)).gameObject.GetComponent<deadPoint>().holded = true;
-                                    graveYard.transform.Find(("Place" + x)).gameObject.GetComponent<deadPoint>().killed = this.gameObject;
+                                    this.DiePoint = graveYard.transform.Find("Place" + x).transform.position;
+                                    graveYard.transform.Find("Place" + x).gameObject.GetComponent<deadPoint>().holded = true;
+                                    graveYard.transform.Find("Place" + x).gameObject.GetComponent<deadPoint>().killed = this.gameObject;
                                     break;
                                 }
 
@@ -192,11 +192,11 @@ public class pieceDie : MonoBehaviour
                             x = 1;
                             while (x <= 8)
                             {
-                                if (!graveYard.transform.Find(("Place" + x)).gameObject.GetComponent<deadPoint>().holded)
+                                if (!graveYard.transform.Find("Place" + x).gameObject.GetComponent<deadPoint>().holded)
                                 {
-                                    this.DiePoint = graveYard.transform.Find(("Place" + x)).transform.position;
-                                    graveYard.transform.Find(("Place" + x)).gameObject.GetComponent<deadPoint>().holded = true;
-                                    graveYard.transform.Find(("Place" + x)).gameObject.GetComponent<deadPoint>().killed = this.gameObject;
+                                    this.DiePoint = graveYard.transform.Find("Place" + x).transform.position;
+                                    graveYard.transform.Find("Place" + x).gameObject.GetComponent<deadPoint>().holded = true;
+                                    graveYard.transform.Find("Place" + x).gameObject.GetComponent<deadPoint>().killed = this.gameObject;
                                     break;
                                 }
                                 x = x + 1;
