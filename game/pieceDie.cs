@@ -24,8 +24,8 @@ public class pieceDie : MonoBehaviour
         if (DIE)
         {
             GameObject graveYard = null;
-            float DPasl;
-            DPasl = default(float);
+            float distance;
+            distance = default(float);
             // Slot selection and renaming happen only on the first frame of dying. Later frames
             // just continue the flight toward the stored DiePoint.
             if (onceOnDIE)
@@ -208,10 +208,10 @@ public class pieceDie : MonoBehaviour
             // Runs every frame while DIE is set, including the frame the slot was chosen. If no
             // slot was free, DiePoint keeps its old value (the origin by default), so the piece
             // flies there instead.
-            DPasl = Vector3.Distance(this.transform.position, this.DiePoint);
+            distance = Vector3.Distance(this.transform.position, this.DiePoint);
             // Slerp only approaches the target and never quite lands on it, so the 0.1 threshold
             // is what ends the flight. The piece stops within 0.1 of the slot, not exactly on it.
-            if (DPasl > 0.1f)
+            if (distance > 0.1f)
             {
                 // Moves a fraction 2 * deltaTime of the remaining way each frame, so it slows near
                 // the target. At 60 fps it covers about 3% of the gap per frame, roughly halving
