@@ -1,11 +1,12 @@
 using System;
+using UnityEngine;
 
 [Serializable]
-public class itemsPropose : UnityEngine.MonoBehaviour
+public class itemsPropose : MonoBehaviour
 {
-    public UnityEngine.GameObject TEX;
+    public GameObject TEX;
 
-    public UnityEngine.Texture2D TEXdef;
+    public Texture2D TEXdef;
 
     /// <summary>
     /// Starts at 1 from the constructor unless the scene sets it. Values other than 0, 1 and 2
@@ -19,13 +20,13 @@ public class itemsPropose : UnityEngine.MonoBehaviour
     /// </summary>
     public int toShowIndex;
 
-    public UnityEngine.Texture2D itemTurned;
+    public Texture2D itemTurned;
 
-    public UnityEngine.Texture2D itemOff;
+    public Texture2D itemOff;
 
-    public UnityEngine.Texture2D itemTurnedRUS;
+    public Texture2D itemTurnedRUS;
 
-    public UnityEngine.Texture2D itemOffRUS;
+    public Texture2D itemOffRUS;
 
     /// <summary>
     /// Names the item the player can pick next. It is empty when nothing can be picked, which is
@@ -33,12 +34,12 @@ public class itemsPropose : UnityEngine.MonoBehaviour
     /// </summary>
     public string setID;
 
-    public UnityEngine.GameObject buttonToSet;
+    public GameObject buttonToSet;
 
     public itemsPropose()
     {
         this.tagID = 1;
-        this.setID = System.String.Empty;
+        this.setID = String.Empty;
     }
 
     /// <summary>
@@ -50,11 +51,11 @@ public class itemsPropose : UnityEngine.MonoBehaviour
     {
         // Language 0 is English and keeps the textures from the inspector. Values other than 0 and
         // 1 also leave them unchanged.
-        if (UnityEngine.PlayerPrefs.GetInt("Language", 0) == 0) 
+        if (PlayerPrefs.GetInt("Language", 0) == 0) 
         {
             return;
         }
-        if (UnityEngine.PlayerPrefs.GetInt("Language", 0) == 1) 
+        if (PlayerPrefs.GetInt("Language", 0) == 1) 
         {
             this.itemTurned = this.itemTurnedRUS;
             this.itemOff = this.itemOffRUS;
@@ -64,36 +65,36 @@ public class itemsPropose : UnityEngine.MonoBehaviour
     public virtual void Update()
     {
         // The button shows off unless the item shown is in use, which the branches below mark.
-        this.buttonToSet.GetComponent<UnityEngine.GUITexture>().texture = (UnityEngine.Texture)this.itemOff;
+        this.buttonToSet.GetComponent<GUITexture>().texture = (Texture)this.itemOff;
         int tag = this.tagID;
         if (0 == tag) 
         {
             int index = this.toShowIndex;
             if (0 == index) 
             {
-                this.TEX.GetComponent<UnityEngine.GUITexture>().texture = (UnityEngine.Texture)this.TEXdef;
+                this.TEX.GetComponent<GUITexture>().texture = (Texture)this.TEXdef;
                 // The text is written only for Language 0 or 1. For any other value the labels
                 // keep their previous text.
-                if (UnityEngine.PlayerPrefs.GetInt("Language", 0) == 0) 
+                if (PlayerPrefs.GetInt("Language", 0) == 0) 
                 {
-                    this.TEX.transform.Find("Name").GetComponent<UnityEngine.GUIText>().text = "DEFAULT";
-                    this.TEX.transform.Find("Category").GetComponent<UnityEngine.GUIText>().text = "MODEL PACK";
-                    this.TEX.transform.Find("Description").GetComponent<UnityEngine.GUIText>().text = "Default model pack\nthat includes all of\npieces.";
+                    this.TEX.transform.Find("Name").GetComponent<GUIText>().text = "DEFAULT";
+                    this.TEX.transform.Find("Category").GetComponent<GUIText>().text = "MODEL PACK";
+                    this.TEX.transform.Find("Description").GetComponent<GUIText>().text = "Default model pack\nthat includes all of\npieces.";
                 }
                 else
                 {
-                    if (UnityEngine.PlayerPrefs.GetInt("Language", 0) == 1) 
+                    if (PlayerPrefs.GetInt("Language", 0) == 1) 
                     {
-                        this.TEX.transform.Find("Name").GetComponent<UnityEngine.GUIText>().text = "СТАНДАРТНЫЙ";
-                        this.TEX.transform.Find("Category").GetComponent<UnityEngine.GUIText>().text = "ПАКЕТ МОДЕЛЕЙ";
-                        this.TEX.transform.Find("Description").GetComponent<UnityEngine.GUIText>().text = "Стандартный пакет\nмоделей, со всеми\nфигурами.";
+                        this.TEX.transform.Find("Name").GetComponent<GUIText>().text = "СТАНДАРТНЫЙ";
+                        this.TEX.transform.Find("Category").GetComponent<GUIText>().text = "ПАКЕТ МОДЕЛЕЙ";
+                        this.TEX.transform.Find("Description").GetComponent<GUIText>().text = "Стандартный пакет\nмоделей, со всеми\nфигурами.";
                     }
                 }
                 // models_type 0 means the default pack is in use, so the button shows as turned
                 // on.
-                if (UnityEngine.PlayerPrefs.GetInt("models_type", 0) == 0) 
+                if (PlayerPrefs.GetInt("models_type", 0) == 0) 
                 {
-                    this.buttonToSet.GetComponent<UnityEngine.GUITexture>().texture = (UnityEngine.Texture)this.itemTurned;
+                    this.buttonToSet.GetComponent<GUITexture>().texture = (Texture)this.itemTurned;
                 }
                 // setID is written every frame while this item is shown, so it always matches the
                 // item on screen.
@@ -108,50 +109,50 @@ public class itemsPropose : UnityEngine.MonoBehaviour
                     // do not have.
                     if (UnityEngine.PlayerPrefs.GetInt("models_advanced", 0) == 1) 
                     {
-                        this.TEX.GetComponent<UnityEngine.GUITexture>().texture = (UnityEngine.Texture)this.TEXdef;
-                        if (UnityEngine.PlayerPrefs.GetInt("Language", 0) == 0) 
+                        this.TEX.GetComponent<GUITexture>().texture = (Texture)this.TEXdef;
+                        if (PlayerPrefs.GetInt("Language", 0) == 0) 
                         {
-                            this.TEX.transform.Find("Name").GetComponent<UnityEngine.GUIText>().text = "ADVANCED";
-                            this.TEX.transform.Find("Category").GetComponent<UnityEngine.GUIText>().text = "MODEL PACK";
-                            this.TEX.transform.Find("Description").GetComponent<UnityEngine.GUIText>().text = "Advanced model pack\nthat includes all of\npieces.";
+                            this.TEX.transform.Find("Name").GetComponent<GUIText>().text = "ADVANCED";
+                            this.TEX.transform.Find("Category").GetComponent<GUIText>().text = "MODEL PACK";
+                            this.TEX.transform.Find("Description").GetComponent<GUIText>().text = "Advanced model pack\nthat includes all of\npieces.";
                         }
                         else
                         {
-                            if (UnityEngine.PlayerPrefs.GetInt("Language", 0) == 1) 
+                            if (PlayerPrefs.GetInt("Language", 0) == 1) 
                             {
-                                this.TEX.transform.Find("Name").GetComponent<UnityEngine.GUIText>().text = "УЛУЧШЕННЫЙ";
-                                this.TEX.transform.Find("Category").GetComponent<UnityEngine.GUIText>().text = "ПАКЕТ МОДЕЛЕЙ";
-                                this.TEX.transform.Find("Description").GetComponent<UnityEngine.GUIText>().text = "Улучшенный пакет\nмоделей, вкючающий\nв себя все фигуры!";
+                                this.TEX.transform.Find("Name").GetComponent<GUIText>().text = "УЛУЧШЕННЫЙ";
+                                this.TEX.transform.Find("Category").GetComponent<GUIText>().text = "ПАКЕТ МОДЕЛЕЙ";
+                                this.TEX.transform.Find("Description").GetComponent<GUIText>().text = "Улучшенный пакет\nмоделей, вкючающий\nв себя все фигуры!";
                             }
                         }
                         // models_type 2 marks the advanced pack as in use.
-                        if (UnityEngine.PlayerPrefs.GetInt("models_type", 0) == 2) 
+                        if (PlayerPrefs.GetInt("models_type", 0) == 2) 
                         {
-                            this.buttonToSet.GetComponent<UnityEngine.GUITexture>().texture = (UnityEngine.Texture)this.itemTurned;
+                            this.buttonToSet.GetComponent<GUITexture>().texture = (Texture)this.itemTurned;
                         }
                         this.setID = "models_advanced";
                     }
                     else
                     {
-                        this.TEX.GetComponent<UnityEngine.GUITexture>().texture = (UnityEngine.Texture)this.TEXdef;
-                        if (UnityEngine.PlayerPrefs.GetInt("Language", 0) == 0) 
+                        this.TEX.GetComponent<GUITexture>().texture = (Texture)this.TEXdef;
+                        if (PlayerPrefs.GetInt("Language", 0) == 0) 
                         {
-                            this.TEX.transform.Find("Name").GetComponent<UnityEngine.GUIText>().text = "DEFAULT";
-                            this.TEX.transform.Find("Category").GetComponent<UnityEngine.GUIText>().text = "MODEL PACK";
-                            this.TEX.transform.Find("Description").GetComponent<UnityEngine.GUIText>().text = "Default model pack\nthat includes all of\npieces.";
+                            this.TEX.transform.Find("Name").GetComponent<GUIText>().text = "DEFAULT";
+                            this.TEX.transform.Find("Category").GetComponent<GUIText>().text = "MODEL PACK";
+                            this.TEX.transform.Find("Description").GetComponent<GUIText>().text = "Default model pack\nthat includes all of\npieces.";
                         }
                         else
                         {
-                            if (UnityEngine.PlayerPrefs.GetInt("Language", 0) == 1) 
+                            if (PlayerPrefs.GetInt("Language", 0) == 1) 
                             {
-                                this.TEX.transform.Find("Name").GetComponent<UnityEngine.GUIText>().text = "СТАНДАРТНЫЙ";
-                                this.TEX.transform.Find("Category").GetComponent<UnityEngine.GUIText>().text = "ПАКЕТ МОДЕЛЕЙ";
-                                this.TEX.transform.Find("Description").GetComponent<UnityEngine.GUIText>().text = "Стандартный пакет\nмоделей, со всеми\nфигурами.";
+                                this.TEX.transform.Find("Name").GetComponent<GUIText>().text = "СТАНДАРТНЫЙ";
+                                this.TEX.transform.Find("Category").GetComponent<GUIText>().text = "ПАКЕТ МОДЕЛЕЙ";
+                                this.TEX.transform.Find("Description").GetComponent<GUIText>().text = "Стандартный пакет\nмоделей, со всеми\nфигурами.";
                             }
                         }
-                        if (UnityEngine.PlayerPrefs.GetInt("models_type", 0) == 0) 
+                        if (PlayerPrefs.GetInt("models_type", 0) == 0) 
                         {
-                            this.buttonToSet.GetComponent<UnityEngine.GUITexture>().texture = (UnityEngine.Texture)this.itemTurned;
+                            this.buttonToSet.GetComponent<GUITexture>().texture = (Texture)this.itemTurned;
                         }
                         this.setID = "models_default";
                     }
@@ -174,34 +175,34 @@ public class itemsPropose : UnityEngine.MonoBehaviour
                     // labels are cleared, and nothing can be picked.
                     if (UnityEngine.PlayerPrefs.GetInt("NoAds", 0) == 1) 
                     {
-                        this.TEX.GetComponent<UnityEngine.GUITexture>().texture = (UnityEngine.Texture)this.TEXdef;
-                        if (UnityEngine.PlayerPrefs.GetInt("Language", 0) == 0) 
+                        this.TEX.GetComponent<GUITexture>().texture = (Texture)this.TEXdef;
+                        if (PlayerPrefs.GetInt("Language", 0) == 0) 
                         {
-                            this.TEX.transform.Find("Name").GetComponent<UnityEngine.GUIText>().text = "NO ADS";
-                            this.TEX.transform.Find("Category").GetComponent<UnityEngine.GUIText>().text = "MODIFICATIONS";
-                            this.TEX.transform.Find("Description").GetComponent<UnityEngine.GUIText>().text = "Delete all ads that\nincluded in game!\nOnly for 0.99$!";
+                            this.TEX.transform.Find("Name").GetComponent<GUIText>().text = "NO ADS";
+                            this.TEX.transform.Find("Category").GetComponent<GUIText>().text = "MODIFICATIONS";
+                            this.TEX.transform.Find("Description").GetComponent<GUIText>().text = "Delete all ads that\nincluded in game!\nOnly for 0.99$!";
                         }
                         else
                         {
-                            if (UnityEngine.PlayerPrefs.GetInt("Language", 0) == 1) 
+                            if (PlayerPrefs.GetInt("Language", 0) == 1) 
                             {
-                                this.TEX.transform.Find("Name").GetComponent<UnityEngine.GUIText>().text = "БЕЗ РЕКЛАМЫ";
-                                this.TEX.transform.Find("Category").GetComponent<UnityEngine.GUIText>().text = "МОДИФИКАЦИИ";
-                                this.TEX.transform.Find("Description").GetComponent<UnityEngine.GUIText>().text = "Поздравляем!\nТеперь реклама вас\nнепотревожит!";
+                                this.TEX.transform.Find("Name").GetComponent<GUIText>().text = "БЕЗ РЕКЛАМЫ";
+                                this.TEX.transform.Find("Category").GetComponent<GUIText>().text = "МОДИФИКАЦИИ";
+                                this.TEX.transform.Find("Description").GetComponent<GUIText>().text = "Поздравляем!\nТеперь реклама вас\nнепотревожит!";
                             }
                         }
-                        this.buttonToSet.GetComponent<UnityEngine.GUITexture>().texture = (UnityEngine.Texture)this.itemTurned;
+                        this.buttonToSet.GetComponent<GUITexture>().texture = (Texture)this.itemTurned;
                         // Ad removal is shown as turned on but cannot be picked, so setID is
                         // cleared.
-                        this.setID = System.String.Empty;
+                        this.setID = String.Empty;
                     }
                     else
                     {
-                        this.TEX.GetComponent<UnityEngine.GUITexture>().texture = null;
-                        this.TEX.transform.Find("Name").GetComponent<UnityEngine.GUIText>().text = System.String.Empty;
-                        this.TEX.transform.Find("Category").GetComponent<UnityEngine.GUIText>().text = System.String.Empty;
-                        this.TEX.transform.Find("Description").GetComponent<UnityEngine.GUIText>().text = System.String.Empty;
-                        this.setID = System.String.Empty;
+                        this.TEX.GetComponent<GUITexture>().texture = null;
+                        this.TEX.transform.Find("Name").GetComponent<GUIText>().text = String.Empty;
+                        this.TEX.transform.Find("Category").GetComponent<GUIText>().text = String.Empty;
+                        this.TEX.transform.Find("Description").GetComponent<GUIText>().text = String.Empty;
+                        this.setID = String.Empty;
                     }
                 }
                 else
@@ -220,9 +221,9 @@ public class itemsPropose : UnityEngine.MonoBehaviour
                         // textures_type 0 means the default textures are in use. This category
                         // sets no picture or text, so the panel keeps whatever the last shown item
                         // left there.
-                        if (UnityEngine.PlayerPrefs.GetInt("textures_type", 0) == 0) 
+                        if (PlayerPrefs.GetInt("textures_type", 0) == 0) 
                         {
-                            this.buttonToSet.GetComponent<UnityEngine.GUITexture>().texture = (UnityEngine.Texture)this.itemTurned;
+                            this.buttonToSet.GetComponent<GUITexture>().texture = (Texture)this.itemTurned;
                         }
                         this.setID = "textures_default";
                     }
@@ -241,21 +242,21 @@ public class itemsPropose : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void OnGUI()
     {
-        UnityEngine.Transform b = this.buttonToSet.transform;
-        UnityEngine.Vector2 m = UnityEngine.Event.current.mousePosition;
-        if (UnityEngine.Event.current.type == UnityEngine.EventType.MouseUp && m.x / UnityEngine.Screen.width >= b.position.x - b.localScale.x / 2 && m.x / UnityEngine.Screen.width <= b.position.x + b.localScale.x / 2 && m.y / UnityEngine.Screen.height >= 1 - b.position.y - b.localScale.y / 2 && m.y / UnityEngine.Screen.height <= 1 - b.position.y + b.localScale.y / 2)
+        Transform b = this.buttonToSet.transform;
+        Vector2 m = Event.current.mousePosition;
+        if (Event.current.type == EventType.MouseUp && m.x / Screen.width >= b.position.x - b.localScale.x / 2 && m.x / Screen.width <= b.position.x + b.localScale.x / 2 && m.y / Screen.height >= 1 - b.position.y - b.localScale.y / 2 && m.y / Screen.height <= 1 - b.position.y + b.localScale.y / 2)
         {
             if (this.setID == "models_default")
             {
-                UnityEngine.PlayerPrefs.SetInt("models_type", 0);
+                PlayerPrefs.SetInt("models_type", 0);
             }
             else if (this.setID == "models_advanced")
             {
-                UnityEngine.PlayerPrefs.SetInt("models_type", 2);
+                PlayerPrefs.SetInt("models_type", 2);
             }
             else if (this.setID == "textures_default")
             {
-                UnityEngine.PlayerPrefs.SetInt("textures_type", 0);
+                PlayerPrefs.SetInt("textures_type", 0);
             }
         }
     }
