@@ -65,14 +65,14 @@ public class itemsPropose : MonoBehaviour
     public virtual void Update()
     {
         // The button shows off unless the item shown is in use, which the branches below mark.
-        this.buttonToSet.GetComponent<GUITexture>().texture = (Texture)this.itemOff;
+        this.buttonToSet.GetComponent<GUITexture>().texture = this.itemOff;
         int tag = this.tagID;
         if (0 == tag) 
         {
             int index = this.toShowIndex;
             if (0 == index) 
             {
-                this.TEX.GetComponent<GUITexture>().texture = (Texture)this.TEXdef;
+                this.TEX.GetComponent<GUITexture>().texture = this.TEXdef;
                 // The text is written only for Language 0 or 1. For any other value the labels
                 // keep their previous text.
                 if (PlayerPrefs.GetInt("Language", 0) == 0) 
@@ -94,7 +94,7 @@ public class itemsPropose : MonoBehaviour
                 // on.
                 if (PlayerPrefs.GetInt("models_type", 0) == 0) 
                 {
-                    this.buttonToSet.GetComponent<GUITexture>().texture = (Texture)this.itemTurned;
+                    this.buttonToSet.GetComponent<GUITexture>().texture = this.itemTurned;
                 }
                 // setID is written every frame while this item is shown, so it always matches the
                 // item on screen.
@@ -109,7 +109,7 @@ public class itemsPropose : MonoBehaviour
                     // do not have.
                     if (UnityEngine.PlayerPrefs.GetInt("models_advanced", 0) == 1) 
                     {
-                        this.TEX.GetComponent<GUITexture>().texture = (Texture)this.TEXdef;
+                        this.TEX.GetComponent<GUITexture>().texture = this.TEXdef;
                         if (PlayerPrefs.GetInt("Language", 0) == 0) 
                         {
                             this.TEX.transform.Find("Name").GetComponent<GUIText>().text = "ADVANCED";
@@ -128,13 +128,13 @@ public class itemsPropose : MonoBehaviour
                         // models_type 2 marks the advanced pack as in use.
                         if (PlayerPrefs.GetInt("models_type", 0) == 2) 
                         {
-                            this.buttonToSet.GetComponent<GUITexture>().texture = (Texture)this.itemTurned;
+                            this.buttonToSet.GetComponent<GUITexture>().texture = this.itemTurned;
                         }
                         this.setID = "models_advanced";
                     }
                     else
                     {
-                        this.TEX.GetComponent<GUITexture>().texture = (Texture)this.TEXdef;
+                        this.TEX.GetComponent<GUITexture>().texture = this.TEXdef;
                         if (PlayerPrefs.GetInt("Language", 0) == 0) 
                         {
                             this.TEX.transform.Find("Name").GetComponent<GUIText>().text = "DEFAULT";
@@ -152,7 +152,7 @@ public class itemsPropose : MonoBehaviour
                         }
                         if (PlayerPrefs.GetInt("models_type", 0) == 0) 
                         {
-                            this.buttonToSet.GetComponent<GUITexture>().texture = (Texture)this.itemTurned;
+                            this.buttonToSet.GetComponent<GUITexture>().texture = this.itemTurned;
                         }
                         this.setID = "models_default";
                     }
@@ -175,7 +175,7 @@ public class itemsPropose : MonoBehaviour
                     // labels are cleared, and nothing can be picked.
                     if (UnityEngine.PlayerPrefs.GetInt("NoAds", 0) == 1) 
                     {
-                        this.TEX.GetComponent<GUITexture>().texture = (Texture)this.TEXdef;
+                        this.TEX.GetComponent<GUITexture>().texture = this.TEXdef;
                         if (PlayerPrefs.GetInt("Language", 0) == 0) 
                         {
                             this.TEX.transform.Find("Name").GetComponent<GUIText>().text = "NO ADS";
@@ -191,7 +191,7 @@ public class itemsPropose : MonoBehaviour
                                 this.TEX.transform.Find("Description").GetComponent<GUIText>().text = "Поздравляем!\nТеперь реклама вас\nнепотревожит!";
                             }
                         }
-                        this.buttonToSet.GetComponent<GUITexture>().texture = (Texture)this.itemTurned;
+                        this.buttonToSet.GetComponent<GUITexture>().texture = this.itemTurned;
                         // Ad removal is shown as turned on but cannot be picked, so setID is
                         // cleared.
                         this.setID = String.Empty;
@@ -223,7 +223,7 @@ public class itemsPropose : MonoBehaviour
                         // left there.
                         if (PlayerPrefs.GetInt("textures_type", 0) == 0) 
                         {
-                            this.buttonToSet.GetComponent<GUITexture>().texture = (Texture)this.itemTurned;
+                            this.buttonToSet.GetComponent<GUITexture>().texture = this.itemTurned;
                         }
                         this.setID = "textures_default";
                     }
