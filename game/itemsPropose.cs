@@ -242,9 +242,9 @@ public class itemsPropose : MonoBehaviour
     /// </summary>
     public virtual void OnGUI()
     {
-        Transform b = this.buttonToSet.transform;
-        Vector2 m = Event.current.mousePosition;
-        if (Event.current.type == EventType.MouseUp && m.x / Screen.width >= b.position.x - b.localScale.x / 2 && m.x / Screen.width <= b.position.x + b.localScale.x / 2 && m.y / Screen.height >= 1 - b.position.y - b.localScale.y / 2 && m.y / Screen.height <= 1 - b.position.y + b.localScale.y / 2)
+        Transform button = this.buttonToSet.transform;
+        Vector2 mouse = Event.current.mousePosition;
+        if (Event.current.type == EventType.MouseUp && mouse.x / Screen.width >= button.position.x - button.localScale.x / 2 && mouse.x / Screen.width <= button.position.x + button.localScale.x / 2 && mouse.y / Screen.height >= 1 - button.position.y - button.localScale.y / 2 && mouse.y / Screen.height <= 1 - button.position.y + button.localScale.y / 2)
         {
             if (this.setID == "models_default")
             {
