@@ -69,8 +69,7 @@ public class PartControl : MonoBehaviour
 
     public void Update()
     {
-        var tmp = curPart;
-        switch (tmp)
+        switch (curPart)
         {
             case 0:
                 {
