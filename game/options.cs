@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Object = UnityEngine.Object;
 
 [Serializable]
 public partial class options : MonoBehaviour
@@ -257,8 +256,8 @@ public partial class options : MonoBehaviour
 	public virtual void Start()
 	{
 		MapModel = GameObject.Find("Map");
-		W = (float)Screen.width;
-		H = (float)Screen.height;
+		W = Screen.width;
+		H = Screen.height;
 		(GetComponent<GUITexture>()).texture = ANGr;
 		mode = 0;
 		changeTMode.SetActive(true);
@@ -354,7 +353,7 @@ public partial class options : MonoBehaviour
 				for (int row = 1; row <= 8; row++)
 				{
 					piece = GameObject.Find("piece_" + column + row.ToString());
-					if ((Object)piece != (Object)null)
+					if (piece != null)
 					{
 						piece.transform.Find("model2D").gameObject.GetComponent<Renderer>().enabled = false;
 						piece.gameObject.GetComponent<Renderer>().enabled = true;
@@ -445,7 +444,7 @@ public partial class options : MonoBehaviour
 					for (int row = 1; row <= 8; row++)
 					{
 						piece = GameObject.Find("piece_" + column + row.ToString());
-						if ((Object)piece != (Object)null)
+						if (piece != null)
 						{
 							piece.transform.Find("model2D").gameObject.GetComponent<Renderer>().enabled = false;
 							piece.gameObject.GetComponent<Renderer>().enabled = true;
@@ -531,7 +530,7 @@ public partial class options : MonoBehaviour
 					for (int row = 1; row <= 8; row++)
 					{
 						piece = GameObject.Find("piece_" + column + row.ToString());
-						if ((Object)piece != (Object)null)
+						if (piece != null)
 						{
 							piece.transform.Find("model2D").gameObject.GetComponent<Renderer>().enabled = true;
 							piece.gameObject.GetComponent<Renderer>().enabled = false;
@@ -790,7 +789,7 @@ public partial class options : MonoBehaviour
 			// A press that left OKOn showing is reset to OKOff on every MouseUp, including a
 			// release outside the button. This way the highlight never stays lit after the finger
 			// or mouse is lifted.
-			if ((Object)OK.GetComponent<GUITexture>().texture == (Object)OKOn)
+			if (OK.GetComponent<GUITexture>().texture == OKOn)
 			{
 				OK.GetComponent<GUITexture>().texture = OKOff;
 			}
