@@ -258,7 +258,7 @@ public partial class options : MonoBehaviour
 		MapModel = GameObject.Find("Map");
 		W = Screen.width;
 		H = Screen.height;
-		(GetComponent<GUITexture>()).texture = ANGr;
+		GetComponent<GUITexture>().texture = ANGr;
 		mode = 0;
 		changeTMode.SetActive(true);
 		changeSMode.SetActive(true);
@@ -756,7 +756,7 @@ public partial class options : MonoBehaviour
 					changeMode.SetActive(false);
 					changeRMode.SetActive(false);
 					changeIMode.SetActive(false);
-					(GetComponent<GUITexture>()).texture = ANGr;
+					GetComponent<GUITexture>().texture = ANGr;
 					mode = 0;
 					changeTMode.SetActive(true);
 					changeSMode.SetActive(true);
@@ -772,7 +772,7 @@ public partial class options : MonoBehaviour
 					changeSMode.SetActive(false);
 					changeLMode.SetActive(false);
 					changeMMode.SetActive(false);
-					(GetComponent<GUITexture>()).texture = ANGa;
+					GetComponent<GUITexture>().texture = ANGa;
 					mode = 1;
 					changeMode.SetActive(true);
 					changeRMode.SetActive(true);
