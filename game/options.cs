@@ -295,13 +295,13 @@ public partial class options : MonoBehaviour
 	/// scene and records it in Scriptings.GameOMode. Any other value does nothing. It needs
 	/// CameraPivot, Script2, DiePointW, DiePointB and "Directional light" to exist in the scene.
 	/// </summary>
-	public virtual void changeOrtoMode(int mode)
+	public virtual void changeOrtoMode(int view)
 	{
 		GameObject cameraPivot = GameObject.Find("CameraPivot");
 		GameObject piece = null;
 		int place = default(int);
 		string column = string.Empty;
-		switch (mode)
+		switch (view)
 		{
 		case 0:
 		{
