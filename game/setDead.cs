@@ -32,102 +32,102 @@ public class setDead : MonoBehaviour
 	public int pointerBP = 0;
 	
 	/// <summary>
-	/// Places a captured-piece model on the first free point among pl1, then pl2, then
-	/// Place1..Place8. The chosen point's deadPoint records the model in killed and is marked
+	/// Places a captured-piece model on the first free point among firstPlace, then secondPlace,
+	/// then Place1..Place8. The chosen point's deadPoint records the model in killed and is marked
 	/// holded, so later calls skip it. If every point is held, nothing is created.
 	/// </summary>
-	public virtual void Cutted( GameObject tempGO ,  GameObject model ,  string pl1 ,  string pl2 ,  bool color )
+	public virtual void Cutted( GameObject diePoint ,  GameObject model ,  string firstPlace ,  string secondPlace ,  bool white )
 	{
 		
-		var obj = (GameObject)null;
+		var captured = (GameObject)null;
 
 		// The deadPoint is found again on each access; only holded decides whether a point is
 		// free.
-		if( !((deadPoint)tempGO.transform.Find( pl1 ).GetComponent( typeof(deadPoint) )).holded )
+		if( !((deadPoint)diePoint.transform.Find( firstPlace ).GetComponent( typeof(deadPoint) )).holded )
 		{
-			obj = ( GameObject )Instantiate( model, tempGO.transform.Find( pl1 ).transform.position, transform.rotation );
+			captured = ( GameObject )Instantiate( model, diePoint.transform.Find( firstPlace ).transform.position, transform.rotation );
 			
 			// Black models copy their material from the scene's black rook and then tint it. White
 			// models only tint their own material. The PlayerPrefs channels default to 255, so
 			// with nothing saved the tint is white.
-			if( !color )
+			if( !white )
 			{
-				( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).material = ( ( Renderer )GameObject.Find( "black_rook_scaled_a8" ).GetComponent( typeof(Renderer) ) ).material;
-				( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelRB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelGB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelBB", 255)) / 255f,1);
+				( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material = ( ( Renderer )GameObject.Find( "black_rook_scaled_a8" ).GetComponent( typeof(Renderer) ) ).material;
+				( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelRB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelGB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelBB", 255)) / 255f,1);
 			}
 			else
 			{
-				( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelR", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelG", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelB", 255)) / 255f,1);
+				( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelR", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelG", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelB", 255)) / 255f,1);
 			}
 
 		
-			( ( deadPoint )tempGO.transform.Find( pl1 ).GetComponent( typeof(deadPoint) ) ).killed = obj;
-			( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).enabled = true;
-			( ( deadPoint )tempGO.transform.Find( pl1 ).GetComponent( typeof(deadPoint) ) ).holded = true;
+			( ( deadPoint )diePoint.transform.Find( firstPlace ).GetComponent( typeof(deadPoint) ) ).killed = captured;
+			( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).enabled = true;
+			( ( deadPoint )diePoint.transform.Find( firstPlace ).GetComponent( typeof(deadPoint) ) ).holded = true;
 			// The X rotation of 90 or -90 depends on the models_type setting. The Y angle depends
 			// on the side and is swapped between the two model types.
 			if( PlayerPrefs.GetInt("models_type", 0) == 0 )
 			{
-				if( color )
+				if( white )
 				{
-					obj.transform.rotation = Quaternion.Euler( 90, 226, 0 );
+					captured.transform.rotation = Quaternion.Euler( 90, 226, 0 );
 				}
 				else
 				{
-					obj.transform.rotation = Quaternion.Euler( 90, 317, 0 );
+					captured.transform.rotation = Quaternion.Euler( 90, 317, 0 );
 				}
 			}
 			else
 			{
-				if( color )
+				if( white )
 				{
-					obj.transform.rotation = Quaternion.Euler( -90, 317, 0 );
+					captured.transform.rotation = Quaternion.Euler( -90, 317, 0 );
 				}
 				else
 				{
-					obj.transform.rotation = Quaternion.Euler( -90, 226, 0 );
+					captured.transform.rotation = Quaternion.Euler( -90, 226, 0 );
 				}
 			}
 		}
 		else
 		{
-			if( !((deadPoint)tempGO.transform.Find( pl2 ).GetComponent( typeof(deadPoint) )).holded )
+			if( !((deadPoint)diePoint.transform.Find( secondPlace ).GetComponent( typeof(deadPoint) )).holded )
 			{
-				obj = ( GameObject )Instantiate( model, tempGO.transform.Find( pl2 ).transform.position, transform.rotation );
+				captured = ( GameObject )Instantiate( model, diePoint.transform.Find( secondPlace ).transform.position, transform.rotation );
 				
-				if( !color )
+				if( !white )
 				{
-					( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).material = ( ( Renderer )GameObject.Find( "black_rook_scaled_a8" ).GetComponent( typeof(Renderer) ) ).material;
-					( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelRB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelGB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelBB", 255)) / 255f,1);
+					( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material = ( ( Renderer )GameObject.Find( "black_rook_scaled_a8" ).GetComponent( typeof(Renderer) ) ).material;
+					( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelRB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelGB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelBB", 255)) / 255f,1);
 				}
 				else
 				{
-					( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelR", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelG", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelB", 255)) / 255f,1);
+					( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelR", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelG", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelB", 255)) / 255f,1);
 				}
 
-				( ( deadPoint )tempGO.transform.Find( pl2 ).GetComponent( typeof(deadPoint) ) ).killed = obj;
-				( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).enabled = true;
-				( ( deadPoint )tempGO.transform.Find( pl2 ).GetComponent( typeof(deadPoint) ) ).holded = true;
+				( ( deadPoint )diePoint.transform.Find( secondPlace ).GetComponent( typeof(deadPoint) ) ).killed = captured;
+				( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).enabled = true;
+				( ( deadPoint )diePoint.transform.Find( secondPlace ).GetComponent( typeof(deadPoint) ) ).holded = true;
 				if( PlayerPrefs.GetInt("models_type", 0) == 0 )
 				{
-					if( color )
+					if( white )
 					{
-						obj.transform.rotation = Quaternion.Euler( 90, 226, 0 );
+						captured.transform.rotation = Quaternion.Euler( 90, 226, 0 );
 					}
 					else
 					{
-						obj.transform.rotation = Quaternion.Euler( 90, 317, 0 );
+						captured.transform.rotation = Quaternion.Euler( 90, 317, 0 );
 					}
 				}
 				else
 				{
-					if( color )
+					if( white )
 					{
-						obj.transform.rotation = Quaternion.Euler( -90, 317, 0 );
+						captured.transform.rotation = Quaternion.Euler( -90, 317, 0 );
 					}
 					else
 					{
-						obj.transform.rotation = Quaternion.Euler( -90, 226, 0 );
+						captured.transform.rotation = Quaternion.Euler( -90, 226, 0 );
 					}
 				}
 			}
@@ -137,41 +137,41 @@ public class setDead : MonoBehaviour
 				// model.
 				for( var i = 1; i <= 8; i++ )
 				{
-					if( !((deadPoint)tempGO.transform.Find( ("Place" + i) ).GetComponent( typeof(deadPoint) )).holded )
+					if( !((deadPoint)diePoint.transform.Find( ("Place" + i) ).GetComponent( typeof(deadPoint) )).holded )
 					{
-						obj = ( GameObject )Instantiate( model, tempGO.transform.Find( ("Place" + i) ).transform.position, transform.rotation );
-						if( !color )
+						captured = ( GameObject )Instantiate( model, diePoint.transform.Find( ("Place" + i) ).transform.position, transform.rotation );
+						if( !white )
 						{
-							( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).material = ( ( Renderer )GameObject.Find( "black_rook_scaled_a8" ).GetComponent( typeof(Renderer) ) ).material;
-							( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelRB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelGB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelBB", 255)) / 255f,1);
+							( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material = ( ( Renderer )GameObject.Find( "black_rook_scaled_a8" ).GetComponent( typeof(Renderer) ) ).material;
+							( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelRB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelGB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelBB", 255)) / 255f,1);
 						}
 						else
 						{
-							( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelR", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelG", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelB", 255)) / 255f,1);
+							( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelR", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelG", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelB", 255)) / 255f,1);
 						}
-						( ( deadPoint )tempGO.transform.Find( ("Place" + i) ).GetComponent( typeof(deadPoint) ) ).killed = obj;
-						( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).enabled = true;
-						( ( deadPoint )tempGO.transform.Find( ("Place" + i) ).GetComponent( typeof(deadPoint) ) ).holded = true;
+						( ( deadPoint )diePoint.transform.Find( ("Place" + i) ).GetComponent( typeof(deadPoint) ) ).killed = captured;
+						( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).enabled = true;
+						( ( deadPoint )diePoint.transform.Find( ("Place" + i) ).GetComponent( typeof(deadPoint) ) ).holded = true;
 						if( PlayerPrefs.GetInt("models_type", 0) == 0 )
 						{
-							if( color )
+							if( white )
 							{
-								obj.transform.rotation = Quaternion.Euler( 90, 226, 0 );
+								captured.transform.rotation = Quaternion.Euler( 90, 226, 0 );
 							}
 							else
 							{
-								obj.transform.rotation = Quaternion.Euler( 90, 317, 0 );
+								captured.transform.rotation = Quaternion.Euler( 90, 317, 0 );
 							}
 						}
 						else
 						{
-							if( color )
+							if( white )
 							{
-								obj.transform.rotation = Quaternion.Euler( -90, 317, 0 );
+								captured.transform.rotation = Quaternion.Euler( -90, 317, 0 );
 							}
 							else
 							{
-								obj.transform.rotation = Quaternion.Euler( -90, 226, 0 );
+								captured.transform.rotation = Quaternion.Euler( -90, 226, 0 );
 							}
 						}
 						
@@ -184,28 +184,28 @@ public class setDead : MonoBehaviour
 	
 	/// <summary>
 	/// Marks the panel slots for one piece kind of one side and, in mode 1, places one 3D model per
-	/// marked slot. mP is a single digit (the starting count of that kind) and mainObjectInt the
+	/// marked slot. maxCount is a single digit (the starting count of that kind) and onBoard the
 	/// count still on the board, so their difference is how many are missing. Slots are filled from
-	/// iStart onward, and the first slot left empty is saved in pointerWP or pointerBP so the next
-	/// kind continues from there.
+	/// firstSlot onward, and the first slot left empty is saved in pointerWP or pointerBP so the
+	/// next kind continues from there.
 	/// </summary>
-	public virtual void RepeatActionAnalyze( int mode ,  string mP ,  int iStart ,  int mainObjectInt ,  int type ,  bool color )
+	public virtual void RepeatActionAnalyze( int mode ,  string maxCount ,  int firstSlot ,  int onBoard ,  int type ,  bool white )
 	{
 		
-		for( var ii = iStart; ii <= iStart + 8; ii++ )
+		for( var slot = firstSlot; slot <= firstSlot + 8; slot++ )
 		{
-			// Worked example: mP "8" and 6 pawns left gives 2 missing. At ii=0, 8-6-0=2, so place1
-			// is marked. At ii=1 the value is 1, so place2 is marked. At ii=2 it is 0, so the
-			// pointer becomes 2. A non-digit in mP makes Convert.ToInt32 throw.
-			if( (System.Convert.ToInt32( mP ) - mainObjectInt - (ii - iStart)) > 0 )
+			// Worked example: maxCount "8" and 6 pawns left gives 2 missing. At slot=0, 8-6-0=2, so
+			// place1 is marked. At slot=1 the value is 1, so place2 is marked. At slot=2 it is 0, so
+			// the pointer becomes 2. A non-digit in maxCount makes Convert.ToInt32 throw.
+			if( (System.Convert.ToInt32( maxCount ) - onBoard - (slot - firstSlot)) > 0 )
 			{
-				if( color )
+				if( white )
 				{
-					((deadPlace)((deadPlace)transform.Find( "notePlace0" ).transform.Find( ("place" + (ii + 1)) ).GetComponent( typeof(deadPlace) ))).trig = true;
-					((deadPlace)((deadPlace)transform.Find( "notePlace0" ).transform.Find( ("place" + (ii + 1)) ).GetComponent( typeof(deadPlace) ))).typeHold = type;
-					var ob = (GameObject)null;
+					((deadPlace)((deadPlace)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) ))).trig = true;
+					((deadPlace)((deadPlace)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) ))).typeHold = type;
+					var diePoint = (GameObject)null;
 
-					ob = GameObject.Find( "DiePointW" );
+					diePoint = GameObject.Find( "DiePointW" );
 
 					// Only mode 1 creates 3D models; other modes update the panel alone.
 					if( mode == 1 )
@@ -220,24 +220,24 @@ public class setDead : MonoBehaviour
 							// are held, no model is created.
 							for( var i = 1; i <= 8; i++ )
 							{
-								if( !((deadPoint)ob.transform.Find( ("Place" + i) ).GetComponent( typeof(deadPoint) )).holded )
+								if( !((deadPoint)diePoint.transform.Find( ("Place" + i) ).GetComponent( typeof(deadPoint) )).holded )
 								{
-									var obj = (GameObject)Instantiate( p, ob.transform.Find( ("Place" + i) ).transform.position, transform.rotation );
-									( ( deadPoint )ob.transform.Find( ("Place" + i) ).GetComponent( typeof(deadPoint) ) ).killed = obj;
-									( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).enabled = true;
-									( ( deadPoint )ob.transform.Find( ("Place" + i) ).GetComponent( typeof(deadPoint) ) ).holded = true;	
+									var captured = (GameObject)Instantiate( p, diePoint.transform.Find( ("Place" + i) ).transform.position, transform.rotation );
+									( ( deadPoint )diePoint.transform.Find( ("Place" + i) ).GetComponent( typeof(deadPoint) ) ).killed = captured;
+									( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).enabled = true;
+									( ( deadPoint )diePoint.transform.Find( ("Place" + i) ).GetComponent( typeof(deadPoint) ) ).holded = true;	
 									if( PlayerPrefs.GetInt("models_type", 0) == 0 )	
-										obj.transform.rotation = Quaternion.Euler( 90, 90, 0 );
+										captured.transform.rotation = Quaternion.Euler( 90, 90, 0 );
 									else
-										obj.transform.rotation = Quaternion.Euler( -90, 90, 0 );	
-									if( !color )
+										captured.transform.rotation = Quaternion.Euler( -90, 90, 0 );	
+									if( !white )
 									{
-										( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).material = ( ( Renderer )GameObject.Find( "black_rook_scaled_a8" ).GetComponent( typeof(Renderer) ) ).material;
-										( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelRB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelGB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelBB", 255)) / 255f,1);
+										( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material = ( ( Renderer )GameObject.Find( "black_rook_scaled_a8" ).GetComponent( typeof(Renderer) ) ).material;
+										( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelRB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelGB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelBB", 255)) / 255f,1);
 									}
 									else
 									{
-										( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelR", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelG", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelB", 255)) / 255f,1);
+										( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelR", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelG", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelB", 255)) / 255f,1);
 									}
 									break;
 								}
@@ -249,33 +249,33 @@ public class setDead : MonoBehaviour
 							// Each piece kind has its own pair of preferred points on the side's
 							// dead-point object; Cutted falls back to Place1..Place8 when both are
 							// held.
-							Cutted( ob, n, "Place10", "Place15", true );
+							Cutted( diePoint, n, "Place10", "Place15", true );
 						}
 						else						
 						if(tt==3)
 						{
-							Cutted( ob, b, "Place11", "Place14", true );
+							Cutted( diePoint, b, "Place11", "Place14", true );
 						}
 						else
 						if(tt==2)
 						{
-							Cutted( ob, r, "Place9", "Place16", true );
+							Cutted( diePoint, r, "Place9", "Place16", true );
 						}
 						else						
 						if(tt==4)
 						{
 							// The queen has a single point, so the same name is passed as both the
 							// first and the second choice.
-							Cutted( ob, q, "Place13", "Place13", true );
+							Cutted( diePoint, q, "Place13", "Place13", true );
 						}
 												
 					}
 				}
 				else
 				{
-					((deadPlace)((deadPlace)transform.Find( "notePlace1" ).transform.Find( ("place" + (ii + 1)) ).GetComponent( typeof(deadPlace) ))).trig = true;
-					((deadPlace)((deadPlace)transform.Find( "notePlace1" ).transform.Find( ("place" + (ii + 1)) ).GetComponent( typeof(deadPlace) ))).typeHold = type;
-					var ob = GameObject.Find( "DiePointB" );
+					((deadPlace)((deadPlace)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) ))).trig = true;
+					((deadPlace)((deadPlace)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) ))).typeHold = type;
+					var diePoint = GameObject.Find( "DiePointB" );
 					if( mode == 1 )
 					{
 						var tt = type;
@@ -283,27 +283,27 @@ public class setDead : MonoBehaviour
 						{
 							for( var i = 1; i <= 8; i++ )
 							{
-								if( !((deadPoint)ob.transform.Find( ("Place" + i) ).GetComponent( typeof(deadPoint) )).holded )
+								if( !((deadPoint)diePoint.transform.Find( ("Place" + i) ).GetComponent( typeof(deadPoint) )).holded )
 								{
-									var obj = (GameObject)Instantiate( p, ob.transform.Find( ("Place" + i) ).transform.position, transform.rotation );
-									( ( deadPoint )ob.transform.Find( ("Place" + i) ).GetComponent( typeof(deadPoint) ) ).killed = obj;
-									( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).enabled = true;
+									var captured = (GameObject)Instantiate( p, diePoint.transform.Find( ("Place" + i) ).transform.position, transform.rotation );
+									( ( deadPoint )diePoint.transform.Find( ("Place" + i) ).GetComponent( typeof(deadPoint) ) ).killed = captured;
+									( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).enabled = true;
 	
-									if( !color )
+									if( !white )
 									{
-										( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).material = ( ( Renderer )GameObject.Find( "black_rook_scaled_a8" ).GetComponent( typeof(Renderer) ) ).material;
-										( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelRB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelGB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelBB", 255)) / 255f,1);
+										( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material = ( ( Renderer )GameObject.Find( "black_rook_scaled_a8" ).GetComponent( typeof(Renderer) ) ).material;
+										( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelRB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelGB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelBB", 255)) / 255f,1);
 									}
 									else
 									{
-										( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelR", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelG", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelB", 255)) / 255f,1);
+										( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelR", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelG", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelB", 255)) / 255f,1);
 									}	
 									
-									( ( deadPoint )ob.transform.Find( ("Place" + i) ).GetComponent( typeof(deadPoint) ) ).holded = true;
+									( ( deadPoint )diePoint.transform.Find( ("Place" + i) ).GetComponent( typeof(deadPoint) ) ).holded = true;
 									if( PlayerPrefs.GetInt("models_type", 0) == 0 )
-										obj.transform.rotation = Quaternion.Euler( 90, 90, 0 );
+										captured.transform.rotation = Quaternion.Euler( 90, 90, 0 );
 									else
-										obj.transform.rotation = Quaternion.Euler( -90, 90, 0 );				
+										captured.transform.rotation = Quaternion.Euler( -90, 90, 0 );				
 									break;
 								}
 							}
@@ -311,22 +311,22 @@ public class setDead : MonoBehaviour
 						else
 						if(tt==1)
 						{
-							Cutted( ob, n, "Place10", "Place15", false );
+							Cutted( diePoint, n, "Place10", "Place15", false );
 						}
 						else						
 						if(tt==3)
 						{
-							Cutted( ob, b, "Place11", "Place14", false );
+							Cutted( diePoint, b, "Place11", "Place14", false );
 						}
 						else
 						if(tt==2)
 						{
-							Cutted( ob, r, "Place9", "Place16", false );
+							Cutted( diePoint, r, "Place9", "Place16", false );
 						}
 						else						
 						if(tt==4)
 						{
-							Cutted( ob, q, "Place13", "Place13", false );
+							Cutted( diePoint, q, "Place13", "Place13", false );
 						}
 					}
 				}
@@ -335,14 +335,14 @@ public class setDead : MonoBehaviour
 			{
 				// The saved pointer is the starting slot for the next piece kind of this side. It
 				// is only updated when the count runs out inside the loop.
-				if(color)
+				if(white)
 				{				
-					pointerWP = ii;
+					pointerWP = slot;
 					
 				}
 				else
 				{
-					pointerBP = ii;
+					pointerBP = slot;
 
 				}
 				break;
@@ -360,29 +360,29 @@ public class setDead : MonoBehaviour
 			
 		// Both panels are cleared before any are refilled, so slots marked by an earlier call do
 		// not carry over. Mode 1 also empties all 16 dead points of each side.
-		for( int ii = 0; ii <= 15; ii++ )
+		for( int slot = 0; slot <= 15; slot++ )
 		{
-			((GUITexture)((deadPlace)transform.Find( "notePlace0" ).transform.Find( ("place" + (ii + 1)) ).GetComponent( typeof(deadPlace) )).GetComponent( typeof(GUITexture) )).texture = null;
-			((deadPlace)((deadPlace)transform.Find( "notePlace0" ).transform.Find( ("place" + (ii + 1)) ).GetComponent( typeof(deadPlace) ))).trig = false;
+			((GUITexture)((deadPlace)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) )).GetComponent( typeof(GUITexture) )).texture = null;
+			((deadPlace)((deadPlace)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) ))).trig = false;
 			if( mode == 1 )
 			{
-				var ob = (GameObject)null;
+				var diePoint = (GameObject)null;
 
-				ob = GameObject.Find( "DiePointW" );
-				((deadPoint)ob.transform.Find( ("Place" + (ii + 1).ToString().ToString()) ).GetComponent( typeof(deadPoint) )).Clear();
+				diePoint = GameObject.Find( "DiePointW" );
+				((deadPoint)diePoint.transform.Find( ("Place" + (slot + 1).ToString().ToString()) ).GetComponent( typeof(deadPoint) )).Clear();
 
 			}
 		}
-		for( int ii = 0; ii <= 15; ii++ )
+		for( int slot = 0; slot <= 15; slot++ )
 		{
-			((GUITexture)((deadPlace)transform.Find( "notePlace1" ).transform.Find( ("place" + (ii + 1)) ).GetComponent( typeof(deadPlace) )).GetComponent( typeof(GUITexture) )).texture = null;
-			((deadPlace)((deadPlace)transform.Find( "notePlace1" ).transform.Find( ("place" + (ii + 1)) ).GetComponent( typeof(deadPlace) ))).trig = false;
+			((GUITexture)((deadPlace)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) )).GetComponent( typeof(GUITexture) )).texture = null;
+			((deadPlace)((deadPlace)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) ))).trig = false;
 			if( mode == 1 )
 			{
-				var ob = (GameObject)null;
+				var diePoint = (GameObject)null;
 
-				ob = GameObject.Find( "DiePointB" );
-				((deadPoint)ob.transform.Find( ("Place" + (ii + 1).ToString().ToString()) ).GetComponent( typeof(deadPoint) )).Clear();
+				diePoint = GameObject.Find( "DiePointB" );
+				((deadPoint)diePoint.transform.Find( ("Place" + (slot + 1).ToString().ToString()) ).GetComponent( typeof(deadPoint) )).Clear();
 
 			}
 		}
@@ -452,70 +452,70 @@ public class setDead : MonoBehaviour
 		// Icons are drawn only up to the first unmarked slot, because slots are marked
 		// contiguously from slot 0. Several typeHold codes share one icon, for example 0, 6 and 10
 		// all show a pawn.
-		for( var danyto = 0; danyto < 15; danyto++ )
+		for( var slot = 0; slot < 15; slot++ )
 		{
-			if(!((deadPlace)((deadPlace)transform.Find( "notePlace1" ).transform.Find( ("place" + (danyto + 1)) ).GetComponent( typeof(deadPlace) ))).trig)
+			if(!((deadPlace)((deadPlace)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) ))).trig)
 			{
 				break;
 			}
-			var type = ((deadPlace)((deadPlace)transform.Find( "notePlace1" ).transform.Find( ("place" + (danyto + 1)) ).GetComponent( typeof(deadPlace) ))).typeHold;
+			var type = ((deadPlace)((deadPlace)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) ))).typeHold;
 			if( type == 0 || type == 6 || type == 10)
 			{
-				((GUITexture)transform.Find( "notePlace1" ).transform.Find( ("place" + (danyto + 1)) ).GetComponent( typeof(GUITexture) )).texture = txBP;
+				((GUITexture)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(GUITexture) )).texture = txBP;
 			}
 			else if( type == 1 || type == 11 ) 
 			{ 
-			 	((GUITexture)transform.Find( "notePlace1" ).transform.Find( ("place" + (danyto + 1)) ).GetComponent( typeof(GUITexture) )).texture = txBN;
+			 	((GUITexture)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(GUITexture) )).texture = txBN;
 			}
 			else if( type == 2 || type == -2 || type == 16 || type == 12 )
 			{
-				((GUITexture)transform.Find( "notePlace1" ).transform.Find( ("place" + (danyto + 1)) ).GetComponent( typeof(GUITexture) )).texture = txBR;		
+				((GUITexture)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(GUITexture) )).texture = txBR;		
 			}
 			else if( type == 3 || type == 13 ) 
 			{ 
-				((GUITexture)transform.Find( "notePlace1" ).transform.Find( ("place" + (danyto + 1)) ).GetComponent( typeof(GUITexture) )).texture = txBB;
+				((GUITexture)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(GUITexture) )).texture = txBB;
 			}
 			else if( type == 4 || type == 14 ) 
 			{ 
-				((GUITexture)transform.Find( "notePlace1" ).transform.Find( ("place" + (danyto + 1)) ).GetComponent( typeof(GUITexture) )).texture = txBQ;
+				((GUITexture)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(GUITexture) )).texture = txBQ;
 			}
 			else if( type == 5 || type == -3 || type == 15 || type == 17 ) 
 			{ 
-				((GUITexture)transform.Find( "notePlace1" ).transform.Find( ("place" + (danyto + 1)) ).GetComponent( typeof(GUITexture) )).texture = txBK;
+				((GUITexture)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(GUITexture) )).texture = txBK;
 			}
 		}
 
 		// This loop does the same for the white panel, notePlace0, using the white textures.
-		for( var danyto2 = 0; danyto2 < 15; danyto2++ )
+		for( var slot = 0; slot < 15; slot++ )
 		{
-			if(!((deadPlace)((deadPlace)transform.Find( "notePlace0" ).transform.Find( ("place" + (danyto2 + 1)) ).GetComponent( typeof(deadPlace) ))).trig)
+			if(!((deadPlace)((deadPlace)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) ))).trig)
 			{
 				break;
 			}
-			var tipo = ((deadPlace)((deadPlace)transform.Find( "notePlace0" ).transform.Find( ("place" + (danyto2 + 1)) ).GetComponent( typeof(deadPlace) ))).typeHold;
-			 if( tipo == 0 || tipo == 6 || tipo == 10 )
+			var type = ((deadPlace)((deadPlace)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) ))).typeHold;
+			 if( type == 0 || type == 6 || type == 10 )
 			{
-				((GUITexture)transform.Find( "notePlace0" ).transform.Find( ("place" + (danyto2 + 1)) ).GetComponent( typeof(GUITexture) )).texture = txWP;
+				((GUITexture)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(GUITexture) )).texture = txWP;
 			}
-			else if( tipo == 1 || tipo == 11 ) 
+			else if( type == 1 || type == 11 ) 
 			{ 
-			 	((GUITexture)transform.Find( "notePlace0" ).transform.Find( ("place" + (danyto2 + 1)) ).GetComponent( typeof(GUITexture) )).texture = txWN;
+			 	((GUITexture)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(GUITexture) )).texture = txWN;
 			}
-			else if( tipo == 2 || tipo == -2 || tipo == 16 || tipo == 12 )
+			else if( type == 2 || type == -2 || type == 16 || type == 12 )
 			{
-				((GUITexture)transform.Find( "notePlace0" ).transform.Find( ("place" + (danyto2 + 1)) ).GetComponent( typeof(GUITexture) )).texture = txWR;		
+				((GUITexture)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(GUITexture) )).texture = txWR;		
 			}
-			else if( tipo == 3 || tipo == 13 ) 
+			else if( type == 3 || type == 13 ) 
 			{ 
-				((GUITexture)transform.Find( "notePlace0" ).transform.Find( ("place" + (danyto2 + 1)) ).GetComponent( typeof(GUITexture) )).texture = txWB;
+				((GUITexture)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(GUITexture) )).texture = txWB;
 			}
-			else if( tipo == 4 || tipo == 14 ) 
+			else if( type == 4 || type == 14 ) 
 			{ 
-				((GUITexture)transform.Find( "notePlace0" ).transform.Find( ("place" + (danyto2 + 1)) ).GetComponent( typeof(GUITexture) )).texture = txWQ;
+				((GUITexture)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(GUITexture) )).texture = txWQ;
 			}
-			else if( tipo == 5 || tipo == -3 || tipo == 15 || tipo == 17 ) 
+			else if( type == 5 || type == -3 || type == 15 || type == 17 ) 
 			{ 
-				((GUITexture)transform.Find( "notePlace0" ).transform.Find( ("place" + (danyto2 + 1)) ).GetComponent( typeof(GUITexture) )).texture = txWK;
+				((GUITexture)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(GUITexture) )).texture = txWK;
 			}
 		}
 	}
