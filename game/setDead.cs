@@ -201,8 +201,8 @@ public class setDead : MonoBehaviour
 			{
 				if( white )
 				{
-					((deadPlace)((deadPlace)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) ))).trig = true;
-					((deadPlace)((deadPlace)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) ))).typeHold = type;
+					((deadPlace)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) )).trig = true;
+					((deadPlace)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) )).typeHold = type;
 					var diePoint = (GameObject)null;
 
 					diePoint = GameObject.Find( "DiePointW" );
@@ -273,8 +273,8 @@ public class setDead : MonoBehaviour
 				}
 				else
 				{
-					((deadPlace)((deadPlace)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) ))).trig = true;
-					((deadPlace)((deadPlace)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) ))).typeHold = type;
+					((deadPlace)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) )).trig = true;
+					((deadPlace)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) )).typeHold = type;
 					var diePoint = GameObject.Find( "DiePointB" );
 					if( mode == 1 )
 					{
@@ -362,27 +362,27 @@ public class setDead : MonoBehaviour
 		// not carry over. Mode 1 also empties all 16 dead points of each side.
 		for( int slot = 0; slot <= 15; slot++ )
 		{
-			((GUITexture)((deadPlace)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) )).GetComponent( typeof(GUITexture) )).texture = null;
-			((deadPlace)((deadPlace)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) ))).trig = false;
+			((GUITexture)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) ).GetComponent( typeof(GUITexture) )).texture = null;
+			((deadPlace)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) )).trig = false;
 			if( mode == 1 )
 			{
 				var diePoint = (GameObject)null;
 
 				diePoint = GameObject.Find( "DiePointW" );
-				((deadPoint)diePoint.transform.Find( ("Place" + (slot + 1).ToString().ToString()) ).GetComponent( typeof(deadPoint) )).Clear();
+				((deadPoint)diePoint.transform.Find( ("Place" + (slot + 1).ToString()) ).GetComponent( typeof(deadPoint) )).Clear();
 
 			}
 		}
 		for( int slot = 0; slot <= 15; slot++ )
 		{
-			((GUITexture)((deadPlace)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) )).GetComponent( typeof(GUITexture) )).texture = null;
-			((deadPlace)((deadPlace)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) ))).trig = false;
+			((GUITexture)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) ).GetComponent( typeof(GUITexture) )).texture = null;
+			((deadPlace)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) )).trig = false;
 			if( mode == 1 )
 			{
 				var diePoint = (GameObject)null;
 
 				diePoint = GameObject.Find( "DiePointB" );
-				((deadPoint)diePoint.transform.Find( ("Place" + (slot + 1).ToString().ToString()) ).GetComponent( typeof(deadPoint) )).Clear();
+				((deadPoint)diePoint.transform.Find( ("Place" + (slot + 1).ToString()) ).GetComponent( typeof(deadPoint) )).Clear();
 
 			}
 		}
@@ -454,11 +454,11 @@ public class setDead : MonoBehaviour
 		// all show a pawn.
 		for( var slot = 0; slot < 15; slot++ )
 		{
-			if(!((deadPlace)((deadPlace)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) ))).trig)
+			if(!((deadPlace)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) )).trig)
 			{
 				break;
 			}
-			var type = ((deadPlace)((deadPlace)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) ))).typeHold;
+			var type = ((deadPlace)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) )).typeHold;
 			if( type == 0 || type == 6 || type == 10)
 			{
 				((GUITexture)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(GUITexture) )).texture = txBP;
@@ -488,11 +488,11 @@ public class setDead : MonoBehaviour
 		// This loop does the same for the white panel, notePlace0, using the white textures.
 		for( var slot = 0; slot < 15; slot++ )
 		{
-			if(!((deadPlace)((deadPlace)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) ))).trig)
+			if(!((deadPlace)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) )).trig)
 			{
 				break;
 			}
-			var type = ((deadPlace)((deadPlace)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) ))).typeHold;
+			var type = ((deadPlace)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) )).typeHold;
 			 if( type == 0 || type == 6 || type == 10 )
 			{
 				((GUITexture)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(GUITexture) )).texture = txWP;
