@@ -39,7 +39,7 @@ public class setDead : MonoBehaviour
 	public virtual void Cutted( GameObject diePoint ,  GameObject model ,  string firstPlace ,  string secondPlace ,  bool white )
 	{
 		
-		var captured = (GameObject)null;
+		GameObject captured = null;
 
 		// The deadPoint is found again on each access; only holded decides whether a point is
 		// free.
@@ -203,18 +203,14 @@ public class setDead : MonoBehaviour
 				{
 					((deadPlace)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) )).trig = true;
 					((deadPlace)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) )).typeHold = type;
-					var diePoint = (GameObject)null;
-
-					diePoint = GameObject.Find( "DiePointW" );
+					var diePoint = GameObject.Find( "DiePointW" );
 
 					// Only mode 1 creates 3D models; other modes update the panel alone.
 					if( mode == 1 )
 					{					
-						var tt = type;
-
 						// The type codes used here are 0 pawn, 1 knight, 2 rook, 3 bishop and 4
 						// queen, matching the calls in setPositions.
-						if(tt==0)
+						if(type==0)
 						{
 							// Pawns take the first free point among Place1..Place8; if all eight
 							// are held, no model is created.
@@ -244,7 +240,7 @@ public class setDead : MonoBehaviour
 							}
 						}
 						else
-						if(tt==1)
+						if(type==1)
 						{
 							// Each piece kind has its own pair of preferred points on the side's
 							// dead-point object; Cutted falls back to Place1..Place8 when both are
@@ -252,17 +248,17 @@ public class setDead : MonoBehaviour
 							Cutted( diePoint, n, "Place10", "Place15", true );
 						}
 						else						
-						if(tt==3)
+						if(type==3)
 						{
 							Cutted( diePoint, b, "Place11", "Place14", true );
 						}
 						else
-						if(tt==2)
+						if(type==2)
 						{
 							Cutted( diePoint, r, "Place9", "Place16", true );
 						}
 						else						
-						if(tt==4)
+						if(type==4)
 						{
 							// The queen has a single point, so the same name is passed as both the
 							// first and the second choice.
@@ -278,8 +274,7 @@ public class setDead : MonoBehaviour
 					var diePoint = GameObject.Find( "DiePointB" );
 					if( mode == 1 )
 					{
-						var tt = type;
-						if(tt==0)
+						if(type==0)
 						{
 							for( var i = 1; i <= 8; i++ )
 							{
@@ -309,22 +304,22 @@ public class setDead : MonoBehaviour
 							}
 						}
 						else
-						if(tt==1)
+						if(type==1)
 						{
 							Cutted( diePoint, n, "Place10", "Place15", false );
 						}
 						else						
-						if(tt==3)
+						if(type==3)
 						{
 							Cutted( diePoint, b, "Place11", "Place14", false );
 						}
 						else
-						if(tt==2)
+						if(type==2)
 						{
 							Cutted( diePoint, r, "Place9", "Place16", false );
 						}
 						else						
-						if(tt==4)
+						if(type==4)
 						{
 							Cutted( diePoint, q, "Place13", "Place13", false );
 						}
@@ -356,8 +351,6 @@ public class setDead : MonoBehaviour
 	/// </summary>
 	public virtual void setPositions( int mode )
 	{		
-		var a = 1;		
-			
 		// Both panels are cleared before any are refilled, so slots marked by an earlier call do
 		// not carry over. Mode 1 also empties all 16 dead points of each side.
 		for( int slot = 0; slot <= 15; slot++ )
@@ -366,9 +359,7 @@ public class setDead : MonoBehaviour
 			((deadPlace)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) )).trig = false;
 			if( mode == 1 )
 			{
-				var diePoint = (GameObject)null;
-
-				diePoint = GameObject.Find( "DiePointW" );
+				var diePoint = GameObject.Find( "DiePointW" );
 				((deadPoint)diePoint.transform.Find( ("Place" + (slot + 1).ToString()) ).GetComponent( typeof(deadPoint) )).Clear();
 
 			}
@@ -379,9 +370,7 @@ public class setDead : MonoBehaviour
 			((deadPlace)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) )).trig = false;
 			if( mode == 1 )
 			{
-				var diePoint = (GameObject)null;
-
-				diePoint = GameObject.Find( "DiePointB" );
+				var diePoint = GameObject.Find( "DiePointB" );
 				((deadPoint)diePoint.transform.Find( ("Place" + (slot + 1).ToString()) ).GetComponent( typeof(deadPoint) )).Clear();
 
 			}
