@@ -53,11 +53,11 @@ public class setDead : MonoBehaviour
 			if( !white )
 			{
 				( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material = ( ( Renderer )GameObject.Find( "black_rook_scaled_a8" ).GetComponent( typeof(Renderer) ) ).material;
-				( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelRB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelGB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelBB", 255)) / 255f,1);
+				( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material.color = new Color(PlayerPrefs.GetInt("RGBModelRB", 255) / 255f,PlayerPrefs.GetInt("RGBModelGB", 255) / 255f,PlayerPrefs.GetInt("RGBModelBB", 255) / 255f,1);
 			}
 			else
 			{
-				( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelR", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelG", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelB", 255)) / 255f,1);
+				( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material.color = new Color(PlayerPrefs.GetInt("RGBModelR", 255) / 255f,PlayerPrefs.GetInt("RGBModelG", 255) / 255f,PlayerPrefs.GetInt("RGBModelB", 255) / 255f,1);
 			}
 
 		
@@ -98,11 +98,11 @@ public class setDead : MonoBehaviour
 				if( !white )
 				{
 					( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material = ( ( Renderer )GameObject.Find( "black_rook_scaled_a8" ).GetComponent( typeof(Renderer) ) ).material;
-					( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelRB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelGB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelBB", 255)) / 255f,1);
+					( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material.color = new Color(PlayerPrefs.GetInt("RGBModelRB", 255) / 255f,PlayerPrefs.GetInt("RGBModelGB", 255) / 255f,PlayerPrefs.GetInt("RGBModelBB", 255) / 255f,1);
 				}
 				else
 				{
-					( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelR", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelG", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelB", 255)) / 255f,1);
+					( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material.color = new Color(PlayerPrefs.GetInt("RGBModelR", 255) / 255f,PlayerPrefs.GetInt("RGBModelG", 255) / 255f,PlayerPrefs.GetInt("RGBModelB", 255) / 255f,1);
 				}
 
 				( ( deadPoint )diePoint.transform.Find( secondPlace ).GetComponent( typeof(deadPoint) ) ).killed = captured;
@@ -137,21 +137,21 @@ public class setDead : MonoBehaviour
 				// model.
 				for( var i = 1; i <= 8; i++ )
 				{
-					if( !((deadPoint)diePoint.transform.Find( ("Place" + i) ).GetComponent( typeof(deadPoint) )).holded )
+					if( !((deadPoint)diePoint.transform.Find( "Place" + i ).GetComponent( typeof(deadPoint) )).holded )
 					{
-						captured = ( GameObject )Instantiate( model, diePoint.transform.Find( ("Place" + i) ).transform.position, transform.rotation );
+						captured = ( GameObject )Instantiate( model, diePoint.transform.Find( "Place" + i ).transform.position, transform.rotation );
 						if( !white )
 						{
 							( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material = ( ( Renderer )GameObject.Find( "black_rook_scaled_a8" ).GetComponent( typeof(Renderer) ) ).material;
-							( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelRB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelGB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelBB", 255)) / 255f,1);
+							( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material.color = new Color(PlayerPrefs.GetInt("RGBModelRB", 255) / 255f,PlayerPrefs.GetInt("RGBModelGB", 255) / 255f,PlayerPrefs.GetInt("RGBModelBB", 255) / 255f,1);
 						}
 						else
 						{
-							( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelR", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelG", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelB", 255)) / 255f,1);
+							( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material.color = new Color(PlayerPrefs.GetInt("RGBModelR", 255) / 255f,PlayerPrefs.GetInt("RGBModelG", 255) / 255f,PlayerPrefs.GetInt("RGBModelB", 255) / 255f,1);
 						}
-						( ( deadPoint )diePoint.transform.Find( ("Place" + i) ).GetComponent( typeof(deadPoint) ) ).killed = captured;
+						( ( deadPoint )diePoint.transform.Find( "Place" + i ).GetComponent( typeof(deadPoint) ) ).killed = captured;
 						( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).enabled = true;
-						( ( deadPoint )diePoint.transform.Find( ("Place" + i) ).GetComponent( typeof(deadPoint) ) ).holded = true;
+						( ( deadPoint )diePoint.transform.Find( "Place" + i ).GetComponent( typeof(deadPoint) ) ).holded = true;
 						if( PlayerPrefs.GetInt("models_type", 0) == 0 )
 						{
 							if( white )
@@ -201,8 +201,8 @@ public class setDead : MonoBehaviour
 			{
 				if( white )
 				{
-					((deadPlace)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) )).trig = true;
-					((deadPlace)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) )).typeHold = type;
+					((deadPlace)transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(deadPlace) )).trig = true;
+					((deadPlace)transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(deadPlace) )).typeHold = type;
 					var diePoint = GameObject.Find( "DiePointW" );
 
 					// Only mode 1 creates 3D models; other modes update the panel alone.
@@ -216,12 +216,12 @@ public class setDead : MonoBehaviour
 							// are held, no model is created.
 							for( var i = 1; i <= 8; i++ )
 							{
-								if( !((deadPoint)diePoint.transform.Find( ("Place" + i) ).GetComponent( typeof(deadPoint) )).holded )
+								if( !((deadPoint)diePoint.transform.Find( "Place" + i ).GetComponent( typeof(deadPoint) )).holded )
 								{
-									var captured = (GameObject)Instantiate( p, diePoint.transform.Find( ("Place" + i) ).transform.position, transform.rotation );
-									( ( deadPoint )diePoint.transform.Find( ("Place" + i) ).GetComponent( typeof(deadPoint) ) ).killed = captured;
+									var captured = (GameObject)Instantiate( p, diePoint.transform.Find( "Place" + i ).transform.position, transform.rotation );
+									( ( deadPoint )diePoint.transform.Find( "Place" + i ).GetComponent( typeof(deadPoint) ) ).killed = captured;
 									( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).enabled = true;
-									( ( deadPoint )diePoint.transform.Find( ("Place" + i) ).GetComponent( typeof(deadPoint) ) ).holded = true;	
+									( ( deadPoint )diePoint.transform.Find( "Place" + i ).GetComponent( typeof(deadPoint) ) ).holded = true;	
 									if( PlayerPrefs.GetInt("models_type", 0) == 0 )	
 										captured.transform.rotation = Quaternion.Euler( 90, 90, 0 );
 									else
@@ -229,11 +229,11 @@ public class setDead : MonoBehaviour
 									if( !white )
 									{
 										( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material = ( ( Renderer )GameObject.Find( "black_rook_scaled_a8" ).GetComponent( typeof(Renderer) ) ).material;
-										( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelRB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelGB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelBB", 255)) / 255f,1);
+										( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material.color = new Color(PlayerPrefs.GetInt("RGBModelRB", 255) / 255f,PlayerPrefs.GetInt("RGBModelGB", 255) / 255f,PlayerPrefs.GetInt("RGBModelBB", 255) / 255f,1);
 									}
 									else
 									{
-										( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelR", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelG", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelB", 255)) / 255f,1);
+										( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material.color = new Color(PlayerPrefs.GetInt("RGBModelR", 255) / 255f,PlayerPrefs.GetInt("RGBModelG", 255) / 255f,PlayerPrefs.GetInt("RGBModelB", 255) / 255f,1);
 									}
 									break;
 								}
@@ -269,8 +269,8 @@ public class setDead : MonoBehaviour
 				}
 				else
 				{
-					((deadPlace)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) )).trig = true;
-					((deadPlace)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) )).typeHold = type;
+					((deadPlace)transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(deadPlace) )).trig = true;
+					((deadPlace)transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(deadPlace) )).typeHold = type;
 					var diePoint = GameObject.Find( "DiePointB" );
 					if( mode == 1 )
 					{
@@ -278,23 +278,23 @@ public class setDead : MonoBehaviour
 						{
 							for( var i = 1; i <= 8; i++ )
 							{
-								if( !((deadPoint)diePoint.transform.Find( ("Place" + i) ).GetComponent( typeof(deadPoint) )).holded )
+								if( !((deadPoint)diePoint.transform.Find( "Place" + i ).GetComponent( typeof(deadPoint) )).holded )
 								{
-									var captured = (GameObject)Instantiate( p, diePoint.transform.Find( ("Place" + i) ).transform.position, transform.rotation );
-									( ( deadPoint )diePoint.transform.Find( ("Place" + i) ).GetComponent( typeof(deadPoint) ) ).killed = captured;
+									var captured = (GameObject)Instantiate( p, diePoint.transform.Find( "Place" + i ).transform.position, transform.rotation );
+									( ( deadPoint )diePoint.transform.Find( "Place" + i ).GetComponent( typeof(deadPoint) ) ).killed = captured;
 									( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).enabled = true;
 	
 									if( !white )
 									{
 										( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material = ( ( Renderer )GameObject.Find( "black_rook_scaled_a8" ).GetComponent( typeof(Renderer) ) ).material;
-										( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelRB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelGB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelBB", 255)) / 255f,1);
+										( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material.color = new Color(PlayerPrefs.GetInt("RGBModelRB", 255) / 255f,PlayerPrefs.GetInt("RGBModelGB", 255) / 255f,PlayerPrefs.GetInt("RGBModelBB", 255) / 255f,1);
 									}
 									else
 									{
-										( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelR", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelG", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelB", 255)) / 255f,1);
+										( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material.color = new Color(PlayerPrefs.GetInt("RGBModelR", 255) / 255f,PlayerPrefs.GetInt("RGBModelG", 255) / 255f,PlayerPrefs.GetInt("RGBModelB", 255) / 255f,1);
 									}	
 									
-									( ( deadPoint )diePoint.transform.Find( ("Place" + i) ).GetComponent( typeof(deadPoint) ) ).holded = true;
+									( ( deadPoint )diePoint.transform.Find( "Place" + i ).GetComponent( typeof(deadPoint) ) ).holded = true;
 									if( PlayerPrefs.GetInt("models_type", 0) == 0 )
 										captured.transform.rotation = Quaternion.Euler( 90, 90, 0 );
 									else
@@ -355,23 +355,23 @@ public class setDead : MonoBehaviour
 		// not carry over. Mode 1 also empties all 16 dead points of each side.
 		for( int slot = 0; slot <= 15; slot++ )
 		{
-			((GUITexture)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) ).GetComponent( typeof(GUITexture) )).texture = null;
-			((deadPlace)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) )).trig = false;
+			((GUITexture)transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(deadPlace) ).GetComponent( typeof(GUITexture) )).texture = null;
+			((deadPlace)transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(deadPlace) )).trig = false;
 			if( mode == 1 )
 			{
 				var diePoint = GameObject.Find( "DiePointW" );
-				((deadPoint)diePoint.transform.Find( ("Place" + (slot + 1).ToString()) ).GetComponent( typeof(deadPoint) )).Clear();
+				((deadPoint)diePoint.transform.Find( "Place" + (slot + 1).ToString() ).GetComponent( typeof(deadPoint) )).Clear();
 
 			}
 		}
 		for( int slot = 0; slot <= 15; slot++ )
 		{
-			((GUITexture)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) ).GetComponent( typeof(GUITexture) )).texture = null;
-			((deadPlace)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) )).trig = false;
+			((GUITexture)transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(deadPlace) ).GetComponent( typeof(GUITexture) )).texture = null;
+			((deadPlace)transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(deadPlace) )).trig = false;
 			if( mode == 1 )
 			{
 				var diePoint = GameObject.Find( "DiePointB" );
-				((deadPoint)diePoint.transform.Find( ("Place" + (slot + 1).ToString()) ).GetComponent( typeof(deadPoint) )).Clear();
+				((deadPoint)diePoint.transform.Find( "Place" + (slot + 1).ToString() ).GetComponent( typeof(deadPoint) )).Clear();
 
 			}
 		}
@@ -443,68 +443,68 @@ public class setDead : MonoBehaviour
 		// all show a pawn.
 		for( var slot = 0; slot < 15; slot++ )
 		{
-			if(!((deadPlace)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) )).trig)
+			if(!((deadPlace)transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(deadPlace) )).trig)
 			{
 				break;
 			}
-			var type = ((deadPlace)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) )).typeHold;
+			var type = ((deadPlace)transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(deadPlace) )).typeHold;
 			if( type == 0 || type == 6 || type == 10)
 			{
-				((GUITexture)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(GUITexture) )).texture = txBP;
+				((GUITexture)transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(GUITexture) )).texture = txBP;
 			}
 			else if( type == 1 || type == 11 ) 
 			{ 
-			 	((GUITexture)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(GUITexture) )).texture = txBN;
+			 	((GUITexture)transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(GUITexture) )).texture = txBN;
 			}
 			else if( type == 2 || type == -2 || type == 16 || type == 12 )
 			{
-				((GUITexture)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(GUITexture) )).texture = txBR;		
+				((GUITexture)transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(GUITexture) )).texture = txBR;		
 			}
 			else if( type == 3 || type == 13 ) 
 			{ 
-				((GUITexture)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(GUITexture) )).texture = txBB;
+				((GUITexture)transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(GUITexture) )).texture = txBB;
 			}
 			else if( type == 4 || type == 14 ) 
 			{ 
-				((GUITexture)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(GUITexture) )).texture = txBQ;
+				((GUITexture)transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(GUITexture) )).texture = txBQ;
 			}
 			else if( type == 5 || type == -3 || type == 15 || type == 17 ) 
 			{ 
-				((GUITexture)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(GUITexture) )).texture = txBK;
+				((GUITexture)transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(GUITexture) )).texture = txBK;
 			}
 		}
 
 		// This loop does the same for the white panel, notePlace0, using the white textures.
 		for( var slot = 0; slot < 15; slot++ )
 		{
-			if(!((deadPlace)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) )).trig)
+			if(!((deadPlace)transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(deadPlace) )).trig)
 			{
 				break;
 			}
-			var type = ((deadPlace)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) )).typeHold;
+			var type = ((deadPlace)transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(deadPlace) )).typeHold;
 			 if( type == 0 || type == 6 || type == 10 )
 			{
-				((GUITexture)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(GUITexture) )).texture = txWP;
+				((GUITexture)transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(GUITexture) )).texture = txWP;
 			}
 			else if( type == 1 || type == 11 ) 
 			{ 
-			 	((GUITexture)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(GUITexture) )).texture = txWN;
+			 	((GUITexture)transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(GUITexture) )).texture = txWN;
 			}
 			else if( type == 2 || type == -2 || type == 16 || type == 12 )
 			{
-				((GUITexture)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(GUITexture) )).texture = txWR;		
+				((GUITexture)transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(GUITexture) )).texture = txWR;		
 			}
 			else if( type == 3 || type == 13 ) 
 			{ 
-				((GUITexture)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(GUITexture) )).texture = txWB;
+				((GUITexture)transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(GUITexture) )).texture = txWB;
 			}
 			else if( type == 4 || type == 14 ) 
 			{ 
-				((GUITexture)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(GUITexture) )).texture = txWQ;
+				((GUITexture)transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(GUITexture) )).texture = txWQ;
 			}
 			else if( type == 5 || type == -3 || type == 15 || type == 17 ) 
 			{ 
-				((GUITexture)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(GUITexture) )).texture = txWK;
+				((GUITexture)transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(GUITexture) )).texture = txWK;
 			}
 		}
 	}
