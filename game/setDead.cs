@@ -43,7 +43,7 @@ public class setDead : MonoBehaviour
 
 		// The deadPoint is found again on each access; only holded decides whether a point is
 		// free.
-		if( !((deadPoint)diePoint.transform.Find( firstPlace ).GetComponent( typeof(deadPoint) )).holded )
+		if( !diePoint.transform.Find( firstPlace ).GetComponent<deadPoint>().holded )
 		{
 			captured = ( GameObject )Instantiate( model, diePoint.transform.Find( firstPlace ).transform.position, transform.rotation );
 			
@@ -52,18 +52,18 @@ public class setDead : MonoBehaviour
 			// with nothing saved the tint is white.
 			if( !white )
 			{
-				( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material = ( ( Renderer )GameObject.Find( "black_rook_scaled_a8" ).GetComponent( typeof(Renderer) ) ).material;
-				( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material.color = new Color(PlayerPrefs.GetInt("RGBModelRB", 255) / 255f,PlayerPrefs.GetInt("RGBModelGB", 255) / 255f,PlayerPrefs.GetInt("RGBModelBB", 255) / 255f,1);
+				captured.GetComponent<Renderer>().material = GameObject.Find( "black_rook_scaled_a8" ).GetComponent<Renderer>().material;
+				captured.GetComponent<Renderer>().material.color = new Color(PlayerPrefs.GetInt("RGBModelRB", 255) / 255f,PlayerPrefs.GetInt("RGBModelGB", 255) / 255f,PlayerPrefs.GetInt("RGBModelBB", 255) / 255f,1);
 			}
 			else
 			{
-				( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material.color = new Color(PlayerPrefs.GetInt("RGBModelR", 255) / 255f,PlayerPrefs.GetInt("RGBModelG", 255) / 255f,PlayerPrefs.GetInt("RGBModelB", 255) / 255f,1);
+				captured.GetComponent<Renderer>().material.color = new Color(PlayerPrefs.GetInt("RGBModelR", 255) / 255f,PlayerPrefs.GetInt("RGBModelG", 255) / 255f,PlayerPrefs.GetInt("RGBModelB", 255) / 255f,1);
 			}
 
 		
-			( ( deadPoint )diePoint.transform.Find( firstPlace ).GetComponent( typeof(deadPoint) ) ).killed = captured;
-			( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).enabled = true;
-			( ( deadPoint )diePoint.transform.Find( firstPlace ).GetComponent( typeof(deadPoint) ) ).holded = true;
+			diePoint.transform.Find( firstPlace ).GetComponent<deadPoint>().killed = captured;
+			captured.GetComponent<Renderer>().enabled = true;
+			diePoint.transform.Find( firstPlace ).GetComponent<deadPoint>().holded = true;
 			// The X rotation of 90 or -90 depends on the models_type setting. The Y angle depends
 			// on the side and is swapped between the two model types.
 			if( PlayerPrefs.GetInt("models_type", 0) == 0 )
@@ -91,23 +91,23 @@ public class setDead : MonoBehaviour
 		}
 		else
 		{
-			if( !((deadPoint)diePoint.transform.Find( secondPlace ).GetComponent( typeof(deadPoint) )).holded )
+			if( !diePoint.transform.Find( secondPlace ).GetComponent<deadPoint>().holded )
 			{
 				captured = ( GameObject )Instantiate( model, diePoint.transform.Find( secondPlace ).transform.position, transform.rotation );
 				
 				if( !white )
 				{
-					( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material = ( ( Renderer )GameObject.Find( "black_rook_scaled_a8" ).GetComponent( typeof(Renderer) ) ).material;
-					( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material.color = new Color(PlayerPrefs.GetInt("RGBModelRB", 255) / 255f,PlayerPrefs.GetInt("RGBModelGB", 255) / 255f,PlayerPrefs.GetInt("RGBModelBB", 255) / 255f,1);
+					captured.GetComponent<Renderer>().material = GameObject.Find( "black_rook_scaled_a8" ).GetComponent<Renderer>().material;
+					captured.GetComponent<Renderer>().material.color = new Color(PlayerPrefs.GetInt("RGBModelRB", 255) / 255f,PlayerPrefs.GetInt("RGBModelGB", 255) / 255f,PlayerPrefs.GetInt("RGBModelBB", 255) / 255f,1);
 				}
 				else
 				{
-					( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material.color = new Color(PlayerPrefs.GetInt("RGBModelR", 255) / 255f,PlayerPrefs.GetInt("RGBModelG", 255) / 255f,PlayerPrefs.GetInt("RGBModelB", 255) / 255f,1);
+					captured.GetComponent<Renderer>().material.color = new Color(PlayerPrefs.GetInt("RGBModelR", 255) / 255f,PlayerPrefs.GetInt("RGBModelG", 255) / 255f,PlayerPrefs.GetInt("RGBModelB", 255) / 255f,1);
 				}
 
-				( ( deadPoint )diePoint.transform.Find( secondPlace ).GetComponent( typeof(deadPoint) ) ).killed = captured;
-				( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).enabled = true;
-				( ( deadPoint )diePoint.transform.Find( secondPlace ).GetComponent( typeof(deadPoint) ) ).holded = true;
+				diePoint.transform.Find( secondPlace ).GetComponent<deadPoint>().killed = captured;
+				captured.GetComponent<Renderer>().enabled = true;
+				diePoint.transform.Find( secondPlace ).GetComponent<deadPoint>().holded = true;
 				if( PlayerPrefs.GetInt("models_type", 0) == 0 )
 				{
 					if( white )
@@ -137,21 +137,21 @@ public class setDead : MonoBehaviour
 				// model.
 				for( var i = 1; i <= 8; i++ )
 				{
-					if( !((deadPoint)diePoint.transform.Find( "Place" + i ).GetComponent( typeof(deadPoint) )).holded )
+					if( !diePoint.transform.Find( "Place" + i ).GetComponent<deadPoint>().holded )
 					{
 						captured = ( GameObject )Instantiate( model, diePoint.transform.Find( "Place" + i ).transform.position, transform.rotation );
 						if( !white )
 						{
-							( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material = ( ( Renderer )GameObject.Find( "black_rook_scaled_a8" ).GetComponent( typeof(Renderer) ) ).material;
-							( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material.color = new Color(PlayerPrefs.GetInt("RGBModelRB", 255) / 255f,PlayerPrefs.GetInt("RGBModelGB", 255) / 255f,PlayerPrefs.GetInt("RGBModelBB", 255) / 255f,1);
+							captured.GetComponent<Renderer>().material = GameObject.Find( "black_rook_scaled_a8" ).GetComponent<Renderer>().material;
+							captured.GetComponent<Renderer>().material.color = new Color(PlayerPrefs.GetInt("RGBModelRB", 255) / 255f,PlayerPrefs.GetInt("RGBModelGB", 255) / 255f,PlayerPrefs.GetInt("RGBModelBB", 255) / 255f,1);
 						}
 						else
 						{
-							( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material.color = new Color(PlayerPrefs.GetInt("RGBModelR", 255) / 255f,PlayerPrefs.GetInt("RGBModelG", 255) / 255f,PlayerPrefs.GetInt("RGBModelB", 255) / 255f,1);
+							captured.GetComponent<Renderer>().material.color = new Color(PlayerPrefs.GetInt("RGBModelR", 255) / 255f,PlayerPrefs.GetInt("RGBModelG", 255) / 255f,PlayerPrefs.GetInt("RGBModelB", 255) / 255f,1);
 						}
-						( ( deadPoint )diePoint.transform.Find( "Place" + i ).GetComponent( typeof(deadPoint) ) ).killed = captured;
-						( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).enabled = true;
-						( ( deadPoint )diePoint.transform.Find( "Place" + i ).GetComponent( typeof(deadPoint) ) ).holded = true;
+						diePoint.transform.Find( "Place" + i ).GetComponent<deadPoint>().killed = captured;
+						captured.GetComponent<Renderer>().enabled = true;
+						diePoint.transform.Find( "Place" + i ).GetComponent<deadPoint>().holded = true;
 						if( PlayerPrefs.GetInt("models_type", 0) == 0 )
 						{
 							if( white )
@@ -201,8 +201,8 @@ public class setDead : MonoBehaviour
 			{
 				if( white )
 				{
-					((deadPlace)transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(deadPlace) )).trig = true;
-					((deadPlace)transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(deadPlace) )).typeHold = type;
+					transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent<deadPlace>().trig = true;
+					transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent<deadPlace>().typeHold = type;
 					var diePoint = GameObject.Find( "DiePointW" );
 
 					// Only mode 1 creates 3D models; other modes update the panel alone.
@@ -216,24 +216,24 @@ public class setDead : MonoBehaviour
 							// are held, no model is created.
 							for( var i = 1; i <= 8; i++ )
 							{
-								if( !((deadPoint)diePoint.transform.Find( "Place" + i ).GetComponent( typeof(deadPoint) )).holded )
+								if( !diePoint.transform.Find( "Place" + i ).GetComponent<deadPoint>().holded )
 								{
 									var captured = (GameObject)Instantiate( p, diePoint.transform.Find( "Place" + i ).transform.position, transform.rotation );
-									( ( deadPoint )diePoint.transform.Find( "Place" + i ).GetComponent( typeof(deadPoint) ) ).killed = captured;
-									( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).enabled = true;
-									( ( deadPoint )diePoint.transform.Find( "Place" + i ).GetComponent( typeof(deadPoint) ) ).holded = true;	
+									diePoint.transform.Find( "Place" + i ).GetComponent<deadPoint>().killed = captured;
+									captured.GetComponent<Renderer>().enabled = true;
+									diePoint.transform.Find( "Place" + i ).GetComponent<deadPoint>().holded = true;	
 									if( PlayerPrefs.GetInt("models_type", 0) == 0 )	
 										captured.transform.rotation = Quaternion.Euler( 90, 90, 0 );
 									else
 										captured.transform.rotation = Quaternion.Euler( -90, 90, 0 );	
 									if( !white )
 									{
-										( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material = ( ( Renderer )GameObject.Find( "black_rook_scaled_a8" ).GetComponent( typeof(Renderer) ) ).material;
-										( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material.color = new Color(PlayerPrefs.GetInt("RGBModelRB", 255) / 255f,PlayerPrefs.GetInt("RGBModelGB", 255) / 255f,PlayerPrefs.GetInt("RGBModelBB", 255) / 255f,1);
+										captured.GetComponent<Renderer>().material = GameObject.Find( "black_rook_scaled_a8" ).GetComponent<Renderer>().material;
+										captured.GetComponent<Renderer>().material.color = new Color(PlayerPrefs.GetInt("RGBModelRB", 255) / 255f,PlayerPrefs.GetInt("RGBModelGB", 255) / 255f,PlayerPrefs.GetInt("RGBModelBB", 255) / 255f,1);
 									}
 									else
 									{
-										( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material.color = new Color(PlayerPrefs.GetInt("RGBModelR", 255) / 255f,PlayerPrefs.GetInt("RGBModelG", 255) / 255f,PlayerPrefs.GetInt("RGBModelB", 255) / 255f,1);
+										captured.GetComponent<Renderer>().material.color = new Color(PlayerPrefs.GetInt("RGBModelR", 255) / 255f,PlayerPrefs.GetInt("RGBModelG", 255) / 255f,PlayerPrefs.GetInt("RGBModelB", 255) / 255f,1);
 									}
 									break;
 								}
@@ -269,8 +269,8 @@ public class setDead : MonoBehaviour
 				}
 				else
 				{
-					((deadPlace)transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(deadPlace) )).trig = true;
-					((deadPlace)transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(deadPlace) )).typeHold = type;
+					transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent<deadPlace>().trig = true;
+					transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent<deadPlace>().typeHold = type;
 					var diePoint = GameObject.Find( "DiePointB" );
 					if( mode == 1 )
 					{
@@ -278,23 +278,23 @@ public class setDead : MonoBehaviour
 						{
 							for( var i = 1; i <= 8; i++ )
 							{
-								if( !((deadPoint)diePoint.transform.Find( "Place" + i ).GetComponent( typeof(deadPoint) )).holded )
+								if( !diePoint.transform.Find( "Place" + i ).GetComponent<deadPoint>().holded )
 								{
 									var captured = (GameObject)Instantiate( p, diePoint.transform.Find( "Place" + i ).transform.position, transform.rotation );
-									( ( deadPoint )diePoint.transform.Find( "Place" + i ).GetComponent( typeof(deadPoint) ) ).killed = captured;
-									( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).enabled = true;
+									diePoint.transform.Find( "Place" + i ).GetComponent<deadPoint>().killed = captured;
+									captured.GetComponent<Renderer>().enabled = true;
 	
 									if( !white )
 									{
-										( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material = ( ( Renderer )GameObject.Find( "black_rook_scaled_a8" ).GetComponent( typeof(Renderer) ) ).material;
-										( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material.color = new Color(PlayerPrefs.GetInt("RGBModelRB", 255) / 255f,PlayerPrefs.GetInt("RGBModelGB", 255) / 255f,PlayerPrefs.GetInt("RGBModelBB", 255) / 255f,1);
+										captured.GetComponent<Renderer>().material = GameObject.Find( "black_rook_scaled_a8" ).GetComponent<Renderer>().material;
+										captured.GetComponent<Renderer>().material.color = new Color(PlayerPrefs.GetInt("RGBModelRB", 255) / 255f,PlayerPrefs.GetInt("RGBModelGB", 255) / 255f,PlayerPrefs.GetInt("RGBModelBB", 255) / 255f,1);
 									}
 									else
 									{
-										( ( Renderer )captured.GetComponent( typeof(Renderer) ) ).material.color = new Color(PlayerPrefs.GetInt("RGBModelR", 255) / 255f,PlayerPrefs.GetInt("RGBModelG", 255) / 255f,PlayerPrefs.GetInt("RGBModelB", 255) / 255f,1);
+										captured.GetComponent<Renderer>().material.color = new Color(PlayerPrefs.GetInt("RGBModelR", 255) / 255f,PlayerPrefs.GetInt("RGBModelG", 255) / 255f,PlayerPrefs.GetInt("RGBModelB", 255) / 255f,1);
 									}	
 									
-									( ( deadPoint )diePoint.transform.Find( "Place" + i ).GetComponent( typeof(deadPoint) ) ).holded = true;
+									diePoint.transform.Find( "Place" + i ).GetComponent<deadPoint>().holded = true;
 									if( PlayerPrefs.GetInt("models_type", 0) == 0 )
 										captured.transform.rotation = Quaternion.Euler( 90, 90, 0 );
 									else
@@ -355,87 +355,87 @@ public class setDead : MonoBehaviour
 		// not carry over. Mode 1 also empties all 16 dead points of each side.
 		for( int slot = 0; slot <= 15; slot++ )
 		{
-			((GUITexture)transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(deadPlace) ).GetComponent( typeof(GUITexture) )).texture = null;
-			((deadPlace)transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(deadPlace) )).trig = false;
+			transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent<deadPlace>().GetComponent<GUITexture>().texture = null;
+			transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent<deadPlace>().trig = false;
 			if( mode == 1 )
 			{
 				var diePoint = GameObject.Find( "DiePointW" );
-				((deadPoint)diePoint.transform.Find( "Place" + (slot + 1).ToString() ).GetComponent( typeof(deadPoint) )).Clear();
+				diePoint.transform.Find( "Place" + (slot + 1).ToString() ).GetComponent<deadPoint>().Clear();
 
 			}
 		}
 		for( int slot = 0; slot <= 15; slot++ )
 		{
-			((GUITexture)transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(deadPlace) ).GetComponent( typeof(GUITexture) )).texture = null;
-			((deadPlace)transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(deadPlace) )).trig = false;
+			transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent<deadPlace>().GetComponent<GUITexture>().texture = null;
+			transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent<deadPlace>().trig = false;
 			if( mode == 1 )
 			{
 				var diePoint = GameObject.Find( "DiePointB" );
-				((deadPoint)diePoint.transform.Find( "Place" + (slot + 1).ToString() ).GetComponent( typeof(deadPoint) )).Clear();
+				diePoint.transform.Find( "Place" + (slot + 1).ToString() ).GetComponent<deadPoint>().Clear();
 
 			}
 		}
 		// Each max string holds one digit per position. lastToRead picks the character to read,
 		// and Substring throws if it lies past the end of the string.
-		var maxPawnsWLocal = ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).maxPawnsW;
-		maxPawnsWLocal = maxPawnsWLocal.Substring( ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).lastToRead, 1 );
+		var maxPawnsWLocal = GameObject.Find( "Script2" ).GetComponent<Scriptings>().maxPawnsW;
+		maxPawnsWLocal = maxPawnsWLocal.Substring( GameObject.Find( "Script2" ).GetComponent<Scriptings>().lastToRead, 1 );
 		
 		// The order of these calls matters. Pawns start each side's panel at slot 0, and every
 		// later kind starts at that side's pointer. Reordering them changes which slot each icon
 		// lands in.
-		RepeatActionAnalyze( mode, maxPawnsWLocal, 0, ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).pawns[0], 0, true);
+		RepeatActionAnalyze( mode, maxPawnsWLocal, 0, GameObject.Find( "Script2" ).GetComponent<Scriptings>().pawns[0], 0, true);
 		
 		
-		var maxPawnsBLocal = ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).maxPawnsB;
-		maxPawnsBLocal = maxPawnsBLocal.Substring( ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).lastToRead, 1 );
+		var maxPawnsBLocal = GameObject.Find( "Script2" ).GetComponent<Scriptings>().maxPawnsB;
+		maxPawnsBLocal = maxPawnsBLocal.Substring( GameObject.Find( "Script2" ).GetComponent<Scriptings>().lastToRead, 1 );
 		
-		RepeatActionAnalyze( mode, maxPawnsBLocal, 0, ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).pawns[1], 0, false);
+		RepeatActionAnalyze( mode, maxPawnsBLocal, 0, GameObject.Find( "Script2" ).GetComponent<Scriptings>().pawns[1], 0, false);
 		
-		var maxKnightsWLocal = ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).maxKnightsW;
-		maxKnightsWLocal = maxKnightsWLocal.Substring( ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).lastToRead, 1 );
+		var maxKnightsWLocal = GameObject.Find( "Script2" ).GetComponent<Scriptings>().maxKnightsW;
+		maxKnightsWLocal = maxKnightsWLocal.Substring( GameObject.Find( "Script2" ).GetComponent<Scriptings>().lastToRead, 1 );
 		
-		RepeatActionAnalyze( mode, maxKnightsWLocal, pointerWP, ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).knights[0], 1, true);
+		RepeatActionAnalyze( mode, maxKnightsWLocal, pointerWP, GameObject.Find( "Script2" ).GetComponent<Scriptings>().knights[0], 1, true);
 		
-		var maxKnightsBLocal = ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).maxKnightsB;
-		maxKnightsBLocal = maxKnightsBLocal.Substring( ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).lastToRead, 1 );
+		var maxKnightsBLocal = GameObject.Find( "Script2" ).GetComponent<Scriptings>().maxKnightsB;
+		maxKnightsBLocal = maxKnightsBLocal.Substring( GameObject.Find( "Script2" ).GetComponent<Scriptings>().lastToRead, 1 );
 		
-		RepeatActionAnalyze( mode, maxKnightsBLocal, pointerBP, ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).knights[1], 1, false);
+		RepeatActionAnalyze( mode, maxKnightsBLocal, pointerBP, GameObject.Find( "Script2" ).GetComponent<Scriptings>().knights[1], 1, false);
 		
-		var maxBishopsWLocal = ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).maxBishopsW;
-		maxBishopsWLocal = maxBishopsWLocal.Substring( ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).lastToRead, 1 );
+		var maxBishopsWLocal = GameObject.Find( "Script2" ).GetComponent<Scriptings>().maxBishopsW;
+		maxBishopsWLocal = maxBishopsWLocal.Substring( GameObject.Find( "Script2" ).GetComponent<Scriptings>().lastToRead, 1 );
 		
-		RepeatActionAnalyze( mode, maxBishopsWLocal, pointerWP, ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).bishops[0], 3, true);
+		RepeatActionAnalyze( mode, maxBishopsWLocal, pointerWP, GameObject.Find( "Script2" ).GetComponent<Scriptings>().bishops[0], 3, true);
 		
-		var maxBishopsBLocal = ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).maxBishopsB;
-		maxBishopsBLocal = maxBishopsBLocal.Substring( ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).lastToRead, 1 );
+		var maxBishopsBLocal = GameObject.Find( "Script2" ).GetComponent<Scriptings>().maxBishopsB;
+		maxBishopsBLocal = maxBishopsBLocal.Substring( GameObject.Find( "Script2" ).GetComponent<Scriptings>().lastToRead, 1 );
 		
-		RepeatActionAnalyze( mode, maxBishopsBLocal, pointerBP, ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).bishops[1], 3, false);
+		RepeatActionAnalyze( mode, maxBishopsBLocal, pointerBP, GameObject.Find( "Script2" ).GetComponent<Scriptings>().bishops[1], 3, false);
 		
-		var maxRooksWLocal = ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).maxRooksW;
-		maxRooksWLocal = maxRooksWLocal.Substring( ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).lastToRead, 1 );
+		var maxRooksWLocal = GameObject.Find( "Script2" ).GetComponent<Scriptings>().maxRooksW;
+		maxRooksWLocal = maxRooksWLocal.Substring( GameObject.Find( "Script2" ).GetComponent<Scriptings>().lastToRead, 1 );
 		
-		RepeatActionAnalyze( mode, maxRooksWLocal, pointerWP, ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).rooks[0], 2, true);
+		RepeatActionAnalyze( mode, maxRooksWLocal, pointerWP, GameObject.Find( "Script2" ).GetComponent<Scriptings>().rooks[0], 2, true);
 		
-		var maxRooksBLocal = ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).maxRooksB;
-		maxRooksBLocal = maxRooksBLocal.Substring( ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).lastToRead, 1 );
+		var maxRooksBLocal = GameObject.Find( "Script2" ).GetComponent<Scriptings>().maxRooksB;
+		maxRooksBLocal = maxRooksBLocal.Substring( GameObject.Find( "Script2" ).GetComponent<Scriptings>().lastToRead, 1 );
 		
-		RepeatActionAnalyze( mode, maxRooksBLocal, pointerBP, ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).rooks[1], 2, false );
+		RepeatActionAnalyze( mode, maxRooksBLocal, pointerBP, GameObject.Find( "Script2" ).GetComponent<Scriptings>().rooks[1], 2, false );
 		
-		var maxQueensWLocal = ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).maxQueensW;
-		maxQueensWLocal = maxQueensWLocal.Substring( ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).lastToRead, 1 );
+		var maxQueensWLocal = GameObject.Find( "Script2" ).GetComponent<Scriptings>().maxQueensW;
+		maxQueensWLocal = maxQueensWLocal.Substring( GameObject.Find( "Script2" ).GetComponent<Scriptings>().lastToRead, 1 );
 		
-		RepeatActionAnalyze( mode, maxQueensWLocal, pointerWP, ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).queens[0], 4, true);
+		RepeatActionAnalyze( mode, maxQueensWLocal, pointerWP, GameObject.Find( "Script2" ).GetComponent<Scriptings>().queens[0], 4, true);
 		
-		var maxQueensBLocal = ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).maxQueensB;
-		maxQueensBLocal = maxQueensBLocal.Substring( ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).lastToRead, 1 );
+		var maxQueensBLocal = GameObject.Find( "Script2" ).GetComponent<Scriptings>().maxQueensB;
+		maxQueensBLocal = maxQueensBLocal.Substring( GameObject.Find( "Script2" ).GetComponent<Scriptings>().lastToRead, 1 );
 		
-		RepeatActionAnalyze( mode, maxQueensBLocal, pointerBP, ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).queens[1], 4, false);
+		RepeatActionAnalyze( mode, maxQueensBLocal, pointerBP, GameObject.Find( "Script2" ).GetComponent<Scriptings>().queens[1], 4, false);
 		
 		// The game ends, without checkmate, once both sides' pointers reach slot 15.
 		if( pointerWP == 15 && pointerBP == 15 )
 		{
-		    ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).gameover = true;
-		    ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).checkmate = false;
+		    GameObject.Find( "Script2" ).GetComponent<Scriptings>().gameover = true;
+		    GameObject.Find( "Script2" ).GetComponent<Scriptings>().checkmate = false;
 		}
 
 		// Icons are drawn only up to the first unmarked slot, because slots are marked
@@ -443,68 +443,68 @@ public class setDead : MonoBehaviour
 		// all show a pawn.
 		for( var slot = 0; slot < 15; slot++ )
 		{
-			if(!((deadPlace)transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(deadPlace) )).trig)
+			if(!transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent<deadPlace>().trig)
 			{
 				break;
 			}
-			var type = ((deadPlace)transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(deadPlace) )).typeHold;
+			var type = transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent<deadPlace>().typeHold;
 			if( type == 0 || type == 6 || type == 10)
 			{
-				((GUITexture)transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(GUITexture) )).texture = txBP;
+				transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent<GUITexture>().texture = txBP;
 			}
 			else if( type == 1 || type == 11 ) 
 			{ 
-			 	((GUITexture)transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(GUITexture) )).texture = txBN;
+			 	transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent<GUITexture>().texture = txBN;
 			}
 			else if( type == 2 || type == -2 || type == 16 || type == 12 )
 			{
-				((GUITexture)transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(GUITexture) )).texture = txBR;		
+				transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent<GUITexture>().texture = txBR;		
 			}
 			else if( type == 3 || type == 13 ) 
 			{ 
-				((GUITexture)transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(GUITexture) )).texture = txBB;
+				transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent<GUITexture>().texture = txBB;
 			}
 			else if( type == 4 || type == 14 ) 
 			{ 
-				((GUITexture)transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(GUITexture) )).texture = txBQ;
+				transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent<GUITexture>().texture = txBQ;
 			}
 			else if( type == 5 || type == -3 || type == 15 || type == 17 ) 
 			{ 
-				((GUITexture)transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(GUITexture) )).texture = txBK;
+				transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent<GUITexture>().texture = txBK;
 			}
 		}
 
 		// This loop does the same for the white panel, notePlace0, using the white textures.
 		for( var slot = 0; slot < 15; slot++ )
 		{
-			if(!((deadPlace)transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(deadPlace) )).trig)
+			if(!transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent<deadPlace>().trig)
 			{
 				break;
 			}
-			var type = ((deadPlace)transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(deadPlace) )).typeHold;
+			var type = transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent<deadPlace>().typeHold;
 			 if( type == 0 || type == 6 || type == 10 )
 			{
-				((GUITexture)transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(GUITexture) )).texture = txWP;
+				transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent<GUITexture>().texture = txWP;
 			}
 			else if( type == 1 || type == 11 ) 
 			{ 
-			 	((GUITexture)transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(GUITexture) )).texture = txWN;
+			 	transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent<GUITexture>().texture = txWN;
 			}
 			else if( type == 2 || type == -2 || type == 16 || type == 12 )
 			{
-				((GUITexture)transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(GUITexture) )).texture = txWR;		
+				transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent<GUITexture>().texture = txWR;		
 			}
 			else if( type == 3 || type == 13 ) 
 			{ 
-				((GUITexture)transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(GUITexture) )).texture = txWB;
+				transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent<GUITexture>().texture = txWB;
 			}
 			else if( type == 4 || type == 14 ) 
 			{ 
-				((GUITexture)transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(GUITexture) )).texture = txWQ;
+				transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent<GUITexture>().texture = txWQ;
 			}
 			else if( type == 5 || type == -3 || type == 15 || type == 17 ) 
 			{ 
-				((GUITexture)transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent( typeof(GUITexture) )).texture = txWK;
+				transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent<GUITexture>().texture = txWK;
 			}
 		}
 	}
