@@ -210,7 +210,7 @@ public partial class Scriptings : MonoBehaviour {
             Vector3 a;
             GameObject.Find ("CameraPivot").transform.position = a = vector;
             ortoSize = (int)GameObject.Find ("CameraPivot").transform.Find ("Main Camera").GetComponent<Camera>().orthographicSize;
-            GameObject.Find ("CameraPivot").transform.Find ("Main Camera").GetComponent<Camera>().orthographicSize = (float)35;
+            GameObject.Find ("CameraPivot").transform.Find ("Main Camera").GetComponent<Camera>().orthographicSize = 35;
             NT.SetActive (true);
         } else {
             notaEnabled = false;
@@ -219,7 +219,7 @@ public partial class Scriptings : MonoBehaviour {
             vector.x = h;
             Vector3 b;
             GameObject.Find ("CameraPivot").transform.position = b = vector;
-            GameObject.Find ("CameraPivot").transform.Find ("Main Camera").GetComponent<Camera>().orthographicSize = (float)ortoSize;
+            GameObject.Find ("CameraPivot").transform.Find ("Main Camera").GetComponent<Camera>().orthographicSize = ortoSize;
             NT.SetActive (false);
         }
     }
@@ -372,14 +372,14 @@ public partial class Scriptings : MonoBehaviour {
         streamWriter.Write(pawns[0].ToString() + pawns[1].ToString() + knights[0].ToString() + knights[1].ToString() + rooks[0].ToString() + rooks[1].ToString() + queens[0].ToString() + queens[1].ToString() + bishops[0].ToString() + bishops[1].ToString());
         // Only maxPawnsW's length is written. Load reads all ten history strings with that one
         // length, which holds because every completed move extends all ten together.
-        streamWriter.Write("[" + ((string)maxPawnsW).Length.ToString() + "]" + maxPawnsW + maxPawnsB + maxKnightsW + maxKnightsB + maxRooksW + maxRooksB + maxBishopsW + maxBishopsB + maxQueensW + maxQueensB);
+        streamWriter.Write("[" + maxPawnsW.Length.ToString() + "]" + maxPawnsW + maxPawnsB + maxKnightsW + maxKnightsB + maxRooksW + maxRooksB + maxBishopsW + maxBishopsB + maxQueensW + maxQueensB);
         // The move list is written as "[" + its length + "]" followed by the list itself, so Load
         // can cut it out by length.
-        streamWriter.Write("[" + ((string)C0.c0_moveslistRemembered).Length.ToString() + "]");
-        streamWriter.Write((string)C0.c0_moveslistRemembered);
+        streamWriter.Write("[" + C0.c0_moveslistRemembered.Length.ToString() + "]");
+        streamWriter.Write(C0.c0_moveslistRemembered);
         // First comes one character giving the number of digits in lastToRead, then the digits
         // themselves. For example, 12 is written as "212".
-        streamWriter.Write(((string)lastToRead.ToString()).Length);
+        streamWriter.Write(lastToRead.ToString().Length);
         streamWriter.Write(lastToRead);
         if (C0.c0_sidemoves > 0) {
             streamWriter.Write("1");
@@ -752,15 +752,15 @@ public partial class Scriptings : MonoBehaviour {
         int dimT = PlayerPrefs.GetInt("TextureMap", 0);
         // TextureMap 0–4 selects a board texture; other values leave the material unchanged.
         if (dimT == 0) {
-            GameObject.Find("board").GetComponent<Renderer>().material.mainTexture = (Texture)DifferentMapTexturePacks001;
+            GameObject.Find("board").GetComponent<Renderer>().material.mainTexture = DifferentMapTexturePacks001;
         } else if (dimT == 1) {
-            GameObject.Find("board").GetComponent<Renderer>().material.mainTexture = (Texture)DifferentMapTexturePacks002;
+            GameObject.Find("board").GetComponent<Renderer>().material.mainTexture = DifferentMapTexturePacks002;
         } else if (dimT == 2) {
-            GameObject.Find("board").GetComponent<Renderer>().material.mainTexture = (Texture)DifferentMapTexturePacks003;
+            GameObject.Find("board").GetComponent<Renderer>().material.mainTexture = DifferentMapTexturePacks003;
         } else if (dimT == 3) {
-            GameObject.Find("board").GetComponent<Renderer>().material.mainTexture = (Texture)DifferentMapTexturePacks004;
+            GameObject.Find("board").GetComponent<Renderer>().material.mainTexture = DifferentMapTexturePacks004;
         } else if (dimT == 4) {
-            GameObject.Find("board").GetComponent<Renderer>().material.mainTexture = (Texture)DifferentMapTexturePacks005;
+            GameObject.Find("board").GetComponent<Renderer>().material.mainTexture = DifferentMapTexturePacks005;
         }
     }
 
@@ -773,7 +773,7 @@ public partial class Scriptings : MonoBehaviour {
                     // In two-player mode the clock of the side to move runs. Against the engine
                     // only the player's clock runs, and only on the player's turn.
                     if (twoPlayers || (!twoPlayers && C0.c0_side > 0)){
-                        timeCounter = (int)(Time.time);
+                        timeCounter = (int)Time.time;
                         timeSecondsW--;
                         if (timeSecondsW == -1){
                             timeSecondsW = 59;
@@ -791,7 +791,7 @@ public partial class Scriptings : MonoBehaviour {
                 } else {
                     if (twoPlayers || (!twoPlayers && C0.c0_side < 0)){
                         tempX = Time.time;
-                        timeCounter = (int)(Time.time);
+                        timeCounter = (int)Time.time;
                         timeSecondsB--;
                         if (timeSecondsB == -1) {
                             timeSecondsB = 59;
@@ -826,7 +826,7 @@ public partial class Scriptings : MonoBehaviour {
             // Before the clocks run, timeFirstMove counts down once a second. canTimeSet turns on
             // when it reaches 0.
             if (timeLimit && !canTimeSet && !(Time.time <= timeCounter + 1f)) {
-                timeCounter = (int)(Time.time);
+                timeCounter = (int)Time.time;
                 if (timeFirstMove > 0) {
                     timeFirstMove--;
                     if (timeFirstMove <= 0) {
@@ -910,7 +910,7 @@ public partial class Scriptings : MonoBehaviour {
             if (!fades) {
                 // The overlay fades in at 0.5 alpha per second, reaching full in 2 s.
                 if (GameObject.Find("Checkmate").GetComponent<GUITexture>().color.a < 1f) {
-                    float help = ((GameObject.Find("Checkmate").GetComponent<GUITexture>().color.a) + (0.5f * Time.deltaTime));
+                    float help = GameObject.Find("Checkmate").GetComponent<GUITexture>().color.a + 0.5f * Time.deltaTime;
                     Color helpC = GameObject.Find("Checkmate").GetComponent<GUITexture>().color;
                     helpC.a = help;
                     GameObject.Find("Checkmate").GetComponent<GUITexture>().color = helpC;
@@ -920,7 +920,7 @@ public partial class Scriptings : MonoBehaviour {
             }
             if (fades) {
                 if (GameObject.Find("Checkmate").GetComponent<GUITexture>().color.a > 7f) {
-                    float help = ((GameObject.Find("Checkmate").GetComponent<GUITexture>().color.a) - (0.5f * Time.deltaTime));
+                    float help = GameObject.Find("Checkmate").GetComponent<GUITexture>().color.a - 0.5f * Time.deltaTime;
                     Color helpC = GameObject.Find("Checkmate").GetComponent<GUITexture>().color;
                     helpC.a = help;
                     GameObject.Find("Checkmate").GetComponent<GUITexture>().color = helpC;
@@ -938,7 +938,7 @@ public partial class Scriptings : MonoBehaviour {
                 }
                 if (!fades) {
                     if (GameObject.Find("Draw").GetComponent<GUITexture>().color.a < 1f) {
-                        float help = ((GameObject.Find("Draw").GetComponent<GUITexture>().color.a) + (0.5f * Time.deltaTime));
+                        float help = GameObject.Find("Draw").GetComponent<GUITexture>().color.a + 0.5f * Time.deltaTime;
                         Color helpC = GameObject.Find("Draw").GetComponent<GUITexture>().color;
                         helpC.a = help;
                         GameObject.Find("Draw").GetComponent<GUITexture>().color = helpC;
@@ -948,7 +948,7 @@ public partial class Scriptings : MonoBehaviour {
                 }
                 if (fades) {
                     if (GameObject.Find("Draw").GetComponent<GUITexture>().color.a > 7f) {
-                        float help = ((GameObject.Find("Draw").GetComponent<GUITexture>().color.a) - (0.5f * Time.deltaTime));
+                        float help = GameObject.Find("Draw").GetComponent<GUITexture>().color.a - 0.5f * Time.deltaTime;
                         Color helpC = GameObject.Find("Draw").GetComponent<GUITexture>().color;
                         helpC.a = help;
                         GameObject.Find("Draw").GetComponent<GUITexture>().color = helpC;
@@ -959,7 +959,7 @@ public partial class Scriptings : MonoBehaviour {
         if (message2show == "Check+") {
             if (!fades) {
                 if (GameObject.Find("Check").GetComponent<GUITexture>().color.a < 1f) {
-                    float help = ((GameObject.Find("Check").GetComponent<GUITexture>().color.a) + (0.5f * Time.deltaTime));
+                    float help = GameObject.Find("Check").GetComponent<GUITexture>().color.a + 0.5f * Time.deltaTime;
                     Color helpC = GameObject.Find("Check").GetComponent<GUITexture>().color;
                     helpC.a = help;
                     GameObject.Find("Check").GetComponent<GUITexture>().color = helpC;
@@ -969,7 +969,7 @@ public partial class Scriptings : MonoBehaviour {
             }
             if (fades) {
                 if (GameObject.Find("Check").GetComponent<GUITexture>().color.a > 0) {
-                    float help = ((GameObject.Find("Check").GetComponent<GUITexture>().color.a) - (0.5f * Time.deltaTime));
+                    float help = GameObject.Find("Check").GetComponent<GUITexture>().color.a - 0.5f * Time.deltaTime;
                     Color helpC = GameObject.Find("Check").GetComponent<GUITexture>().color;
                     helpC.a = help;
                     GameObject.Find("Check").GetComponent<GUITexture>().color = helpC;
@@ -981,12 +981,12 @@ public partial class Scriptings : MonoBehaviour {
             // takes about 0.47 s. It then switches to the holding state.
             if ((!fadesChoice && message2show == String.Empty && C0.c0_sidemoves == 1 && GameObject.Find("chooseWhite").GetComponent<GUITexture>().color.a < 0.7f) || (C0.c0_sidemoves == -1 && GameObject.Find("chooseBlack").GetComponent<GUITexture>().color.a < 0.7f)) {
                 if (C0.c0_sidemoves == 1) {
-                    float help = ((GameObject.Find("chooseWhite").GetComponent<GUITexture>().color.a) + (1.5f * Time.deltaTime));
+                    float help = GameObject.Find("chooseWhite").GetComponent<GUITexture>().color.a + 1.5f * Time.deltaTime;
                     Color helpC = GameObject.Find("chooseWhite").GetComponent<GUITexture>().color;
                     helpC.a = help;
                     GameObject.Find("chooseWhite").GetComponent<GUITexture>().color = helpC;
                 } else if (C0.c0_sidemoves == -1) {
-                    float help = ((GameObject.Find("chooseBlack").GetComponent<GUITexture>().color.a) + (1.5f * Time.deltaTime));
+                    float help = GameObject.Find("chooseBlack").GetComponent<GUITexture>().color.a + 1.5f * Time.deltaTime;
                     Color helpC = GameObject.Find("chooseBlack").GetComponent<GUITexture>().color;
                     helpC.a = help;
                     GameObject.Find("chooseBlack").GetComponent<GUITexture>().color = helpC;
@@ -1003,12 +1003,12 @@ public partial class Scriptings : MonoBehaviour {
             // had faded in.
             if ((C0.c0_sidemoves == -1 && GameObject.Find("chooseWhite").GetComponent<GUITexture>().color.a > 0) || (C0.c0_sidemoves == 1 && GameObject.Find("chooseBlack").GetComponent<GUITexture>().color.a > 0)) {
                 if (C0.c0_sidemoves == -1) {
-                    float help = ((GameObject.Find("chooseWhite").GetComponent<GUITexture>().color.a) - (1.5f * Time.deltaTime));
+                    float help = GameObject.Find("chooseWhite").GetComponent<GUITexture>().color.a - 1.5f * Time.deltaTime;
                     Color helpC = GameObject.Find("chooseWhite").GetComponent<GUITexture>().color;
                     helpC.a = help;
                     GameObject.Find("chooseWhite").GetComponent<GUITexture>().color = helpC;
                 } else if (C0.c0_sidemoves == 1) {
-                    float help = ((GameObject.Find("chooseBlack").GetComponent<GUITexture>().color.a) - (1.5f * Time.deltaTime));
+                    float help = GameObject.Find("chooseBlack").GetComponent<GUITexture>().color.a - 1.5f * Time.deltaTime;
                     Color helpC = GameObject.Find("chooseBlack").GetComponent<GUITexture>().color;
                     helpC.a = help;
                     GameObject.Find("chooseBlack").GetComponent<GUITexture>().color = helpC;
@@ -1146,7 +1146,7 @@ public partial class Scriptings : MonoBehaviour {
         if (drag1_at.Length > 0 && !C0.c0_moving) {
             RaycastHit foundGO;
             foundGO = new RaycastHit();
-            if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out foundGO, (float)1000)) {
+            if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out foundGO, 1000)) {
                 if (foundGO.rigidbody != null) {
                     string at = String.Empty;
                     for (int h = 0; h < 8; h++) {
@@ -1214,7 +1214,7 @@ public partial class Scriptings : MonoBehaviour {
         }
         string at = String.Empty;
         RaycastHit foundGO;
-        if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out foundGO, (float)1000) && foundGO.rigidbody != null && foundGO.rigidbody.name.StartsWith("plane_")) {
+        if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out foundGO, 1000) && foundGO.rigidbody != null && foundGO.rigidbody.name.StartsWith("plane_")) {
             // Planes are named by screen position and pieces by engine square.
             at = foundGO.rigidbody.name.Substring(6, 2);
             if (C0.c0_side < 0) {
@@ -1359,7 +1359,7 @@ public partial class Scriptings : MonoBehaviour {
     }
 
     public virtual void TransformVisualPieceToH1(string piecetype, string piece_from) {
-        GameObject piece_pref = GameObject.Find((piecetype.IndexOf("Particle") < 0 ? "chessboard_min2/" + piecetype : piecetype));
+        GameObject piece_pref = GameObject.Find(piecetype.IndexOf("Particle") < 0 ? "chessboard_min2/" + piecetype : piecetype);
         GameObject firstPiece = GameObject.Find("black_rook_scaled_a8");
         GameObject lastPiece = GameObject.Find("white_rook_scaled_h1");
         float x = (lastPiece.transform.position.x - firstPiece.transform.position.x) / 7;
@@ -1396,7 +1396,7 @@ public partial class Scriptings : MonoBehaviour {
         // Objects are named by engine square, never by screen square. GameObject.Find("piece_" +
         // square) across this class relies on that.
         copypiece.name = "piece_" + piece_at;
-        copypiece.GetComponent<Renderer>().material = GameObject.Find((piece_color == "b" ? "black_rook_scaled_a8" : "white_rook_scaled_h1")).GetComponent<Renderer>().material;
+        copypiece.GetComponent<Renderer>().material = GameObject.Find(piece_color == "b" ? "black_rook_scaled_a8" : "white_rook_scaled_h1").GetComponent<Renderer>().material;
         if (piece_color == "b") {
             if (piecetype == "pawn") {
                 copypiece.transform.Find ("model2D").GetComponent<Renderer>().material = PawnB;
@@ -1458,7 +1458,7 @@ public partial class Scriptings : MonoBehaviour {
         float rxMin = -(lastPiece.transform.rotation.x - firstPiece.transform.rotation.x) / 7;
         float ryMin = -(lastPiece.transform.rotation.y - firstPiece.transform.rotation.y) / 7;
         float rzMin = -(lastPiece.transform.rotation.z - firstPiece.transform.rotation.z) / 7;
-        GameObject piece_pref = GameObject.Find((piecetype.IndexOf("Particle") < 0 ? "chessboard_min2/" + piecetype : piecetype));
+        GameObject piece_pref = GameObject.Find(piecetype.IndexOf("Particle") < 0 ? "chessboard_min2/" + piecetype : piecetype);
         int col1 = Convert.ToInt32(piece_at[0]) - Convert.ToInt32('a');
         int ro1 = Convert.ToInt32(piece_at.Substring(1, 1));
         Vector3 xyz;
@@ -1471,8 +1471,8 @@ public partial class Scriptings : MonoBehaviour {
         // The 0.96 and 1.04 factors scale the rook-to-rook step per file and rank. For e2 seen
         // from White, helpX = 3 * 0.96 = 2.88 and helpY = 1 * 1.04 = 1.04. The vertical term then
         // uses 0.6 * sqrt(2.88² + 1.04²) ≈ 1.84 y-steps.
-        float helpX = ((7 - col1) * 0.96f);
-        float helpY = ((ro1 - 1) * 1.04f);
+        float helpX = (7 - col1) * 0.96f;
+        float helpY = (ro1 - 1) * 1.04f;
         xyz = piece_pref.transform.position + new Vector3(-x * helpX, -y * 0.6f * Mathf.Sqrt(Mathf.Pow(helpX, 2) + Mathf.Pow(helpY, 2)), -z * helpY);
         return xyz;
     }
@@ -1549,7 +1549,7 @@ public partial class Scriptings : MonoBehaviour {
                     // Knights, and rooks tagged "0", get a lift that shrinks to zero on landing.
                     // At counter 10 the lift is (10 - 0 + 3) * 0.2 = 2.6. At 5 it is 1.6, at 3 it
                     // is (3 - 2 + 3) * 0.2 = 0.8, and at 1 it is 0.
-                    float y = movepieceGO.transform.position.y + ((((move_animator - (5 - System.Math.Min(move_animator, 5))) + 3)) * 0.2f);
+                    float y = movepieceGO.transform.position.y + (move_animator - (5 - System.Math.Min(move_animator, 5)) + 3) * 0.2f;
                     Vector3 positionY;
                     movepieceGO.transform.position = positionY = new Vector3(movepieceGO.transform.position.x, y, movepieceGO.transform.position.z);
                 }
@@ -1578,7 +1578,7 @@ public partial class Scriptings : MonoBehaviour {
                     fades = false;
                     lastToRead++;
                     canTimeSet = true;
-                    ((UnityEngine.Object)movepieceGO).name = "piece_" + at22;
+                    movepieceGO.name = "piece_" + at22;
                     C0.c0_setRemembered();
                     if ("QRBN".IndexOf(movetype) >= 0) {
                         if (C0.c0_sidemoves < 0) {
@@ -1708,7 +1708,7 @@ public partial class Scriptings : MonoBehaviour {
                 if (!gameover) {
                     if (!fades) {
                         if (GameObject.Find("Check").GetComponent<GUITexture>().color.a < 1f) {
-                            help = ((GameObject.Find("Check").GetComponent<GUITexture>().color.a) + (0.5f * Time.deltaTime));
+                            help = GameObject.Find("Check").GetComponent<GUITexture>().color.a + 0.5f * Time.deltaTime;
                             helpC = GameObject.Find("Check").GetComponent<GUITexture>().color;
                             helpC.a = help;
                             GameObject.Find("Check").GetComponent<GUITexture>().color = helpC;
@@ -1718,7 +1718,7 @@ public partial class Scriptings : MonoBehaviour {
                     }
                     if (fades) {
                         if (GameObject.Find("Check").GetComponent<GUITexture>().color.a > 0) {
-                            help = ((GameObject.Find("Check").GetComponent<GUITexture>().color.a) - (0.5f * Time.deltaTime));
+                            help = GameObject.Find("Check").GetComponent<GUITexture>().color.a - 0.5f * Time.deltaTime;
                             helpC = GameObject.Find("Check").GetComponent<GUITexture>().color;
                             helpC.a = help;
                             GameObject.Find("Check").GetComponent<GUITexture>().color = helpC;
