@@ -1549,7 +1549,7 @@ public partial class Scriptings : MonoBehaviour {
                     // Knights, and rooks tagged "0", get a lift that shrinks to zero on landing.
                     // At counter 10 the lift is (10 - 0 + 3) * 0.2 = 2.6. At 5 it is 1.6, at 3 it
                     // is (3 - 2 + 3) * 0.2 = 0.8, and at 1 it is 0.
-                    float y = movepieceGO.transform.position.y + (move_animator - (5 - System.Math.Min(move_animator, 5)) + 3) * 0.2f;
+                    float y = movepieceGO.transform.position.y + (move_animator - (5 - Math.Min(move_animator, 5)) + 3) * 0.2f;
                     Vector3 positionY;
                     movepieceGO.transform.position = positionY = new Vector3(movepieceGO.transform.position.x, y, movepieceGO.transform.position.z);
                 }
