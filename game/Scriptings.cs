@@ -207,8 +207,7 @@ public partial class Scriptings : MonoBehaviour {
             h = 17f;
             vector = GameObject.Find ("CameraPivot").transform.position;
             vector.x = h;
-            Vector3 a;
-            GameObject.Find ("CameraPivot").transform.position = a = vector;
+            GameObject.Find ("CameraPivot").transform.position = vector;
             ortoSize = (int)GameObject.Find ("CameraPivot").transform.Find ("Main Camera").GetComponent<Camera>().orthographicSize;
             GameObject.Find ("CameraPivot").transform.Find ("Main Camera").GetComponent<Camera>().orthographicSize = 35;
             NT.SetActive (true);
@@ -217,8 +216,7 @@ public partial class Scriptings : MonoBehaviour {
             h = 0f;
             vector = GameObject.Find ("CameraPivot").transform.position;
             vector.x = h;
-            Vector3 b;
-            GameObject.Find ("CameraPivot").transform.position = b = vector;
+            GameObject.Find ("CameraPivot").transform.position = vector;
             GameObject.Find ("CameraPivot").transform.Find ("Main Camera").GetComponent<Camera>().orthographicSize = ortoSize;
             NT.SetActive (false);
         }
@@ -429,10 +427,8 @@ public partial class Scriptings : MonoBehaviour {
                 twoPlayers = true;
             }
             var sr = File.OpenText(Application.persistentDataPath + "/" + fileName);
-            var info = sr.ReadToEnd();
+            var data = sr.ReadToEnd();
             sr.Close();
-            string data = null;
-            data = info;
             pawns[0] = Convert.ToInt32(data.Substring(0, 1));
             pawns[1] = Convert.ToInt32(data.Substring(1, 1));
             knights[0] = Convert.ToInt32(data.Substring(2, 1));
@@ -669,10 +665,8 @@ public partial class Scriptings : MonoBehaviour {
                 // bishop bottom-left, knight bottom-right, given as screen fractions from the
                 // top-left.
                 if ((Event.current.mousePosition.x > 0.354f * W && Event.current.mousePosition.x < 0.484f * W) && (Event.current.mousePosition.y > 0.285f * H && Event.current.mousePosition.y < 0.487f * H)) {
-                    string help;
-                    help = "Q";
                     // The chosen piece must be set before c0_move_to so the promotion uses it.
-                    C0.c0_become_from_engine = help;
+                    C0.c0_become_from_engine = "Q";
                     if (drag1_at.Length > 0) {
                         if (C0.c0_D_can_be_moved(drag1_at, showChoiceAT)) {
                             C0.c0_move_to(drag1_at, showChoiceAT);
@@ -682,9 +676,7 @@ public partial class Scriptings : MonoBehaviour {
                     hideChoice = true;
                 } else {
                     if ((Event.current.mousePosition.x > 0.513f * W && Event.current.mousePosition.x < 0.640f * W) && (Event.current.mousePosition.y > 0.288f * H && Event.current.mousePosition.y < 0.485f * H)) {
-                        string help;
-                        help = "R";
-                        C0.c0_become_from_engine = help;
+                        C0.c0_become_from_engine = "R";
                         if (drag1_at.Length > 0) {
                             if (C0.c0_D_can_be_moved(drag1_at, showChoiceAT)) {
                                 C0.c0_move_to(drag1_at, showChoiceAT);
@@ -694,9 +686,7 @@ public partial class Scriptings : MonoBehaviour {
                         hideChoice = true;
                     } else {
                         if ((Event.current.mousePosition.x > 0.354f * W && Event.current.mousePosition.x < 0.484f * W) && (Event.current.mousePosition.y > 0.547f * H && Event.current.mousePosition.y < 0.749f * H)) {
-                            string help;
-                            help = "B";
-                            C0.c0_become_from_engine = help;
+                            C0.c0_become_from_engine = "B";
                             if (drag1_at.Length > 0) {
                                 if (C0.c0_D_can_be_moved(drag1_at, showChoiceAT)) {
                                     C0.c0_move_to(drag1_at, showChoiceAT);
@@ -706,9 +696,7 @@ public partial class Scriptings : MonoBehaviour {
                             hideChoice = true;
                         } else {
                             if ((Event.current.mousePosition.x > 0.513f * W && Event.current.mousePosition.x < 0.640f * W) && (Event.current.mousePosition.y > 0.547f * H && Event.current.mousePosition.y < 0.749f * H)) {
-                                string help;
-                                help = "N";
-                                C0.c0_become_from_engine = help;
+                                C0.c0_become_from_engine = "N";
                                 if (drag1_at.Length > 0) {
                                     if (C0.c0_D_can_be_moved(drag1_at, showChoiceAT)) {
                                         C0.c0_move_to(drag1_at, showChoiceAT);
@@ -1419,9 +1407,7 @@ public partial class Scriptings : MonoBehaviour {
         }
         // Pieces of the far side turn their flat sprite to face the other way.
         if ((C0.c0_side < 0 && piece_color == "w") || (C0.c0_side > 0 && piece_color == "b")) {
-            int pi = 90;
-            Quaternion qpi;
-            copypiece.transform.Find ("model2D").transform.rotation = qpi = new Quaternion ((float)pi, copypiece.transform.Find ("model2D").transform.rotation.y, copypiece.transform.Find ("model2D").transform.rotation.z, copypiece.transform.Find ("model2D").transform.rotation.w);
+            copypiece.transform.Find ("model2D").transform.rotation = new Quaternion (90, copypiece.transform.Find ("model2D").transform.rotation.y, copypiece.transform.Find ("model2D").transform.rotation.z, copypiece.transform.Find ("model2D").transform.rotation.w);
             if (piecetype == "oponents_knight" && C0.c0_side < 0) {
                 copypiece.transform.Find ("model2D").GetComponent<Renderer>().material = KnightW;
                 if (C0.c0_side > 0) {
@@ -1461,7 +1447,6 @@ public partial class Scriptings : MonoBehaviour {
         GameObject piece_pref = GameObject.Find(piecetype.IndexOf("Particle") < 0 ? "chessboard_min2/" + piecetype : piecetype);
         int col1 = Convert.ToInt32(piece_at[0]) - Convert.ToInt32('a');
         int ro1 = Convert.ToInt32(piece_at.Substring(1, 1));
-        Vector3 xyz;
         // With the board flipped, the square is mirrored so the player's pieces stay at the near
         // edge.
         if (C0.c0_side < 0) {
@@ -1473,8 +1458,7 @@ public partial class Scriptings : MonoBehaviour {
         // uses 0.6 * sqrt(2.88² + 1.04²) ≈ 1.84 y-steps.
         float helpX = (7 - col1) * 0.96f;
         float helpY = (ro1 - 1) * 1.04f;
-        xyz = piece_pref.transform.position + new Vector3(-x * helpX, -y * 0.6f * Mathf.Sqrt(Mathf.Pow(helpX, 2) + Mathf.Pow(helpY, 2)), -z * helpY);
-        return xyz;
+        return piece_pref.transform.position + new Vector3(-x * helpX, -y * 0.6f * Mathf.Sqrt(Mathf.Pow(helpX, 2) + Mathf.Pow(helpY, 2)), -z * helpY);
     }
 
     /// <summary>
@@ -1550,8 +1534,7 @@ public partial class Scriptings : MonoBehaviour {
                     // At counter 10 the lift is (10 - 0 + 3) * 0.2 = 2.6. At 5 it is 1.6, at 3 it
                     // is (3 - 2 + 3) * 0.2 = 0.8, and at 1 it is 0.
                     float y = movepieceGO.transform.position.y + (move_animator - (5 - Math.Min(move_animator, 5)) + 3) * 0.2f;
-                    Vector3 positionY;
-                    movepieceGO.transform.position = positionY = new Vector3(movepieceGO.transform.position.x, y, movepieceGO.transform.position.z);
+                    movepieceGO.transform.position = new Vector3(movepieceGO.transform.position.x, y, movepieceGO.transform.position.z);
                 }
                 // Clocks are held during a move animation and resume when the slide ends.
                 canTimeSet = false;
@@ -1739,9 +1722,8 @@ public partial class Scriptings : MonoBehaviour {
         // once when no check is found.
         if (message2show == string.Empty) {
             if (GameObject.Find("Check").GetComponent<GUITexture>().color.a > 0) {
-                float help2 = 0;
                 Color helpC2 = GameObject.Find("Check").GetComponent<GUITexture>().color;
-                helpC2.a = help2;
+                helpC2.a = 0;
                 GameObject.Find("Check").GetComponent<GUITexture>().color = helpC2;
             }
         }
@@ -1839,21 +1821,17 @@ public partial class Scriptings : MonoBehaviour {
                     // The overlays are cleared below, so an end of game reached again fades its
                     // overlay in anew.
                     fades = false;
-                    float helpF;
                     Color helpC;
                     // Undo clears every end-of-game and check overlay before stepping back.
                     if (TakeBackFlag) {
-                        helpF = 0;
                         helpC = GameObject.Find("Checkmate").GetComponent<GUITexture>().color;
-                        helpC.a = helpF;
+                        helpC.a = 0;
                         GameObject.Find("Checkmate").GetComponent<GUITexture>().color = helpC;
-                        helpF = 0;
                         helpC = GameObject.Find("Draw").GetComponent<GUITexture>().color;
-                        helpC.a = helpF;
+                        helpC.a = 0;
                         GameObject.Find("Draw").GetComponent<GUITexture>().color = helpC;
-                        helpF = 0;
                         helpC = GameObject.Find("Check").GetComponent<GUITexture>().color;
-                        helpC.a = helpF;
+                        helpC.a = 0;
                         GameObject.Find("Check").GetComponent<GUITexture>().color = helpC;
                         C0.c0_take_back();
                         lastToRead--;
@@ -1868,17 +1846,14 @@ public partial class Scriptings : MonoBehaviour {
                         findLastMoveLights();
                     }
                     if (TakeForwFlag) {
-                        helpF = 0;
                         helpC = GameObject.Find("Checkmate").GetComponent<GUITexture>().color;
-                        helpC.a = helpF;
+                        helpC.a = 0;
                         GameObject.Find("Checkmate").GetComponent<GUITexture>().color = helpC;
-                        helpF = 0;
                         helpC = GameObject.Find("Draw").GetComponent<GUITexture>().color;
-                        helpC.a = helpF;
+                        helpC.a = 0;
                         GameObject.Find("Draw").GetComponent<GUITexture>().color = helpC;
-                        helpF = 0;
                         helpC = GameObject.Find("Check").GetComponent<GUITexture>().color;
-                        helpC.a = helpF;
+                        helpC.a = 0;
                         GameObject.Find("Check").GetComponent<GUITexture>().color = helpC;
                         C0.c0_take_forward();
                         lastToRead++;
@@ -1925,17 +1900,14 @@ public partial class Scriptings : MonoBehaviour {
                                 canTimeSet = false;
                             }
                         }
-                        helpF = 0;
                         helpC = GameObject.Find("Checkmate").GetComponent<GUITexture>().color;
-                        helpC.a = helpF;
+                        helpC.a = 0;
                         GameObject.Find("Checkmate").GetComponent<GUITexture>().color = helpC;
-                        helpF = 0;
                         helpC = GameObject.Find("Draw").GetComponent<GUITexture>().color;
-                        helpC.a = helpF;
+                        helpC.a = 0;
                         GameObject.Find("Draw").GetComponent<GUITexture>().color = helpC;
-                        helpF = 0;
                         helpC = GameObject.Find("Check").GetComponent<GUITexture>().color;
-                        helpC.a = helpF;
+                        helpC.a = 0;
                         GameObject.Find("Check").GetComponent<GUITexture>().color = helpC;
                         // NSPOS and NSLTR are filled by Load. For a loaded game this sets the
                         // start position and the history index in step.
