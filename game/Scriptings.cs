@@ -319,7 +319,7 @@ public partial class Scriptings : MonoBehaviour {
                     break;
             }
             for (int ro = 1; ro <= 8; ro++) {
-                string color1, figure1 = null;
+                string color1;
                 color1 = C0.c0_D_what_at(at + ro);
                 switch (color1) {
                     case "wp":
@@ -1441,9 +1441,6 @@ public partial class Scriptings : MonoBehaviour {
         float x = (lastPiece.transform.position.x - firstPiece.transform.position.x) / 7;
         float y = (lastPiece.transform.position.y - firstPiece.transform.position.y) / 7;
         float z = (lastPiece.transform.position.z - firstPiece.transform.position.z) / 7;
-        float rxMin = -(lastPiece.transform.rotation.x - firstPiece.transform.rotation.x) / 7;
-        float ryMin = -(lastPiece.transform.rotation.y - firstPiece.transform.rotation.y) / 7;
-        float rzMin = -(lastPiece.transform.rotation.z - firstPiece.transform.rotation.z) / 7;
         GameObject piece_pref = GameObject.Find(piecetype.IndexOf("Particle") < 0 ? "chessboard_min2/" + piecetype : piecetype);
         int col1 = Convert.ToInt32(piece_at[0]) - Convert.ToInt32('a');
         int ro1 = Convert.ToInt32(piece_at.Substring(1, 1));
@@ -1764,7 +1761,6 @@ public partial class Scriptings : MonoBehaviour {
     /// Script1 calls this with the engine's reply.
     /// </summary>
     public virtual void EngineAnswer(string answer) {
-        string help = String.Empty;
         if (answer.Length > 0) {
             // The answer carries the from-square at characters 0–1, the to-square at 3–4 and an
             // optional promotion letter at 6. Five characters or fewer means promote to a queen.
