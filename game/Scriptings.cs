@@ -115,8 +115,8 @@ public partial class Scriptings : MonoBehaviour {
     int H;
     float xAngle;
     float yAngle;
-    float xAngTemp;
-    float yAngTemp;
+    float xAngleAtTouch;
+    float yAngleAtTouch;
     public int GameOMode;
     public bool allowInverse;
     public bool Gyro;
@@ -128,8 +128,8 @@ public partial class Scriptings : MonoBehaviour {
     /// <summary>
     /// These hold the move list and index read by Load until RollBackAction consumes them.
     /// </summary>
-    string NSPOS = String.Empty;
-    int NSLTR;
+    string loadedMoves = String.Empty;
+    int loadedLastToRead;
     public int[] pawns = new int[2];
     public int[] knights = new int[2];
     public int[] rooks = new int[2];
@@ -166,8 +166,8 @@ public partial class Scriptings : MonoBehaviour {
     public string timeToShowW;
     public string timeToShowB;
     public bool oneInterstitialForLose;
-    GameObject lastONMLF;
-    GameObject lastONMLT;
+    GameObject lastMoveFromPlane;
+    GameObject lastMoveToPlane;
     bool loaded;
 
     /// <summary>
@@ -229,47 +229,48 @@ public partial class Scriptings : MonoBehaviour {
     public virtual void findLastMoveLights() {
         Light light;
         Renderer renderer;
-        // lastONMLF and lastONMLT are always assigned together, so one null check covers both.
-        if (lastONMLF != null) {
-            light = lastONMLF.transform.Find("OldNewMoveLight").gameObject.GetComponent<Light>();
+        // lastMoveFromPlane and lastMoveToPlane are always assigned together, so one null check
+        // covers both.
+        if (lastMoveFromPlane != null) {
+            light = lastMoveFromPlane.transform.Find("OldNewMoveLight").gameObject.GetComponent<Light>();
             light.enabled = false;
-            renderer = lastONMLF.transform.Find("LightKeeper").gameObject.GetComponent<Renderer>();
+            renderer = lastMoveFromPlane.transform.Find("LightKeeper").gameObject.GetComponent<Renderer>();
             renderer.enabled = false;
-            light = lastONMLT.transform.Find("OldNewMoveLight").gameObject.GetComponent<Light>();
+            light = lastMoveToPlane.transform.Find("OldNewMoveLight").gameObject.GetComponent<Light>();
             light.enabled = false;
-            renderer = lastONMLT.transform.Find("LightKeeper").gameObject.GetComponent<Renderer>();
+            renderer = lastMoveToPlane.transform.Find("LightKeeper").gameObject.GetComponent<Renderer>();
             renderer.enabled = false;
         }
         if (C0.c0_D_last_move_was() != String.Empty) {
             // With the board flipped, the engine squares of the last move are mirrored to find the
             // planes shown on screen.
             if (C0.c0_side < 0) {
-                lastONMLF = GameObject.Find("plane_" + Revert_at(C0.c0_D_last_move_was().Substring(0, 2)));
+                lastMoveFromPlane = GameObject.Find("plane_" + Revert_at(C0.c0_D_last_move_was().Substring(0, 2)));
             } else {
-                lastONMLF = GameObject.Find("plane_" + C0.c0_D_last_move_was().Substring(0, 2));
+                lastMoveFromPlane = GameObject.Find("plane_" + C0.c0_D_last_move_was().Substring(0, 2));
             }
-            light = lastONMLF.transform.Find("OldNewMoveLight").gameObject.GetComponent<Light>();
+            light = lastMoveFromPlane.transform.Find("OldNewMoveLight").gameObject.GetComponent<Light>();
             light.enabled = true;
-            renderer = lastONMLF.transform.Find("LightKeeper").gameObject.GetComponent<Renderer>();
+            renderer = lastMoveFromPlane.transform.Find("LightKeeper").gameObject.GetComponent<Renderer>();
             renderer.enabled = true;
             if (C0.c0_side < 0) {
-                lastONMLT = GameObject.Find("plane_" + Revert_at(C0.c0_D_last_move_was().Substring(2, 2)));
+                lastMoveToPlane = GameObject.Find("plane_" + Revert_at(C0.c0_D_last_move_was().Substring(2, 2)));
             } else {
-                lastONMLT = GameObject.Find("plane_" + C0.c0_D_last_move_was().Substring(2, 2));
+                lastMoveToPlane = GameObject.Find("plane_" + C0.c0_D_last_move_was().Substring(2, 2));
             }
-            light = lastONMLT.transform.Find("OldNewMoveLight").gameObject.GetComponent<Light>();
+            light = lastMoveToPlane.transform.Find("OldNewMoveLight").gameObject.GetComponent<Light>();
             light.enabled = true;
-            renderer = lastONMLT.transform.Find("LightKeeper").gameObject.GetComponent<Renderer>();
+            renderer = lastMoveToPlane.transform.Find("LightKeeper").gameObject.GetComponent<Renderer>();
             renderer.enabled = true;
         } else {
-            if (lastONMLF != null) {
-                light = lastONMLF.transform.Find("OldNewMoveLight").gameObject.GetComponent<Light>();
+            if (lastMoveFromPlane != null) {
+                light = lastMoveFromPlane.transform.Find("OldNewMoveLight").gameObject.GetComponent<Light>();
                 light.enabled = false;
-                renderer = lastONMLF.transform.Find("LightKeeper").gameObject.GetComponent<Renderer>();
+                renderer = lastMoveFromPlane.transform.Find("LightKeeper").gameObject.GetComponent<Renderer>();
                 renderer.enabled = false;
-                light = lastONMLT.transform.Find("OldNewMoveLight").gameObject.GetComponent<Light>();
+                light = lastMoveToPlane.transform.Find("OldNewMoveLight").gameObject.GetComponent<Light>();
                 light.enabled = false;
-                renderer = lastONMLT.transform.Find("LightKeeper").gameObject.GetComponent<Renderer>();
+                renderer = lastMoveToPlane.transform.Find("LightKeeper").gameObject.GetComponent<Renderer>();
                 renderer.enabled = false;
             }
         }
@@ -414,8 +415,8 @@ public partial class Scriptings : MonoBehaviour {
         // What Load overwrites before a malformed file fails is kept here and put back in the catch.
         // The piece counts are left out: GetListOfPieces recounts them from the position before
         // anything shows them.
-        string[] keptHistory = { maxPawnsW, maxPawnsB, maxKnightsW, maxKnightsB, maxRooksW, maxRooksB, maxBishopsW, maxBishopsB, maxQueensW, maxQueensB, NSPOS };
-        int[] keptState = { NSLTR, C0.c0_sidemoves, timeMinutesW, timeMinutesB, timeSecondsW, timeSecondsB };
+        string[] keptHistory = { maxPawnsW, maxPawnsB, maxKnightsW, maxKnightsB, maxRooksW, maxRooksB, maxBishopsW, maxBishopsB, maxQueensW, maxQueensB, loadedMoves };
+        int[] keptState = { loadedLastToRead, C0.c0_sidemoves, timeMinutesW, timeMinutesB, timeSecondsW, timeSecondsB };
         try{
             // Loading always goes through the two-player path, so RollBackAction accepts the new
             // game whatever side is to move. rechangeColor remembers to switch back to engine play
@@ -468,12 +469,12 @@ public partial class Scriptings : MonoBehaviour {
             // The next "]" after the history strings closes the move-list header. The Substring
             // takes that "]" plus the list's length in characters, and the following line drops
             // the "]".
-            NSPOS = data.Substring(data.IndexOf("]", endPawns), Convert.ToInt32(data.Substring(data.IndexOf("[", endPawns) + 1, data.IndexOf("]", endPawns) - data.IndexOf("[", endPawns) - 1)) + 1);
-            NSPOS = NSPOS.Substring(1, NSPOS.Length - 1);
+            loadedMoves = data.Substring(data.IndexOf("]", endPawns), Convert.ToInt32(data.Substring(data.IndexOf("[", endPawns) + 1, data.IndexOf("]", endPawns) - data.IndexOf("[", endPawns) - 1)) + 1);
+            loadedMoves = loadedMoves.Substring(1, loadedMoves.Length - 1);
             // endPawns now points at the single digit that tells how many digits of lastToRead
             // follow.
-            endPawns = data.IndexOf("]", endPawns) + NSPOS.Length + 1;
-            NSLTR = Convert.ToInt32(data.Substring(endPawns + 1, Convert.ToInt32(data.Substring(endPawns, 1))));
+            endPawns = data.IndexOf("]", endPawns) + loadedMoves.Length + 1;
+            loadedLastToRead = Convert.ToInt32(data.Substring(endPawns + 1, Convert.ToInt32(data.Substring(endPawns, 1))));
             endPawns += Convert.ToInt32(data.Substring(endPawns, 1));
             if (Convert.ToInt32(data.Substring(endPawns + 1, 1)) == 1) {
                 C0.c0_sidemoves = 1;
@@ -500,8 +501,8 @@ public partial class Scriptings : MonoBehaviour {
             } else {
                 timeLimit = false;
             }
-            // With loaded set, RollBackAction starts from NSPOS and NSLTR and keeps the restored
-            // counts and clocks instead of resetting them.
+            // With loaded set, RollBackAction starts from loadedMoves and loadedLastToRead and keeps
+            // the restored counts and clocks instead of resetting them.
             loaded = true;
             NewGameFlag = true;
             return true;
@@ -517,8 +518,8 @@ public partial class Scriptings : MonoBehaviour {
             maxBishopsB = keptHistory[7];
             maxQueensW = keptHistory[8];
             maxQueensB = keptHistory[9];
-            NSPOS = keptHistory[10];
-            NSLTR = keptState[0];
+            loadedMoves = keptHistory[10];
+            loadedLastToRead = keptState[0];
             C0.c0_sidemoves = keptState[1];
             timeMinutesW = keptState[2];
             timeMinutesB = keptState[3];
@@ -1080,18 +1081,18 @@ public partial class Scriptings : MonoBehaviour {
                         switch (touchZero.phase) {
                             case TouchPhase.Began:
                                 firstPoint = touchZero.position;
-                                xAngTemp = xAngle;
-                                yAngTemp = yAngle;
+                                xAngleAtTouch = xAngle;
+                                yAngleAtTouch = yAngle;
                                 break;
                             case TouchPhase.Moved:
                                 secondPoint = touchZero.position;
                                 // A full screen width of drag turns 180° and a full height turns
                                 // 90°. For example, 540 px on a 1080 px wide screen is 90°.
-                                xAngle = xAngTemp + (secondPoint.x - firstPoint.x) * 180 / Screen.width;
+                                xAngle = xAngleAtTouch + (secondPoint.x - firstPoint.x) * 180 / Screen.width;
                                 // A pitch that would leave the ±50° range is skipped, so the
                                 // camera keeps the last allowed angle.
-                                if (yAngTemp + (secondPoint.y - firstPoint.y) * 90 / Screen.height < 50 && yAngTemp + (secondPoint.y - firstPoint.y) * 90 / Screen.height > -50)
-                                    yAngle = yAngTemp + (secondPoint.y - firstPoint.y) * 90 / Screen.height;
+                                if (yAngleAtTouch + (secondPoint.y - firstPoint.y) * 90 / Screen.height < 50 && yAngleAtTouch + (secondPoint.y - firstPoint.y) * 90 / Screen.height > -50)
+                                    yAngle = yAngleAtTouch + (secondPoint.y - firstPoint.y) * 90 / Screen.height;
                                 if (allowInverse) {
                                     GameObject.Find("CameraPivot").transform.rotation = Quaternion.Euler(-yAngle, xAngle, 0);
                                 } else {
@@ -1875,16 +1876,16 @@ public partial class Scriptings : MonoBehaviour {
                             maxQueensB = "1";
                             maxQueensW = "1";
                             C0.c0_sidemoves = 1;
-                            if (lastONMLF != null) {
+                            if (lastMoveFromPlane != null) {
                                 Light light;
                                 Renderer renderer;
-                                light = lastONMLF.transform.Find("OldNewMoveLight").gameObject.GetComponent<Light>();
+                                light = lastMoveFromPlane.transform.Find("OldNewMoveLight").gameObject.GetComponent<Light>();
                                 light.enabled = false;
-                                renderer = lastONMLF.transform.Find("LightKeeper").gameObject.GetComponent<Renderer>();
+                                renderer = lastMoveFromPlane.transform.Find("LightKeeper").gameObject.GetComponent<Renderer>();
                                 renderer.enabled = false;
-                                light = lastONMLT.transform.Find("OldNewMoveLight").gameObject.GetComponent<Light>();
+                                light = lastMoveToPlane.transform.Find("OldNewMoveLight").gameObject.GetComponent<Light>();
                                 light.enabled = false;
-                                renderer = lastONMLT.transform.Find("LightKeeper").gameObject.GetComponent<Renderer>();
+                                renderer = lastMoveToPlane.transform.Find("LightKeeper").gameObject.GetComponent<Renderer>();
                                 renderer.enabled = false;
                             }
                             if (timeLimit) {
@@ -1905,10 +1906,10 @@ public partial class Scriptings : MonoBehaviour {
                         helpC = GameObject.Find("Check").GetComponent<GUITexture>().color;
                         helpC.a = 0;
                         GameObject.Find("Check").GetComponent<GUITexture>().color = helpC;
-                        // NSPOS and NSLTR are filled by Load. For a loaded game this sets the
-                        // start position and the history index in step.
-                        lastToRead = NSLTR;
-                        C0.c0_set_start_position(NSPOS);
+                        // loadedMoves and loadedLastToRead are filled by Load. For a loaded game
+                        // this sets the start position and the history index in step.
+                        lastToRead = loadedLastToRead;
+                        C0.c0_set_start_position(loadedMoves);
                         // The rebuilt move list becomes the redo limit that RollBackAction checks.
                         C0.c0_moveslistRemembered = C0.c0_moveslist;
                         C0.c0_waitmove = false;
@@ -1928,11 +1929,11 @@ public partial class Scriptings : MonoBehaviour {
                         OS.GetComponent<options>().DP.GetComponent<setDead>().setPositions(1);
                     }
                     NewGameFlag = false;
-                    // Clearing NSPOS and NSLTR after use stops a later New Game from replaying the
-                    // loaded list.
+                    // Clearing loadedMoves and loadedLastToRead after use stops a later New Game
+                    // from replaying the loaded list.
                     if (loaded) {
-                        NSPOS = String.Empty;
-                        NSLTR = 0;
+                        loadedMoves = String.Empty;
+                        loadedLastToRead = 0;
                         findLastMoveLights();
                         loaded = false;
                         if (rechangeColor) {
