@@ -189,9 +189,9 @@ public partial class Scriptings : MonoBehaviour {
     /// <summary>
     /// This hides the first GUITexture and shows the second.
     /// </summary>
-    public virtual void ChangeLanguage(GameObject WOFF, GameObject  WON) {
-        WOFF.GetComponent<GUITexture>().enabled = false;
-        WON.GetComponent<GUITexture>().enabled = true;
+    public virtual void ChangeLanguage(GameObject toHide, GameObject toShow) {
+        toHide.GetComponent<GUITexture>().enabled = false;
+        toShow.GetComponent<GUITexture>().enabled = true;
     }
 
     /// <summary>
@@ -199,24 +199,24 @@ public partial class Scriptings : MonoBehaviour {
     /// NT panel. Leaving it puts x back to 0 and restores the saved size.
     /// </summary>
     public virtual void notaEnable(bool choice) {
-        float h;
-        Vector3 vector;
+        float pivotX;
+        Vector3 pivotPosition;
         if (choice == true) {
             notaEnabled = true;
             OS.GetComponent<options>().DP.SetActive (false);
-            h = 17f;
-            vector = GameObject.Find ("CameraPivot").transform.position;
-            vector.x = h;
-            GameObject.Find ("CameraPivot").transform.position = vector;
+            pivotX = 17f;
+            pivotPosition = GameObject.Find ("CameraPivot").transform.position;
+            pivotPosition.x = pivotX;
+            GameObject.Find ("CameraPivot").transform.position = pivotPosition;
             ortoSize = (int)GameObject.Find ("CameraPivot").transform.Find ("Main Camera").GetComponent<Camera>().orthographicSize;
             GameObject.Find ("CameraPivot").transform.Find ("Main Camera").GetComponent<Camera>().orthographicSize = 35;
             NT.SetActive (true);
         } else {
             notaEnabled = false;
-            h = 0f;
-            vector = GameObject.Find ("CameraPivot").transform.position;
-            vector.x = h;
-            GameObject.Find ("CameraPivot").transform.position = vector;
+            pivotX = 0f;
+            pivotPosition = GameObject.Find ("CameraPivot").transform.position;
+            pivotPosition.x = pivotX;
+            GameObject.Find ("CameraPivot").transform.position = pivotPosition;
             GameObject.Find ("CameraPivot").transform.Find ("Main Camera").GetComponent<Camera>().orthographicSize = ortoSize;
             NT.SetActive (false);
         }
@@ -291,38 +291,38 @@ public partial class Scriptings : MonoBehaviour {
         bishops[1] = 0;
         queens[0] = 0;
         queens[1] = 0;
-        string at = null;
-        for (int co = 0; co <= 7; co++) {
-            switch (co) {
+        string colLetter = null;
+        for (int col = 0; col <= 7; col++) {
+            switch (col) {
                 case 0:
-                    at = "a";
+                    colLetter = "a";
                     break;
                 case 1:
-                    at = "b";
+                    colLetter = "b";
                     break;
                 case 2:
-                    at = "c";
+                    colLetter = "c";
                     break;
                 case 3:
-                    at = "d";
+                    colLetter = "d";
                     break;
                 case 4:
-                    at = "e";
+                    colLetter = "e";
                     break;
                 case 5:
-                    at = "f";
+                    colLetter = "f";
                     break;
                 case 6:
-                    at = "g";
+                    colLetter = "g";
                     break;
                 case 7:
-                    at = "h";
+                    colLetter = "h";
                     break;
             }
-            for (int ro = 1; ro <= 8; ro++) {
-                string color1;
-                color1 = C0.c0_D_what_at(at + ro);
-                switch (color1) {
+            for (int row = 1; row <= 8; row++) {
+                string piece;
+                piece = C0.c0_D_what_at(colLetter + row);
+                switch (piece) {
                     case "wp":
                         pawns[0] = pawns[0] + 1;
                         break;
@@ -427,9 +427,9 @@ public partial class Scriptings : MonoBehaviour {
                 rechangeColor = true;
                 twoPlayers = true;
             }
-            var sr = File.OpenText(Application.persistentDataPath + "/" + fileName);
-            var data = sr.ReadToEnd();
-            sr.Close();
+            var reader = File.OpenText(Application.persistentDataPath + "/" + fileName);
+            var data = reader.ReadToEnd();
+            reader.Close();
             pawns[0] = Convert.ToInt32(data.Substring(0, 1));
             pawns[1] = Convert.ToInt32(data.Substring(1, 1));
             knights[0] = Convert.ToInt32(data.Substring(2, 1));
@@ -440,59 +440,59 @@ public partial class Scriptings : MonoBehaviour {
             queens[1] = Convert.ToInt32(data.Substring(7, 1));
             bishops[0] = Convert.ToInt32(data.Substring(8, 1));
             bishops[1] = Convert.ToInt32(data.Substring(9, 1));
-            int endPawns = 0;
-            int pawnsWthLen = 0;
+            int pos = 0;
+            int historyLength = 0;
             // The first "]" closes the history-length header. Index 10 is "[", so the length
             // digits run from 11 up to the "]". For example, "[3]" gives 3.
-            endPawns = data.IndexOf("]");
-            pawnsWthLen = Convert.ToInt32(data.Substring(11, endPawns - 11));
-            maxPawnsW = data.Substring(endPawns + 1, pawnsWthLen);
-            endPawns += pawnsWthLen;
-            maxPawnsB = data.Substring(endPawns + 1, pawnsWthLen);
-            endPawns += pawnsWthLen;
-            maxKnightsW = data.Substring(endPawns + 1, pawnsWthLen);
-            endPawns += pawnsWthLen;
-            maxKnightsB = data.Substring(endPawns + 1, pawnsWthLen);
-            endPawns += pawnsWthLen;
-            maxRooksW = data.Substring(endPawns + 1, pawnsWthLen);
-            endPawns += pawnsWthLen;
-            maxRooksB = data.Substring(endPawns + 1, pawnsWthLen);
-            endPawns += pawnsWthLen;
-            maxBishopsW = data.Substring(endPawns + 1, pawnsWthLen);
-            endPawns += pawnsWthLen;
-            maxBishopsB = data.Substring(endPawns + 1, pawnsWthLen);
-            endPawns += pawnsWthLen;
-            maxQueensW = data.Substring(endPawns + 1, pawnsWthLen);
-            endPawns += pawnsWthLen;
-            maxQueensB = data.Substring(endPawns + 1, pawnsWthLen);
-            endPawns += pawnsWthLen;
+            pos = data.IndexOf("]");
+            historyLength = Convert.ToInt32(data.Substring(11, pos - 11));
+            maxPawnsW = data.Substring(pos + 1, historyLength);
+            pos += historyLength;
+            maxPawnsB = data.Substring(pos + 1, historyLength);
+            pos += historyLength;
+            maxKnightsW = data.Substring(pos + 1, historyLength);
+            pos += historyLength;
+            maxKnightsB = data.Substring(pos + 1, historyLength);
+            pos += historyLength;
+            maxRooksW = data.Substring(pos + 1, historyLength);
+            pos += historyLength;
+            maxRooksB = data.Substring(pos + 1, historyLength);
+            pos += historyLength;
+            maxBishopsW = data.Substring(pos + 1, historyLength);
+            pos += historyLength;
+            maxBishopsB = data.Substring(pos + 1, historyLength);
+            pos += historyLength;
+            maxQueensW = data.Substring(pos + 1, historyLength);
+            pos += historyLength;
+            maxQueensB = data.Substring(pos + 1, historyLength);
+            pos += historyLength;
             // The next "]" after the history strings closes the move-list header. The Substring
             // takes that "]" plus the list's length in characters, and the following line drops
             // the "]".
-            loadedMoves = data.Substring(data.IndexOf("]", endPawns), Convert.ToInt32(data.Substring(data.IndexOf("[", endPawns) + 1, data.IndexOf("]", endPawns) - data.IndexOf("[", endPawns) - 1)) + 1);
+            loadedMoves = data.Substring(data.IndexOf("]", pos), Convert.ToInt32(data.Substring(data.IndexOf("[", pos) + 1, data.IndexOf("]", pos) - data.IndexOf("[", pos) - 1)) + 1);
             loadedMoves = loadedMoves.Substring(1, loadedMoves.Length - 1);
-            // endPawns now points at the single digit that tells how many digits of lastToRead
+            // pos now points at the single digit that tells how many digits of lastToRead
             // follow.
-            endPawns = data.IndexOf("]", endPawns) + loadedMoves.Length + 1;
-            loadedLastToRead = Convert.ToInt32(data.Substring(endPawns + 1, Convert.ToInt32(data.Substring(endPawns, 1))));
-            endPawns += Convert.ToInt32(data.Substring(endPawns, 1));
-            if (Convert.ToInt32(data.Substring(endPawns + 1, 1)) == 1) {
+            pos = data.IndexOf("]", pos) + loadedMoves.Length + 1;
+            loadedLastToRead = Convert.ToInt32(data.Substring(pos + 1, Convert.ToInt32(data.Substring(pos, 1))));
+            pos += Convert.ToInt32(data.Substring(pos, 1));
+            if (Convert.ToInt32(data.Substring(pos + 1, 1)) == 1) {
                 C0.c0_sidemoves = 1;
             } else {
                 C0.c0_sidemoves = -1;
             }
-            endPawns += 1;
+            pos += 1;
             // A time flag of "1" is followed by two characters for each side's minutes, then two
             // characters for each side's seconds.
-            if (Convert.ToInt32(data.Substring(endPawns + 1, 1)) == 1) {
-                endPawns += 1;
-                timeMinutesW = Convert.ToInt32(data.Substring(endPawns + 1, 2));
-                endPawns += 2;
-                timeMinutesB = Convert.ToInt32(data.Substring(endPawns + 1, 2));
-                endPawns += 2;
-                timeSecondsW = Convert.ToInt32(data.Substring(endPawns + 1, 2));
-                endPawns += 2;
-                timeSecondsB = Convert.ToInt32(data.Substring(endPawns + 1, 2));
+            if (Convert.ToInt32(data.Substring(pos + 1, 1)) == 1) {
+                pos += 1;
+                timeMinutesW = Convert.ToInt32(data.Substring(pos + 1, 2));
+                pos += 2;
+                timeMinutesB = Convert.ToInt32(data.Substring(pos + 1, 2));
+                pos += 2;
+                timeSecondsW = Convert.ToInt32(data.Substring(pos + 1, 2));
+                pos += 2;
+                timeSecondsB = Convert.ToInt32(data.Substring(pos + 1, 2));
                 // The first-move grace time is not stored in the file. It comes from the current
                 // PlayerPrefs setting.
                 timeFirstMove = PlayerPrefs.GetInt("FirstMoveTime", 0);
@@ -555,21 +555,21 @@ public partial class Scriptings : MonoBehaviour {
                 }
             }
         }
-        GameObject gO = null;
+        GameObject button = null;
         // Menu, undo, redo and promotion buttons all act on mouse release. Releasing also ends any
         // camera drag.
         if (Event.current.type == EventType.MouseUp) {
             startMove = false;
             firstTouch = false;
-            gO = GameObject.Find("MENU");
+            button = GameObject.Find("MENU");
             // GUITexture positions are viewport fractions with the origin at bottom left, while
             // Event.mousePosition is in pixels from the top left. Hence the division by W and H
             // and the 1 - y. For example, with H 800 a click at y 200 is 0.25 from the top, which
             // is 0.75 in viewport terms.
-            if ((Event.current.mousePosition.x / W) >= (gO.transform.position.x - gO.transform.localScale.x / 2))
-                if ((Event.current.mousePosition.x / W) <= (gO.transform.position.x + gO.transform.localScale.x / 2))
-                    if ((Event.current.mousePosition.y / H) >= (1 - gO.transform.position.y - gO.transform.localScale.y / 2))
-                        if ((Event.current.mousePosition.y / H) <= (1 - gO.transform.position.y + gO.transform.localScale.y / 2))
+            if ((Event.current.mousePosition.x / W) >= (button.transform.position.x - button.transform.localScale.x / 2))
+                if ((Event.current.mousePosition.x / W) <= (button.transform.position.x + button.transform.localScale.x / 2))
+                    if ((Event.current.mousePosition.y / H) >= (1 - button.transform.position.y - button.transform.localScale.y / 2))
+                        if ((Event.current.mousePosition.y / H) <= (1 - button.transform.position.y + button.transform.localScale.y / 2))
                             if (!pause) {
                                 pause = true;
                                 PlayerPrefs.SetInt("Menu", 1);
@@ -631,34 +631,34 @@ public partial class Scriptings : MonoBehaviour {
                             // GameObject.Find returns only active objects, so "load" is null while
                             // its menu is hidden. "save" is expected to be present whenever "load"
                             // is.
-                            gO = GameObject.Find("load");
-                            if (gO != null) {
-                                if ((Event.current.mousePosition.x / W) >= (gO.transform.position.x - gO.transform.localScale.x / 2))
-                                    if ((Event.current.mousePosition.x / W) <= (gO.transform.position.x + gO.transform.localScale.x / 2))
-                                        if ((Event.current.mousePosition.y / H) >= (1 - gO.transform.position.y - gO.transform.localScale.y / 2))
-                                            if ((Event.current.mousePosition.y / H) <= (1 - gO.transform.position.y + gO.transform.localScale.y / 2))
+                            button = GameObject.Find("load");
+                            if (button != null) {
+                                if ((Event.current.mousePosition.x / W) >= (button.transform.position.x - button.transform.localScale.x / 2))
+                                    if ((Event.current.mousePosition.x / W) <= (button.transform.position.x + button.transform.localScale.x / 2))
+                                        if ((Event.current.mousePosition.y / H) >= (1 - button.transform.position.y - button.transform.localScale.y / 2))
+                                            if ((Event.current.mousePosition.y / H) <= (1 - button.transform.position.y + button.transform.localScale.y / 2))
                                                 GUIGO.GetComponent<GUIControl>().Load = true;
-                                gO = GameObject.Find("save");
-                                if ((Event.current.mousePosition.x / W) >= (gO.transform.position.x - gO.transform.localScale.x / 2))
-                                    if ((Event.current.mousePosition.x / W) <= (gO.transform.position.x + gO.transform.localScale.x / 2))
-                                        if ((Event.current.mousePosition.y / H) >= (1 - gO.transform.position.y - gO.transform.localScale.y / 2))
-                                            if ((Event.current.mousePosition.y / H) <= (1 - gO.transform.position.y + gO.transform.localScale.y / 2))
+                                button = GameObject.Find("save");
+                                if ((Event.current.mousePosition.x / W) >= (button.transform.position.x - button.transform.localScale.x / 2))
+                                    if ((Event.current.mousePosition.x / W) <= (button.transform.position.x + button.transform.localScale.x / 2))
+                                        if ((Event.current.mousePosition.y / H) >= (1 - button.transform.position.y - button.transform.localScale.y / 2))
+                                            if ((Event.current.mousePosition.y / H) <= (1 - button.transform.position.y + button.transform.localScale.y / 2))
                                                 GUIGO.GetComponent<GUIControl>().Save = true;
                             }
                         }
                     }
                 }else {
-                    gO = GameObject.Find("undo");
-                    if ((Event.current.mousePosition.x / W) >= (gO.transform.position.x - gO.transform.localScale.x / 2))
-                        if ((Event.current.mousePosition.x / W) <= (gO.transform.position.x + gO.transform.localScale.x / 2))
-                            if ((Event.current.mousePosition.y / H) >= (1 - gO.transform.position.y - gO.transform.localScale.y / 2))
-                                if ((Event.current.mousePosition.y / H) <= (1 - gO.transform.position.y + gO.transform.localScale.y / 2))
+                    button = GameObject.Find("undo");
+                    if ((Event.current.mousePosition.x / W) >= (button.transform.position.x - button.transform.localScale.x / 2))
+                        if ((Event.current.mousePosition.x / W) <= (button.transform.position.x + button.transform.localScale.x / 2))
+                            if ((Event.current.mousePosition.y / H) >= (1 - button.transform.position.y - button.transform.localScale.y / 2))
+                                if ((Event.current.mousePosition.y / H) <= (1 - button.transform.position.y + button.transform.localScale.y / 2))
                                     TakeBackFlag = true;
-                    gO = GameObject.Find("redo");
-                    if ((Event.current.mousePosition.x / W) >= (gO.transform.position.x - gO.transform.localScale.x / 2))
-                        if ((Event.current.mousePosition.x / W) <= (gO.transform.position.x + gO.transform.localScale.x / 2))
-                            if ((Event.current.mousePosition.y / H) >= (1 - gO.transform.position.y - gO.transform.localScale.y / 2))
-                                if ((Event.current.mousePosition.y / H) <= (1 - gO.transform.position.y + gO.transform.localScale.y / 2))
+                    button = GameObject.Find("redo");
+                    if ((Event.current.mousePosition.x / W) >= (button.transform.position.x - button.transform.localScale.x / 2))
+                        if ((Event.current.mousePosition.x / W) <= (button.transform.position.x + button.transform.localScale.x / 2))
+                            if ((Event.current.mousePosition.y / H) >= (1 - button.transform.position.y - button.transform.localScale.y / 2))
+                                if ((Event.current.mousePosition.y / H) <= (1 - button.transform.position.y + button.transform.localScale.y / 2))
                                     TakeForwFlag = true;
                 }
             }else {
@@ -730,25 +730,25 @@ public partial class Scriptings : MonoBehaviour {
         W = Screen.width;
         H = Screen.height;
         // models_type 0–2 selects a model pack; any other value enables none.
-        int dimP = PlayerPrefs.GetInt("models_type", 0);
-        if (dimP == 0) {
+        int modelsType = PlayerPrefs.GetInt("models_type", 0);
+        if (modelsType == 0) {
             DifferentModelPacks001.SetActive(true);
-        } else if (dimP == 1) {
+        } else if (modelsType == 1) {
             DifferentModelPacks002.SetActive(true);
-        } else if (dimP == 2) {
+        } else if (modelsType == 2) {
             DifferentModelPacks003.SetActive(true);
         }
-        int dimT = PlayerPrefs.GetInt("TextureMap", 0);
+        int textureMap = PlayerPrefs.GetInt("TextureMap", 0);
         // TextureMap 0–4 selects a board texture; other values leave the material unchanged.
-        if (dimT == 0) {
+        if (textureMap == 0) {
             GameObject.Find("board").GetComponent<Renderer>().material.mainTexture = DifferentMapTexturePacks001;
-        } else if (dimT == 1) {
+        } else if (textureMap == 1) {
             GameObject.Find("board").GetComponent<Renderer>().material.mainTexture = DifferentMapTexturePacks002;
-        } else if (dimT == 2) {
+        } else if (textureMap == 2) {
             GameObject.Find("board").GetComponent<Renderer>().material.mainTexture = DifferentMapTexturePacks003;
-        } else if (dimT == 3) {
+        } else if (textureMap == 3) {
             GameObject.Find("board").GetComponent<Renderer>().material.mainTexture = DifferentMapTexturePacks004;
-        } else if (dimT == 4) {
+        } else if (textureMap == 4) {
             GameObject.Find("board").GetComponent<Renderer>().material.mainTexture = DifferentMapTexturePacks005;
         }
     }
