@@ -37,10 +37,9 @@ public class LinePointer4RGB0 : MonoBehaviour
     /// </summary>
     public void LoadBar()
     {
-        var tmp = RGB;
         // An RGB value other than 1, 2 or 3 reads nothing, and the widget then uses whatever value
         // the field already held.
-        switch (tmp)
+        switch (RGB)
         {
             case 1:
                 {
@@ -182,8 +181,7 @@ public class LinePointer4RGB0 : MonoBehaviour
                     sliderWidget.transform.localPosition = pp;
                 }
 
-                var tmp = RGB;
-                switch (tmp)
+                switch (RGB)
                 {
                     case 1:
                         {
@@ -235,8 +233,7 @@ public class LinePointer4RGB0 : MonoBehaviour
                     sliderWidget.transform.localPosition = pp;
                 }
 
-                var tmp = RGB;
-                switch (tmp)
+                switch (RGB)
                 {
                     case 1:
                         {
