@@ -69,25 +69,25 @@ public class LinePointer4RGB0 : MonoBehaviour
             {
                 // The widget x is centred on 127.5; e.g. value 0 gives -0.5, then half the widget
                 // width is added so it stays inside the bar.
-                float xP = (currentValueW - 127.5f) / maxValue + sliderWidget.transform.localScale.x / 2;
-                Vector3 pp = sliderWidget.transform.localPosition;
-                pp.x = xP;
-                sliderWidget.transform.localPosition = pp;
+                float widgetX = (currentValueW - 127.5f) / maxValue + sliderWidget.transform.localScale.x / 2;
+                Vector3 widgetPosition = sliderWidget.transform.localPosition;
+                widgetPosition.x = widgetX;
+                sliderWidget.transform.localPosition = widgetPosition;
             }
             else if (currentValueW == 255)
             {
                 // At 255 the offset is +0.5, pulled back by half the widget width.
-                float xP = (currentValueW - 127.5f) / maxValue - sliderWidget.transform.localScale.x / 2;
-                Vector3 pp = sliderWidget.transform.localPosition;
-                pp.x = xP;
-                sliderWidget.transform.localPosition = pp;
+                float widgetX = (currentValueW - 127.5f) / maxValue - sliderWidget.transform.localScale.x / 2;
+                Vector3 widgetPosition = sliderWidget.transform.localPosition;
+                widgetPosition.x = widgetX;
+                sliderWidget.transform.localPosition = widgetPosition;
             }
             else
             {
-                float xP = (currentValueW - 127.5f) / maxValue;
-                Vector3 pp = sliderWidget.transform.localPosition;
-                pp.x = xP;
-                sliderWidget.transform.localPosition = pp;
+                float widgetX = (currentValueW - 127.5f) / maxValue;
+                Vector3 widgetPosition = sliderWidget.transform.localPosition;
+                widgetPosition.x = widgetX;
+                sliderWidget.transform.localPosition = widgetPosition;
             }
 
             // The colour is rebuilt from the stored preferences rather than from currentValueW, so
@@ -98,24 +98,24 @@ public class LinePointer4RGB0 : MonoBehaviour
         {
             if (currentValueB == 0)
             {
-                float xP = (currentValueB - 127.5f) / maxValue + sliderWidget.transform.localScale.x / 2;
-                Vector3 pp = sliderWidget.transform.localPosition;
-                pp.x = xP;
-                sliderWidget.transform.localPosition = pp;
+                float widgetX = (currentValueB - 127.5f) / maxValue + sliderWidget.transform.localScale.x / 2;
+                Vector3 widgetPosition = sliderWidget.transform.localPosition;
+                widgetPosition.x = widgetX;
+                sliderWidget.transform.localPosition = widgetPosition;
             }
             else if (currentValueB == 255)
             {
-                float xP = (currentValueB - 127.5f) / maxValue - sliderWidget.transform.localScale.x / 2;
-                Vector3 pp = sliderWidget.transform.localPosition;
-                pp.x = xP;
-                sliderWidget.transform.localPosition = pp;
+                float widgetX = (currentValueB - 127.5f) / maxValue - sliderWidget.transform.localScale.x / 2;
+                Vector3 widgetPosition = sliderWidget.transform.localPosition;
+                widgetPosition.x = widgetX;
+                sliderWidget.transform.localPosition = widgetPosition;
             }
             else
             {
-                float xP = (currentValueB - 127.5f) / maxValue;
-                Vector3 pp = sliderWidget.transform.localPosition;
-                pp.x = xP;
-                sliderWidget.transform.localPosition = pp;
+                float widgetX = (currentValueB - 127.5f) / maxValue;
+                Vector3 widgetPosition = sliderWidget.transform.localPosition;
+                widgetPosition.x = widgetX;
+                sliderWidget.transform.localPosition = widgetPosition;
             }
 
             // The black side uses the "...B"-suffixed keys, separate from the white side's keys.
@@ -161,24 +161,24 @@ public class LinePointer4RGB0 : MonoBehaviour
                 currentValueW = Mathf.Clamp(currentValueW, minValue, maxValue);
                 if (currentValueW == 0)
                 {
-                    float xP = (currentValueW - 127.5f) / maxValue + sliderWidget.transform.localScale.x / 2;
-                    Vector3 pp = sliderWidget.transform.localPosition;
-                    pp.x = xP;
-                    sliderWidget.transform.localPosition = pp;
+                    float widgetX = (currentValueW - 127.5f) / maxValue + sliderWidget.transform.localScale.x / 2;
+                    Vector3 widgetPosition = sliderWidget.transform.localPosition;
+                    widgetPosition.x = widgetX;
+                    sliderWidget.transform.localPosition = widgetPosition;
                 }
                 else if (currentValueW == 255)
                 {
-                    float xP = (currentValueW - 127.5f) / maxValue - sliderWidget.transform.localScale.x / 2;
-                    Vector3 pp = sliderWidget.transform.localPosition;
-                    pp.x = xP;
-                    sliderWidget.transform.localPosition = pp;
+                    float widgetX = (currentValueW - 127.5f) / maxValue - sliderWidget.transform.localScale.x / 2;
+                    Vector3 widgetPosition = sliderWidget.transform.localPosition;
+                    widgetPosition.x = widgetX;
+                    sliderWidget.transform.localPosition = widgetPosition;
                 }
                 else
                 {
-                    float xP = (currentValueW - 127.5f) / maxValue;
-                    Vector3 pp = sliderWidget.transform.localPosition;
-                    pp.x = xP;
-                    sliderWidget.transform.localPosition = pp;
+                    float widgetX = (currentValueW - 127.5f) / maxValue;
+                    Vector3 widgetPosition = sliderWidget.transform.localPosition;
+                    widgetPosition.x = widgetX;
+                    sliderWidget.transform.localPosition = widgetPosition;
                 }
 
                 switch (RGB)
@@ -213,24 +213,24 @@ public class LinePointer4RGB0 : MonoBehaviour
                 currentValueB = Mathf.Clamp(currentValueB, minValue, maxValue);
                 if (currentValueB == 0)
                 {
-                    float xP = (currentValueB - 127.5f) / maxValue + sliderWidget.transform.localScale.x / 2;
-                    Vector3 pp = sliderWidget.transform.localPosition;
-                    pp.x = xP;
-                    sliderWidget.transform.localPosition = pp;
+                    float widgetX = (currentValueB - 127.5f) / maxValue + sliderWidget.transform.localScale.x / 2;
+                    Vector3 widgetPosition = sliderWidget.transform.localPosition;
+                    widgetPosition.x = widgetX;
+                    sliderWidget.transform.localPosition = widgetPosition;
                 }
                 else if (currentValueB == 255)
                 {
-                    float xP = (currentValueB - 127.5f) / maxValue - sliderWidget.transform.localScale.x / 2;
-                    Vector3 pp = sliderWidget.transform.localPosition;
-                    pp.x = xP;
-                    sliderWidget.transform.localPosition = pp;
+                    float widgetX = (currentValueB - 127.5f) / maxValue - sliderWidget.transform.localScale.x / 2;
+                    Vector3 widgetPosition = sliderWidget.transform.localPosition;
+                    widgetPosition.x = widgetX;
+                    sliderWidget.transform.localPosition = widgetPosition;
                 }
                 else
                 {
-                    float xP = (currentValueB - 127.5f) / maxValue;
-                    Vector3 pp = sliderWidget.transform.localPosition;
-                    pp.x = xP;
-                    sliderWidget.transform.localPosition = pp;
+                    float widgetX = (currentValueB - 127.5f) / maxValue;
+                    Vector3 widgetPosition = sliderWidget.transform.localPosition;
+                    widgetPosition.x = widgetX;
+                    sliderWidget.transform.localPosition = widgetPosition;
                 }
 
                 switch (RGB)
