@@ -22,11 +22,11 @@ public class LinePointer4RGB0 : MonoBehaviour
     public GameObject mainModel;
     public GameObject CustomObj;
     bool connectedToMouse;
-    float originalX;
+    float barWidth;
     float originalMouseX;
     float currentX;
     float halfWidgetWidth;
-    float originalXB;
+    float barWidthB;
     float originalMouseXB;
     float currentXB;
     float halfWidgetWidthB;
@@ -135,12 +135,12 @@ public class LinePointer4RGB0 : MonoBehaviour
         {
             originalMouseX = Input.mousePosition.x;
             // Full bar scale, used as the divisor that maps the mouse offset to 0..maxValue.
-            originalX = sliderBar.transform.localScale.x / 2 + sliderBar.transform.localScale.x / 2;
+            barWidth = sliderBar.transform.localScale.x / 2 + sliderBar.transform.localScale.x / 2;
         }
         else
         {
             originalMouseXB = Input.mousePosition.x;
-            originalXB = sliderBar.transform.localScale.x / 2 + sliderBar.transform.localScale.x / 2;
+            barWidthB = sliderBar.transform.localScale.x / 2 + sliderBar.transform.localScale.x / 2;
         }
     }
 
@@ -155,7 +155,7 @@ public class LinePointer4RGB0 : MonoBehaviour
         {
             if (CustomObj.GetComponent<Custom>()._white)
             {
-                currentValueW = (maxValue * (Input.mousePosition.x / Screen.width - (sliderBar.transform.position.x - sliderBar.transform.localScale.x / 2))) / originalX;
+                currentValueW = (maxValue * (Input.mousePosition.x / Screen.width - (sliderBar.transform.position.x - sliderBar.transform.localScale.x / 2))) / barWidth;
                 // The value is clamped to minValue..maxValue; the edge cases below match exact 0
                 // and 255 only, so a changed maxValue would drop the end padding.
                 currentValueW = Mathf.Clamp(currentValueW, minValue, maxValue);
@@ -209,7 +209,7 @@ public class LinePointer4RGB0 : MonoBehaviour
             }
             else
             {
-                currentValueB = (maxValue * (Input.mousePosition.x / Screen.width - (sliderBar.transform.position.x - sliderBar.transform.localScale.x / 2))) / originalXB;
+                currentValueB = (maxValue * (Input.mousePosition.x / Screen.width - (sliderBar.transform.position.x - sliderBar.transform.localScale.x / 2))) / barWidthB;
                 currentValueB = Mathf.Clamp(currentValueB, minValue, maxValue);
                 if (currentValueB == 0)
                 {
