@@ -15,7 +15,7 @@ public class CameraTexture : MonoBehaviour
 
 
 
-        float xAngTemp, yAngTemp;
+        float startXAngle, startYAngle;
         float xAngle, yAngle;
 	
 void Start()
@@ -42,8 +42,8 @@ void Start()
                                         startMove = true;
                                         firstPoint = Event.current.mousePosition;
 
-                                        xAngTemp = xAngle;
-                                        yAngTemp = yAngle;
+                                        startXAngle = xAngle;
+                                        startYAngle = yAngle;
                                         
 
 
@@ -73,13 +73,13 @@ void Start()
                                         // A full screen-width drag turns xAngle by 180 degrees,
                                         // and the camera by twice that. Example: a 400 px drag on
                                         // an 800 px screen gives 90, so the camera turns 180.
-                                        xAngle = xAngTemp + (secondPoint.x - firstPoint.x) * 180 / Screen.width;
+                                        xAngle = startXAngle + (secondPoint.x - firstPoint.x) * 180 / Screen.width;
                                         // yAngle follows vertical drag (half-height drag = 45)
                                         // only while it stays strictly between -50 and 50; outside
                                         // that it keeps its last value. It is not applied to the
                                         // camera.
-                                        if (!(yAngTemp + (secondPoint.y - firstPoint.y) * 90 / Screen.height >= 50 || yAngTemp + (secondPoint.y - firstPoint.y) * 90 / Screen.height <= -50))
-                                            yAngle = yAngTemp + (secondPoint.y - firstPoint.y) * 90 / Screen.height;
+                                        if (!(startYAngle + (secondPoint.y - firstPoint.y) * 90 / Screen.height >= 50 || startYAngle + (secondPoint.y - firstPoint.y) * 90 / Screen.height <= -50))
+                                            yAngle = startYAngle + (secondPoint.y - firstPoint.y) * 90 / Screen.height;
 
 
                                         
