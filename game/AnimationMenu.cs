@@ -102,26 +102,26 @@ public class AnimationMenu : MonoBehaviour
 		if(Event.current.type==EventType.MouseUp && !tutorBut.GetComponent<tutorial>()._tutorial)
 		{ 
             
-			GameObject Step = null;
+			GameObject button = null;
                   
             // Hit test in normalised screen space: a button's transform position is its centre
             // (0..1) and localScale its size. GUI mouse y grows downward, so it is compared
             // against 1 - position.y. Example: centre y 0.2, height 0.1 matches mouse y/he from
             // 0.75 to 0.85.
-            Step = GameObject.Find("Quit");
-			if(Event.current.mousePosition.x/wi >= Step.transform.position.x - Step.transform.localScale.x/2)
-			if(Event.current.mousePosition.x/wi <= Step.transform.position.x + Step.transform.localScale.x/2)
-            if(Event.current.mousePosition.y/he >= (1-Step.transform.position.y) - Step.transform.localScale.y/2)
-            if(Event.current.mousePosition.y/he <= (1-Step.transform.position.y) + Step.transform.localScale.y/2)
+            button = GameObject.Find("Quit");
+			if(Event.current.mousePosition.x/wi >= button.transform.position.x - button.transform.localScale.x/2)
+			if(Event.current.mousePosition.x/wi <= button.transform.position.x + button.transform.localScale.x/2)
+            if(Event.current.mousePosition.y/he >= (1-button.transform.position.y) - button.transform.localScale.y/2)
+            if(Event.current.mousePosition.y/he <= (1-button.transform.position.y) + button.transform.localScale.y/2)
             if (modeBut==-1 && !GameObject.Find("Custom").GetComponent<Custom>()._Custom)
                 Application.Quit();
                 
 
-		Step = GameObject.Find("TwoPlayers");
-		if(Event.current.mousePosition.x/wi >= Step.transform.position.x - Step.transform.localScale.x/2)
-		if(Event.current.mousePosition.x/wi <= Step.transform.position.x + Step.transform.localScale.x/2)
-            if(Event.current.mousePosition.y/he >= (1-Step.transform.position.y) - Step.transform.localScale.y/2)
-            if(Event.current.mousePosition.y/he <= (1-Step.transform.position.y) + Step.transform.localScale.y/2)
+		button = GameObject.Find("TwoPlayers");
+		if(Event.current.mousePosition.x/wi >= button.transform.position.x - button.transform.localScale.x/2)
+		if(Event.current.mousePosition.x/wi <= button.transform.position.x + button.transform.localScale.x/2)
+            if(Event.current.mousePosition.y/he >= (1-button.transform.position.y) - button.transform.localScale.y/2)
+            if(Event.current.mousePosition.y/he <= (1-button.transform.position.y) + button.transform.localScale.y/2)
                 
 			{
 	// A panel opens only when none is open and the customisation screen is closed, so two panels
@@ -136,11 +136,11 @@ public class AnimationMenu : MonoBehaviour
                 modeBut = 0;
                         }
 			}
-		Step = GameObject.Find("OnePlayer");
-		if(Event.current.mousePosition.x/wi >= Step.transform.position.x - Step.transform.localScale.x/2)
-		if(Event.current.mousePosition.x/wi <= Step.transform.position.x + Step.transform.localScale.x/2)
-            if(Event.current.mousePosition.y/he >= (1-Step.transform.position.y) - Step.transform.localScale.y/2)
-            if(Event.current.mousePosition.y/he <= (1-Step.transform.position.y) + Step.transform.localScale.y/2)
+		button = GameObject.Find("OnePlayer");
+		if(Event.current.mousePosition.x/wi >= button.transform.position.x - button.transform.localScale.x/2)
+		if(Event.current.mousePosition.x/wi <= button.transform.position.x + button.transform.localScale.x/2)
+            if(Event.current.mousePosition.y/he >= (1-button.transform.position.y) - button.transform.localScale.y/2)
+            if(Event.current.mousePosition.y/he <= (1-button.transform.position.y) + button.transform.localScale.y/2)
 		{	
 			if(modeBut==-1 && !GameObject.Find("Custom").GetComponent<Custom>()._Custom){
                             SPS.SetActive(true);
@@ -153,11 +153,11 @@ public class AnimationMenu : MonoBehaviour
                         }
 		}
 
-		Step = GameObject.Find("Settings");
-                if(Event.current.mousePosition.x/wi >= Step.transform.position.x - Step.transform.localScale.x/2)
-		if(Event.current.mousePosition.x/wi <= Step.transform.position.x + Step.transform.localScale.x/2)
-            if(Event.current.mousePosition.y/he >= (1-Step.transform.position.y) - Step.transform.localScale.y/2)
-            if(Event.current.mousePosition.y/he <= (1-Step.transform.position.y) + Step.transform.localScale.y/2)
+		button = GameObject.Find("Settings");
+                if(Event.current.mousePosition.x/wi >= button.transform.position.x - button.transform.localScale.x/2)
+		if(Event.current.mousePosition.x/wi <= button.transform.position.x + button.transform.localScale.x/2)
+            if(Event.current.mousePosition.y/he >= (1-button.transform.position.y) - button.transform.localScale.y/2)
+            if(Event.current.mousePosition.y/he <= (1-button.transform.position.y) + button.transform.localScale.y/2)
 				
                
                         
