@@ -24,9 +24,9 @@ public class AnimationMenu : MonoBehaviour
 	/// OS, SPS and NZH are swapped to their Russian panels, so this must run before any button
 	/// click opens them.
 	/// </summary>
-	public void setLang(string Language)
+	public void setLang(string language)
 	{
-		if(Language=="RUS")
+		if(language=="RUS")
 		{ 
 		
 		GameObject.Find("OnePlayer/TextRUS").GetComponent<GUIText>().enabled=true;
@@ -39,7 +39,7 @@ public class AnimationMenu : MonoBehaviour
 		SPS = SPS_RUS; 
 		NZH = NZH_RUS;
 		}
-		else if(Language=="ENG")
+		else if(language=="ENG")
 		{
 		GameObject.Find("OnePlayer/Text").GetComponent<GUIText>().enabled=true;
 		GameObject.Find("TwoPlayers/Text").GetComponent<GUIText>().enabled=true;
