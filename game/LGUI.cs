@@ -55,10 +55,10 @@ public class LGUI : MonoBehaviour {
     minXToSee=0;
 	lastBorder = LoadPanel.transform.Find("border").gameObject;
 	GameObject.Find("Script2").GetComponent<Scriptings>().blockToChoose=true;
-	System.IO.DirectoryInfo lLocSaveGame = null;
+	System.IO.DirectoryInfo saveDirectory = null;
     // Every file in persistentDataPath is listed, so fileInfo index c matches row c in listItems.
-    lLocSaveGame = new System.IO.DirectoryInfo(Application.persistentDataPath+"/");//assign the required path
-    fileInfo = lLocSaveGame.GetFiles("*.*");//set the extentions for the files that u want to view in my case "*.*" means all files with all extentions.
+    saveDirectory = new System.IO.DirectoryInfo(Application.persistentDataPath+"/");//assign the required path
+    fileInfo = saveDirectory.GetFiles("*.*");//set the extentions for the files that u want to view in my case "*.*" means all files with all extentions.
 	
 	if(listItems.Count>1){
      // Index 0 is LoadPanel itself, the template row, so it is kept and only its clones are
@@ -95,18 +95,18 @@ public class LGUI : MonoBehaviour {
      // its first 15.
      if(fileInfo[c].Name.Length>15)lastListObj.transform.Find("Text").GetComponent<GUIText>().text=fileInfo[c].Name.Substring(0,15)+"..";
 	 else lastListObj.transform.Find("Text").GetComponent<GUIText>().text=fileInfo[c].Name;
-	 GameObject placeholder=null;
-	 placeholder=lastListObj;
+	 GameObject filledRow=null;
+	 filledRow=lastListObj;
 	 // The clone is the next, still empty row; after the loop one extra row always trails the
 	 // filled ones, which is why drawing tests Count-1>j.
-	 lastListObj=(GameObject)Instantiate(placeholder,placeholder.transform.position,Quaternion.identity);
+	 lastListObj=(GameObject)Instantiate(filledRow,filledRow.transform.position,Quaternion.identity);
 	 lastListObj.transform.Find("border").gameObject.GetComponent<GUITexture>().enabled = false;
      lastListObj.transform.Find("delete").gameObject.GetComponent<GUITexture>().enabled = false;
 	 lastListObj.GetComponent<GUITexture>().enabled=false;
 	 lastListObj.transform.parent=transform;
-	 lastListObj.transform.localScale=placeholder.transform.localScale;
-	 lastListObj.transform.position=placeholder.transform.position;	 
-	 lastListObj.transform.localScale=placeholder.transform.localScale;
+	 lastListObj.transform.localScale=filledRow.transform.localScale;
+	 lastListObj.transform.position=filledRow.transform.position;	 
+	 lastListObj.transform.localScale=filledRow.transform.localScale;
 	 lastListObj.transform.Find("Text").GetComponent<GUIText>().enabled = false;
 	 listItems.Add(lastListObj);
 	}
@@ -222,14 +222,14 @@ public class LGUI : MonoBehaviour {
 	        if(Event.current.mousePosition.x/wi<=Panel.transform.position.x+Panel.transform.localScale.x/2)
 	         if(Event.current.mousePosition.y/he>=1-Panel.transform.position.y-Panel.transform.localScale.y/2)
 	          if(Event.current.mousePosition.y/he<=1-Panel.transform.position.y+Panel.transform.localScale.y/2){
-	           int temp=0;
+	           int dragRatio=0;
 	           if(lastIndex.y>Event.current.mousePosition.y){
 		        // Scroll steps come from the ratio of start y to current y, rounded; a step is
 		        // taken only when that ratio passes the largest reached so far in this drag, so
 		        // dragging 100 to 50 gives 2 and scrolls once.
-		        temp=System.Convert.ToInt32(lastIndex.y/Event.current.mousePosition.y);
-		        if(temp>multiplier){
-		         multiplier=temp;
+		        dragRatio=System.Convert.ToInt32(lastIndex.y/Event.current.mousePosition.y);
+		        if(dragRatio>multiplier){
+		         multiplier=dragRatio;
 				 // Upward scroll stops once minXToSee passes Count-9, which keeps the eight
 				 // visible rows within the list (its last row is the empty trailing one).
 				 if(minXToSee+1<=listItems.Count-9){
@@ -248,9 +248,9 @@ public class LGUI : MonoBehaviour {
 		          }
 		         }
 		       }else{
-	            temp=System.Convert.ToInt32(Event.current.mousePosition.y/lastIndex.y);
-		        if(temp>multiplier){
-		         multiplier=temp;
+	            dragRatio=System.Convert.ToInt32(Event.current.mousePosition.y/lastIndex.y);
+		        if(dragRatio>multiplier){
+		         multiplier=dragRatio;
 				  // Downward scroll stops at the first row.
 				  if(minXToSee-1>=0){
 				  minXToSee=minXToSee-1;
