@@ -30,10 +30,10 @@ public class LGUI : MonoBehaviour {
  public Vector3 listFirstItemOrigPlace;
  public bool holdPanel;
  public GameObject lastBorder;
- private Vector2 lastIndex;
+ private Vector2 dragStart;
  private bool hold;
  private bool def;
- private bool turned;
+ private bool listBuilt;
  private System.IO.FileInfo file;
 
  void Start() {
@@ -48,9 +48,9 @@ public class LGUI : MonoBehaviour {
 
  void OnGUI() {
   if(Show){
-   // turned guards the rebuild so the directory is read and rows cloned once per opening, not
+   // listBuilt guards the rebuild so the directory is read and rows cloned once per opening, not
    // every OnGUI call; clearing it forces a rebuild.
-   if(!turned){
+   if(!listBuilt){
     ActiveIndex=0;
     minXToSee=0;
 	lastBorder = LoadPanel.transform.Find("border").gameObject;
@@ -113,7 +113,7 @@ public class LGUI : MonoBehaviour {
 	
 
 
-    turned=true;
+    listBuilt=true;
 	}
 	
 	// Eight rows are visible at once, starting at minXToSee.
@@ -145,7 +145,7 @@ public class LGUI : MonoBehaviour {
 		if(Event.current.mousePosition.x/wi<=listItems[j].transform.position.x+listItems[j].transform.localScale.x/2)
 		 if(Event.current.mousePosition.y/he>=1-listItems[j].transform.position.y-listItems[j].transform.localScale.y/2)
 		  if(Event.current.mousePosition.y/he<=1-listItems[j].transform.position.y+listItems[j].transform.localScale.y/2){
-		   // A release on the delete icon removes that file and sets turned to false so the next
+		   // A release on the delete icon removes that file and sets listBuilt to false so the next
 		   // OnGUI rereads the directory and rebuilds the rows.
 		   if(Event.current.mousePosition.x/wi>=listItems[j].transform.Find("delete").position.x-listItems[j].transform.Find("delete").transform.localScale.x/2)
 		    if(Event.current.mousePosition.x/wi<=listItems[j].transform.Find("delete").position.x+listItems[j].transform.Find("delete").transform.localScale.x/2)
@@ -157,7 +157,7 @@ public class LGUI : MonoBehaviour {
                saveFilePlace=Application.persistentDataPath+"/"+fileInfo[j].Name;
                file =  new System.IO.FileInfo(saveFilePlace);
                file.Delete();
-			   turned=false;
+			   listBuilt=false;
 			   continue;
 		      }
 			 // Only one row shows its border; the previous one is turned off before the selected
@@ -182,7 +182,7 @@ public class LGUI : MonoBehaviour {
 		 } else if(Event.current.type==EventType.MouseUp&&hold&&GetComponent<GUITexture>().texture==SavePanelCancel){
 		  hold=false;
 		  GameObject.Find("Script2").GetComponent<Scriptings>().blockToChoose=false;
-          turned=false;
+          listBuilt=false;
 		  Show=false;
 		  gameObject.SetActive(false);
 		 } else if(Event.current.type==EventType.MouseUp)hold=false;
@@ -201,7 +201,7 @@ public class LGUI : MonoBehaviour {
 		  else transform.parent.gameObject.GetComponent<GUIControl>().Fail=true;
 		  hold=false;
 		  GameObject.Find("Script2").GetComponent<Scriptings>().blockToChoose=false;
-          turned=false;
+          listBuilt=false;
 		  Show=false;
           gameObject.SetActive(false);
 		 } else if(Event.current.type==EventType.MouseUp)hold=false;
@@ -212,7 +212,7 @@ public class LGUI : MonoBehaviour {
 	// release ends it.
 	if(!hold){
 	   if(Event.current.type==EventType.MouseUp){
-         lastIndex=Vector2.zero;
+         dragStart=Vector2.zero;
 	     holdPanel=false;
 		 multiplier=0;
 	   }
@@ -223,11 +223,11 @@ public class LGUI : MonoBehaviour {
 	         if(Event.current.mousePosition.y/he>=1-Panel.transform.position.y-Panel.transform.localScale.y/2)
 	          if(Event.current.mousePosition.y/he<=1-Panel.transform.position.y+Panel.transform.localScale.y/2){
 	           int dragRatio=0;
-	           if(lastIndex.y>Event.current.mousePosition.y){
+	           if(dragStart.y>Event.current.mousePosition.y){
 		        // Scroll steps come from the ratio of start y to current y, rounded; a step is
 		        // taken only when that ratio passes the largest reached so far in this drag, so
 		        // dragging 100 to 50 gives 2 and scrolls once.
-		        dragRatio=System.Convert.ToInt32(lastIndex.y/Event.current.mousePosition.y);
+		        dragRatio=System.Convert.ToInt32(dragStart.y/Event.current.mousePosition.y);
 		        if(dragRatio>multiplier){
 		         multiplier=dragRatio;
 				 // Upward scroll stops once minXToSee passes Count-9, which keeps the eight
@@ -248,7 +248,7 @@ public class LGUI : MonoBehaviour {
 		          }
 		         }
 		       }else{
-	            dragRatio=System.Convert.ToInt32(Event.current.mousePosition.y/lastIndex.y);
+	            dragRatio=System.Convert.ToInt32(Event.current.mousePosition.y/dragStart.y);
 		        if(dragRatio>multiplier){
 		         multiplier=dragRatio;
 				  // Downward scroll stops at the first row.
@@ -268,7 +268,7 @@ public class LGUI : MonoBehaviour {
 		       } 
 		      }
           } else{
-		   lastIndex=Event.current.mousePosition;
+		   dragStart=Event.current.mousePosition;
 	       holdPanel=true;
 		   multiplier=0;
 		  }
