@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 
 [System.Serializable]
@@ -20,7 +21,7 @@ public class LGUI : MonoBehaviour {
  public float h;
  public float wi;
  public float he;
- public System.IO.FileInfo[] fileInfo;
+ public FileInfo[] fileInfo;
  private int multiplier;
  public int ActiveIndex;
  public int minXToSee;
@@ -34,7 +35,7 @@ public class LGUI : MonoBehaviour {
  private bool hold;
  private bool def;
  private bool listBuilt;
- private System.IO.FileInfo file;
+ private FileInfo file;
 
  void Start() {
   wi = Screen.width;
@@ -55,9 +56,9 @@ public class LGUI : MonoBehaviour {
     minXToSee=0;
 	lastBorder = LoadPanel.transform.Find("border").gameObject;
 	GameObject.Find("Script2").GetComponent<Scriptings>().blockToChoose=true;
-	System.IO.DirectoryInfo saveDirectory = null;
+	DirectoryInfo saveDirectory = null;
     // Every file in persistentDataPath is listed, so fileInfo index c matches row c in listItems.
-    saveDirectory = new System.IO.DirectoryInfo(Application.persistentDataPath+"/");//assign the required path
+    saveDirectory = new DirectoryInfo(Application.persistentDataPath+"/");//assign the required path
     fileInfo = saveDirectory.GetFiles("*.*");//set the extentions for the files that u want to view in my case "*.*" means all files with all extentions.
 	
 	if(listItems.Count>1){
@@ -155,7 +156,7 @@ public class LGUI : MonoBehaviour {
 			   string saveFilePlace=null;
                // Row j and fileInfo[j] share an index, so this deletes the file shown on that row.
                saveFilePlace=Application.persistentDataPath+"/"+fileInfo[j].Name;
-               file =  new System.IO.FileInfo(saveFilePlace);
+               file =  new FileInfo(saveFilePlace);
                file.Delete();
 			   listBuilt=false;
 			   continue;
