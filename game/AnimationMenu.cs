@@ -60,7 +60,7 @@ public class AnimationMenu : MonoBehaviour
         he = Screen.height;
 		// Random.Range with int arguments excludes the maximum, so this shows one of the objects
 		// named "0" to "4"; one of those five must exist or Find returns null and this throws.
-		GameObject.Find(UnityEngine.Random.Range(0,5).ToString()).GetComponent<Renderer>().enabled=true;
+		GameObject.Find(((int)(UnityEngine.Random.Range(0,5))).ToString()).GetComponent<Renderer>().enabled=true;
 		
 		// A stored Language value other than 0 or 1 leaves Language as set in the Inspector.
 		if(PlayerPrefs.GetInt("Language",0)==0)

@@ -61,9 +61,9 @@ public class NotaGenerate : MonoBehaviour
 
             for (var i = j; i < text.Count; i++)
             {
-                transform.Find("Text").GetComponent<GUIText>().text += text[i] + "\n";
+                transform.Find("Text").GetComponent<GUIText>().text += (text[i] + "\n");
                 // The shadow text gets the same lines so it stays aligned beneath the main text.
-                transform.Find("Shadow").GetComponent<GUIText>().text += text[i] + "\n";
+                transform.Find("Shadow").GetComponent<GUIText>().text += (text[i] + "\n");
             }
         }
     }

@@ -66,9 +66,9 @@ public class PartControlMOD : MonoBehaviour
       part2off = part2offRUS;
       part3on = part3onRUS;
       part3off = part3offRUS;
-      transform.Find("AdditionLabel").GetComponent<GUIText>().text = "Выберите категорию и дополнение справа";
-      transform.Find("AdditionLabel2").GetComponent<GUIText>().text = "Ничего нет";
-      propositionsGO.GetComponent<itemsPropose>().setLang();
+      ((GUIText)((Component)transform.Find("AdditionLabel")).GetComponent(typeof(GUIText))).text = "Выберите категорию и дополнение справа";
+      ((GUIText)((Component)transform.Find("AdditionLabel2")).GetComponent(typeof(GUIText))).text = "Ничего нет";
+      ((itemsPropose)propositionsGO.GetComponent(typeof(itemsPropose))).setLang();
     }
   }
 
@@ -79,29 +79,29 @@ public class PartControlMOD : MonoBehaviour
     switch (curPart)
     {
     case 0:
-      if (part1.GetComponent<GUITexture>().texture != part1on)
+      if (((GUITexture)part1.GetComponent(typeof(GUITexture))).texture != part1on)
       {
-        part1.GetComponent<GUITexture>().texture = part1on;
-        part2.GetComponent<GUITexture>().texture = part2off;
-        part3.GetComponent<GUITexture>().texture = part3off;
+        ((GUITexture)part1.GetComponent(typeof(GUITexture))).texture = part1on;
+        ((GUITexture)part2.GetComponent(typeof(GUITexture))).texture = part2off;
+        ((GUITexture)part3.GetComponent(typeof(GUITexture))).texture = part3off;
       }
 
       break;
     case 1:
-      if (part2.GetComponent<GUITexture>().texture != part2on)
+      if (((GUITexture)part2.GetComponent(typeof(GUITexture))).texture != part2on)
       {
-        part1.GetComponent<GUITexture>().texture = part1off;
-        part2.GetComponent<GUITexture>().texture = part2on;
-        part3.GetComponent<GUITexture>().texture = part3off;
+        ((GUITexture)part1.GetComponent(typeof(GUITexture))).texture = part1off;
+        ((GUITexture)part2.GetComponent(typeof(GUITexture))).texture = part2on;
+        ((GUITexture)part3.GetComponent(typeof(GUITexture))).texture = part3off;
       }
 
       break;
     case 2:
-      if (part3.GetComponent<GUITexture>().texture != part3on)
+      if (((GUITexture)part3.GetComponent(typeof(GUITexture))).texture != part3on)
       {
-        part1.GetComponent<GUITexture>().texture = part1off;
-        part2.GetComponent<GUITexture>().texture = part2off;
-        part3.GetComponent<GUITexture>().texture = part3on;
+        ((GUITexture)part1.GetComponent(typeof(GUITexture))).texture = part1off;
+        ((GUITexture)part2.GetComponent(typeof(GUITexture))).texture = part2off;
+        ((GUITexture)part3.GetComponent(typeof(GUITexture))).texture = part3on;
       }
 
       break;
@@ -121,8 +121,8 @@ public class PartControlMOD : MonoBehaviour
       {
         // Picking a category also resets paging to the first add-on of that category.
         curPart = 0;
-        propositionsGO.GetComponent<itemsPropose>().tagID = 0;
-        propositionsGO.GetComponent<itemsPropose>().toShowIndex = 0;
+        ((itemsPropose)propositionsGO.GetComponent(typeof(itemsPropose))).tagID = 0;
+        ((itemsPropose)propositionsGO.GetComponent(typeof(itemsPropose))).toShowIndex = 0;
       }
       else if (Event.current.mousePosition.x / wi >= part2.transform.position.x - part2.transform.localScale.x / 2 &&
           Event.current.mousePosition.x / wi <= part2.transform.position.x + part2.transform.localScale.x / 2 &&
@@ -130,8 +130,8 @@ public class PartControlMOD : MonoBehaviour
           Event.current.mousePosition.y / he <= 1 - part2.transform.position.y + part2.transform.localScale.y / 2)
       {
         curPart = 1;
-        propositionsGO.GetComponent<itemsPropose>().tagID = 1;
-        propositionsGO.GetComponent<itemsPropose>().toShowIndex = 0;
+        ((itemsPropose)propositionsGO.GetComponent(typeof(itemsPropose))).tagID = 1;
+        ((itemsPropose)propositionsGO.GetComponent(typeof(itemsPropose))).toShowIndex = 0;
       }
       else if (Event.current.mousePosition.x / wi >= part3.transform.position.x - part3.transform.localScale.x / 2 &&
           Event.current.mousePosition.x / wi <= part3.transform.position.x + part3.transform.localScale.x / 2 &&
@@ -139,27 +139,27 @@ public class PartControlMOD : MonoBehaviour
           Event.current.mousePosition.y / he <= 1 - part3.transform.position.y + part3.transform.localScale.y / 2)
       {
         curPart = 2;
-        propositionsGO.GetComponent<itemsPropose>().tagID = 2;
-        propositionsGO.GetComponent<itemsPropose>().toShowIndex = 0;
+        ((itemsPropose)propositionsGO.GetComponent(typeof(itemsPropose))).tagID = 2;
+        ((itemsPropose)propositionsGO.GetComponent(typeof(itemsPropose))).toShowIndex = 0;
       }
       else if (Event.current.mousePosition.x / wi >= butForw.transform.position.x - butForw.transform.localScale.x / 2 &&
           Event.current.mousePosition.x / wi <= butForw.transform.position.x + butForw.transform.localScale.x / 2 &&
           Event.current.mousePosition.y / he >= 1 - butForw.transform.position.y - butForw.transform.localScale.y / 2 &&
           Event.current.mousePosition.y / he <= 1 - butForw.transform.position.y + butForw.transform.localScale.y / 2)
       {
-        butForw.GetComponent<GUITexture>().texture = butForwOn;
+        ((GUITexture)butForw.GetComponent(typeof(GUITexture))).texture = butForwOn;
       }
       else if (Event.current.mousePosition.x / wi >= butBack.transform.position.x - butBack.transform.localScale.x / 2 &&
           Event.current.mousePosition.x / wi <= butBack.transform.position.x + butBack.transform.localScale.x / 2 &&
           Event.current.mousePosition.y / he >= 1 - butBack.transform.position.y - butBack.transform.localScale.y / 2 &&
           Event.current.mousePosition.y / he <= 1 - butBack.transform.position.y + butBack.transform.localScale.y / 2)
       {
-        butBack.GetComponent<GUITexture>().texture = butBackOn;
+        ((GUITexture)butBack.GetComponent(typeof(GUITexture))).texture = butBackOn;
       }
       else
       {
-        butForw.GetComponent<GUITexture>().texture = butForwOff;
-        butBack.GetComponent<GUITexture>().texture = butBackOff;
+        ((GUITexture)butForw.GetComponent(typeof(GUITexture))).texture = butForwOff;
+        ((GUITexture)butBack.GetComponent(typeof(GUITexture))).texture = butBackOff;
       }
     }
 
@@ -177,8 +177,8 @@ public class PartControlMOD : MonoBehaviour
           {
             if (Event.current.mousePosition.y / he <= 1 - butForw.transform.position.y + butForw.transform.localScale.y / 2)
             {
-              propositionsGO.GetComponent<itemsPropose>().toShowIndex = propositionsGO.GetComponent<itemsPropose>().toShowIndex + 1;
-              butForw.GetComponent<GUITexture>().texture = butForwOff;
+              ((itemsPropose)propositionsGO.GetComponent(typeof(itemsPropose))).toShowIndex = ((itemsPropose)propositionsGO.GetComponent(typeof(itemsPropose))).toShowIndex + 1;
+              ((GUITexture)butForw.GetComponent(typeof(GUITexture))).texture = butForwOff;
               return;
             }
           }
@@ -193,16 +193,16 @@ public class PartControlMOD : MonoBehaviour
           {
             if (Event.current.mousePosition.y / he <= 1 - butBack.transform.position.y + butBack.transform.localScale.y / 2)
             {
-              propositionsGO.GetComponent<itemsPropose>().toShowIndex = propositionsGO.GetComponent<itemsPropose>().toShowIndex - 1;
-              butBack.GetComponent<GUITexture>().texture = butBackOff;
+              ((itemsPropose)propositionsGO.GetComponent(typeof(itemsPropose))).toShowIndex = ((itemsPropose)propositionsGO.GetComponent(typeof(itemsPropose))).toShowIndex - 1;
+              ((GUITexture)butBack.GetComponent(typeof(GUITexture))).texture = butBackOff;
               return;
             }
           }
         }
       }
 
-      butForw.GetComponent<GUITexture>().texture = butForwOff;
-      butBack.GetComponent<GUITexture>().texture = butBackOff;
+      ((GUITexture)butForw.GetComponent(typeof(GUITexture))).texture = butForwOff;
+      ((GUITexture)butBack.GetComponent(typeof(GUITexture))).texture = butBackOff;
     }
   }
 

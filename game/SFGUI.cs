@@ -36,7 +36,7 @@ public class SFGUI : MonoBehaviour
       // event.
       if (!turned)
       {
-        GameObject.Find("Script2").GetComponent<Scriptings>().blockToChoose = true;
+        ((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).blockToChoose = true;
         turned = true;
       }
 
@@ -48,7 +48,7 @@ public class SFGUI : MonoBehaviour
         if (Event.current.type == EventType.MouseDown)
         {
           hold = true;
-          GetComponent<GUITexture>().texture = PanelOK;
+          ((GUITexture)GetComponent(typeof(GUITexture))).texture = PanelOK;
         }
         else
         {
@@ -59,7 +59,7 @@ public class SFGUI : MonoBehaviour
             if (hold)
             {
               hold = false;
-              GameObject.Find("Script2").GetComponent<Scriptings>().blockToChoose = false;
+              ((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).blockToChoose = false;
               turned = false;
               Show = false;
               gameObject.SetActive(false);
@@ -74,7 +74,7 @@ public class SFGUI : MonoBehaviour
 
       if (!hold)
       {
-        GetComponent<GUITexture>().texture = PanelDefault;
+        ((GUITexture)GetComponent(typeof(GUITexture))).texture = PanelDefault;
       }
     }
   }

@@ -39,7 +39,7 @@ public class SGUI : MonoBehaviour
     {
       if (!turned)
       {
-        GameObject.Find("Script2").GetComponent<Scriptings>().blockToChoose = true;
+        ((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).blockToChoose = true;
         turned = true;
       }
 
@@ -55,7 +55,7 @@ public class SGUI : MonoBehaviour
         if (Event.current.type == EventType.MouseDown)
         {
           hold = true;
-          GetComponent<GUITexture>().texture = SavePanelCancel;
+          ((GUITexture)GetComponent(typeof(GUITexture))).texture = SavePanelCancel;
         }
         else
         {
@@ -65,7 +65,7 @@ public class SGUI : MonoBehaviour
             if (hold && GetComponent<GUITexture>().texture == SavePanelCancel)
             {
               hold = false;
-              GameObject.Find("Script2").GetComponent<Scriptings>().blockToChoose = false;
+              ((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).blockToChoose = false;
               turned = false;
               Show = false;
               gameObject.SetActive(false);
@@ -82,7 +82,7 @@ public class SGUI : MonoBehaviour
         if (Event.current.type == EventType.MouseDown)
         {
           hold = true;
-          GetComponent<GUITexture>().texture = SavePanelOK;
+          ((GUITexture)GetComponent(typeof(GUITexture))).texture = SavePanelOK;
         }
         else
         {
@@ -95,17 +95,17 @@ public class SGUI : MonoBehaviour
               file = new FileInfo(Application.persistentDataPath + "/" + textFieldString);
               // The result is reported to GUIControl on the parent through Succ or Fail, and the
               // dialog closes either way.
-              if (GameObject.Find("Script2").GetComponent<Scriptings>().Save(file))
+              if (((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).Save(file))
               {
-                transform.parent.gameObject.GetComponent<GUIControl>().Succ = true;
+                ((GUIControl)transform.parent.gameObject.GetComponent(typeof(GUIControl))).Succ = true;
               }
               else
               {
-                transform.parent.gameObject.GetComponent<GUIControl>().Fail = true;
+                ((GUIControl)transform.parent.gameObject.GetComponent(typeof(GUIControl))).Fail = true;
               }
 
               hold = false;
-              GameObject.Find("Script2").GetComponent<Scriptings>().blockToChoose = false;
+              ((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).blockToChoose = false;
               turned = false;
               Show = false;
               gameObject.SetActive(false);
@@ -121,7 +121,7 @@ public class SGUI : MonoBehaviour
 
       if (!hold)
       {
-        GetComponent<GUITexture>().texture = SavePanelDefault;
+        ((GUITexture)GetComponent(typeof(GUITexture))).texture = SavePanelDefault;
       }
     }
   }

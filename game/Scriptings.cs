@@ -182,7 +182,7 @@ public partial class Scriptings : MonoBehaviour {
             ChangeLanguage (PS.transform.Find ("load").gameObject, PS.transform.Find ("load/RUS").gameObject);
             ChangeLanguage (PS.transform.Find ("save").gameObject, PS.transform.Find ("save/RUS").gameObject);
             OS = OS_RUS;
-            GameObject.Find ("GUI").GetComponent<GUIControl>().setLanguage (Language);
+            ((GUIControl)GameObject.Find ("GUI").GetComponent (typeof(GUIControl))).setLanguage (Language);
         }
     }
 
@@ -203,13 +203,13 @@ public partial class Scriptings : MonoBehaviour {
         Vector3 pivotPosition;
         if (choice == true) {
             notaEnabled = true;
-            OS.GetComponent<options>().DP.SetActive (false);
+            ((options)OS.GetComponent (typeof(options))).DP.SetActive (false);
             pivotX = 17f;
             pivotPosition = GameObject.Find ("CameraPivot").transform.position;
             pivotPosition.x = pivotX;
             GameObject.Find ("CameraPivot").transform.position = pivotPosition;
-            ortoSize = (int)GameObject.Find ("CameraPivot").transform.Find ("Main Camera").GetComponent<Camera>().orthographicSize;
-            GameObject.Find ("CameraPivot").transform.Find ("Main Camera").GetComponent<Camera>().orthographicSize = 35;
+            ortoSize = (int)((Camera)((Component)GameObject.Find ("CameraPivot").transform.Find ("Main Camera")).GetComponent (typeof(Camera))).orthographicSize;
+            ((Camera)((Component)GameObject.Find ("CameraPivot").transform.Find ("Main Camera")).GetComponent (typeof(Camera))).orthographicSize = (float)35;
             NT.SetActive (true);
         } else {
             notaEnabled = false;
@@ -217,7 +217,7 @@ public partial class Scriptings : MonoBehaviour {
             pivotPosition = GameObject.Find ("CameraPivot").transform.position;
             pivotPosition.x = pivotX;
             GameObject.Find ("CameraPivot").transform.position = pivotPosition;
-            GameObject.Find ("CameraPivot").transform.Find ("Main Camera").GetComponent<Camera>().orthographicSize = ortoSize;
+            ((Camera)((Component)GameObject.Find ("CameraPivot").transform.Find ("Main Camera")).GetComponent (typeof(Camera))).orthographicSize = (float)ortoSize;
             NT.SetActive (false);
         }
     }
@@ -371,14 +371,14 @@ public partial class Scriptings : MonoBehaviour {
         streamWriter.Write(pawns[0].ToString() + pawns[1].ToString() + knights[0].ToString() + knights[1].ToString() + rooks[0].ToString() + rooks[1].ToString() + queens[0].ToString() + queens[1].ToString() + bishops[0].ToString() + bishops[1].ToString());
         // Only maxPawnsW's length is written. Load reads all ten history strings with that one
         // length, which holds because every completed move extends all ten together.
-        streamWriter.Write("[" + maxPawnsW.Length.ToString() + "]" + maxPawnsW + maxPawnsB + maxKnightsW + maxKnightsB + maxRooksW + maxRooksB + maxBishopsW + maxBishopsB + maxQueensW + maxQueensB);
+        streamWriter.Write("[" + ((string)maxPawnsW).Length.ToString() + "]" + maxPawnsW + maxPawnsB + maxKnightsW + maxKnightsB + maxRooksW + maxRooksB + maxBishopsW + maxBishopsB + maxQueensW + maxQueensB);
         // The move list is written as "[" + its length + "]" followed by the list itself, so Load
         // can cut it out by length.
-        streamWriter.Write("[" + C0.c0_moveslistRemembered.Length.ToString() + "]");
-        streamWriter.Write(C0.c0_moveslistRemembered);
+        streamWriter.Write("[" + ((string)C0.c0_moveslistRemembered).Length.ToString() + "]");
+        streamWriter.Write((string)C0.c0_moveslistRemembered);
         // First comes one character giving the number of digits in lastToRead, then the digits
         // themselves. For example, 12 is written as "212".
-        streamWriter.Write(lastToRead.ToString().Length);
+        streamWriter.Write(((string)lastToRead.ToString()).Length);
         streamWriter.Write(lastToRead);
         if (C0.c0_sidemoves > 0) {
             streamWriter.Write("1");
@@ -603,10 +603,10 @@ public partial class Scriptings : MonoBehaviour {
                                 // The current camera mode is remembered so that leaving notation
                                 // view restores it.
                                 rememberMode = GameOMode;
-                                OS.GetComponent<options>().changeOrtoMode(2);
+                                ((options)OS.GetComponent(typeof(options))).changeOrtoMode(2);
                                 notaEnable(true);
                             }else {
-                                OS.GetComponent<options>().changeOrtoMode(rememberMode);
+                                ((options)OS.GetComponent(typeof(options))).changeOrtoMode(rememberMode);
                                 notaEnable(false);
                             }
                             optionsMenu = false;
@@ -637,13 +637,13 @@ public partial class Scriptings : MonoBehaviour {
                                     if ((Event.current.mousePosition.x / W) <= (button.transform.position.x + button.transform.localScale.x / 2))
                                         if ((Event.current.mousePosition.y / H) >= (1 - button.transform.position.y - button.transform.localScale.y / 2))
                                             if ((Event.current.mousePosition.y / H) <= (1 - button.transform.position.y + button.transform.localScale.y / 2))
-                                                GUIGO.GetComponent<GUIControl>().Load = true;
+                                                ((GUIControl)GUIGO.GetComponent(typeof(GUIControl))).Load = true;
                                 button = GameObject.Find("save");
                                 if ((Event.current.mousePosition.x / W) >= (button.transform.position.x - button.transform.localScale.x / 2))
                                     if ((Event.current.mousePosition.x / W) <= (button.transform.position.x + button.transform.localScale.x / 2))
                                         if ((Event.current.mousePosition.y / H) >= (1 - button.transform.position.y - button.transform.localScale.y / 2))
                                             if ((Event.current.mousePosition.y / H) <= (1 - button.transform.position.y + button.transform.localScale.y / 2))
-                                                GUIGO.GetComponent<GUIControl>().Save = true;
+                                                ((GUIControl)GUIGO.GetComponent(typeof(GUIControl))).Save = true;
                             }
                         }
                     }
@@ -722,9 +722,9 @@ public partial class Scriptings : MonoBehaviour {
     }
 
     public virtual void Start () {
-        GameObject.Find("Script1").GetComponent<Renderer>().enabled = false;
-        GameObject.Find("Script2").GetComponent<Renderer>().enabled = false;
-        GameObject.Find("Script4").GetComponent<Renderer>().enabled = false;
+        ((Renderer)GameObject.Find("Script1").GetComponent(typeof(Renderer))).enabled = false;
+        ((Renderer)GameObject.Find("Script2").GetComponent(typeof(Renderer))).enabled = false;
+        ((Renderer)GameObject.Find("Script4").GetComponent(typeof(Renderer))).enabled = false;
         // The click hit-tests use this size from Start, so they assume the screen does not change
         // size afterwards.
         W = Screen.width;
@@ -741,15 +741,15 @@ public partial class Scriptings : MonoBehaviour {
         int textureMap = PlayerPrefs.GetInt("TextureMap", 0);
         // TextureMap 0–4 selects a board texture; other values leave the material unchanged.
         if (textureMap == 0) {
-            GameObject.Find("board").GetComponent<Renderer>().material.mainTexture = DifferentMapTexturePacks001;
+            ((Renderer)GameObject.Find("board").GetComponent(typeof(Renderer))).material.mainTexture = (Texture)DifferentMapTexturePacks001;
         } else if (textureMap == 1) {
-            GameObject.Find("board").GetComponent<Renderer>().material.mainTexture = DifferentMapTexturePacks002;
+            ((Renderer)GameObject.Find("board").GetComponent(typeof(Renderer))).material.mainTexture = (Texture)DifferentMapTexturePacks002;
         } else if (textureMap == 2) {
-            GameObject.Find("board").GetComponent<Renderer>().material.mainTexture = DifferentMapTexturePacks003;
+            ((Renderer)GameObject.Find("board").GetComponent(typeof(Renderer))).material.mainTexture = (Texture)DifferentMapTexturePacks003;
         } else if (textureMap == 3) {
-            GameObject.Find("board").GetComponent<Renderer>().material.mainTexture = DifferentMapTexturePacks004;
+            ((Renderer)GameObject.Find("board").GetComponent(typeof(Renderer))).material.mainTexture = (Texture)DifferentMapTexturePacks004;
         } else if (textureMap == 4) {
-            GameObject.Find("board").GetComponent<Renderer>().material.mainTexture = DifferentMapTexturePacks005;
+            ((Renderer)GameObject.Find("board").GetComponent(typeof(Renderer))).material.mainTexture = (Texture)DifferentMapTexturePacks005;
         }
     }
 
@@ -762,7 +762,7 @@ public partial class Scriptings : MonoBehaviour {
                     // In two-player mode the clock of the side to move runs. Against the engine
                     // only the player's clock runs, and only on the player's turn.
                     if (twoPlayers || (!twoPlayers && C0.c0_side > 0)){
-                        timeCounter = (int)Time.time;
+                        timeCounter = (int)(Time.time);
                         timeSecondsW--;
                         if (timeSecondsW == -1){
                             timeSecondsW = 59;
@@ -780,7 +780,7 @@ public partial class Scriptings : MonoBehaviour {
                 } else {
                     if (twoPlayers || (!twoPlayers && C0.c0_side < 0)){
                         tempX = Time.time;
-                        timeCounter = (int)Time.time;
+                        timeCounter = (int)(Time.time);
                         timeSecondsB--;
                         if (timeSecondsB == -1) {
                             timeSecondsB = 59;
@@ -796,17 +796,17 @@ public partial class Scriptings : MonoBehaviour {
                 }
                 if (twoPlayers) {
                     if (timeMinutesB > -1 && timeMinutesW > -1) {
-                        GameObject.Find("TimeBlack").GetComponent<GUIText>().text = timeMinutesB + ":" + timeSecondsB;
-                        GameObject.Find("TimeWhite").GetComponent<GUIText>().text = timeMinutesW + ":" + timeSecondsW;
+                        ((GUIText)GameObject.Find("TimeBlack").GetComponent(typeof(GUIText))).text = timeMinutesB + ":" + timeSecondsB;
+                        ((GUIText)GameObject.Find("TimeWhite").GetComponent(typeof(GUIText))).text = timeMinutesW + ":" + timeSecondsW;
                     }
                 } else {
                     if (timeMinutesB > -1 && timeMinutesW > -1) {
                         // Against the engine only TimeWhite is shown, and it carries whichever
                         // clock belongs to the player.
                         if (C0.c0_side < 0) {
-                            GameObject.Find("TimeWhite").GetComponent<GUIText>().text = timeMinutesB + ":" + timeSecondsB;
+                            ((GUIText)GameObject.Find("TimeWhite").GetComponent(typeof(GUIText))).text = timeMinutesB + ":" + timeSecondsB;
                         } else {
-                            GameObject.Find("TimeWhite").GetComponent<GUIText>().text = timeMinutesW + ":" + timeSecondsW;
+                            ((GUIText)GameObject.Find("TimeWhite").GetComponent(typeof(GUIText))).text = timeMinutesW + ":" + timeSecondsW;
                         }
                     }
                 }
@@ -815,7 +815,7 @@ public partial class Scriptings : MonoBehaviour {
             // Before the clocks run, timeFirstMove counts down once a second. canTimeSet turns on
             // when it reaches 0.
             if (timeLimit && !canTimeSet && !(Time.time <= timeCounter + 1f)) {
-                timeCounter = (int)Time.time;
+                timeCounter = (int)(Time.time);
                 if (timeFirstMove > 0) {
                     timeFirstMove--;
                     if (timeFirstMove <= 0) {
@@ -878,12 +878,12 @@ public partial class Scriptings : MonoBehaviour {
                 timeMinutesW = PlayerPrefs.GetInt("GameTime", 0);
                 timeLimit = true;
                 if (twoPlayers) {
-                    GameObject.Find("TimeBlack").GetComponent<GUIText>().text = timeMinutesB + ":" + timeSecondsB;
+                    ((GUIText)GameObject.Find("TimeBlack").GetComponent(typeof(GUIText))).text = timeMinutesB + ":" + timeSecondsB;
                 }
-                GameObject.Find("TimeWhite").GetComponent<GUIText>().text = timeMinutesW + ":" + timeSecondsW;
+                ((GUIText)GameObject.Find("TimeWhite").GetComponent(typeof(GUIText))).text = timeMinutesW + ":" + timeSecondsW;
             } else {
-                GameObject.Find("TimeBlack").GetComponent<GUIText>().text = string.Empty;
-                GameObject.Find("TimeWhite").GetComponent<GUIText>().text = string.Empty;
+                ((GUIText)GameObject.Find("TimeBlack").GetComponent(typeof(GUIText))).text = string.Empty;
+                ((GUIText)GameObject.Find("TimeWhite").GetComponent(typeof(GUIText))).text = string.Empty;
             }
         }
         // Animations advance before the engine is consulted, so a queued move finishes before the
@@ -898,7 +898,7 @@ public partial class Scriptings : MonoBehaviour {
         if (checkmate) {
             if (!fades) {
                 // The overlay fades in at 0.5 alpha per second, reaching full in 2 s.
-                if (GameObject.Find("Checkmate").GetComponent<GUITexture>().color.a < 1f) {
+                if (((GUITexture)GameObject.Find("Checkmate").GetComponent(typeof(GUITexture))).color.a < 1f) {
                     float newAlpha = GameObject.Find("Checkmate").GetComponent<GUITexture>().color.a + 0.5f * Time.deltaTime;
                     Color color = GameObject.Find("Checkmate").GetComponent<GUITexture>().color;
                     color.a = newAlpha;
@@ -908,7 +908,7 @@ public partial class Scriptings : MonoBehaviour {
                 }
             }
             if (fades) {
-                if (GameObject.Find("Checkmate").GetComponent<GUITexture>().color.a > 7f) {
+                if (((GUITexture)GameObject.Find("Checkmate").GetComponent(typeof(GUITexture))).color.a > 7f) {
                     float newAlpha = GameObject.Find("Checkmate").GetComponent<GUITexture>().color.a - 0.5f * Time.deltaTime;
                     Color color = GameObject.Find("Checkmate").GetComponent<GUITexture>().color;
                     color.a = newAlpha;
@@ -926,7 +926,7 @@ public partial class Scriptings : MonoBehaviour {
                     }
                 }
                 if (!fades) {
-                    if (GameObject.Find("Draw").GetComponent<GUITexture>().color.a < 1f) {
+                    if (((GUITexture)GameObject.Find("Draw").GetComponent(typeof(GUITexture))).color.a < 1f) {
                         float newAlpha = GameObject.Find("Draw").GetComponent<GUITexture>().color.a + 0.5f * Time.deltaTime;
                         Color color = GameObject.Find("Draw").GetComponent<GUITexture>().color;
                         color.a = newAlpha;
@@ -936,7 +936,7 @@ public partial class Scriptings : MonoBehaviour {
                     }
                 }
                 if (fades) {
-                    if (GameObject.Find("Draw").GetComponent<GUITexture>().color.a > 7f) {
+                    if (((GUITexture)GameObject.Find("Draw").GetComponent(typeof(GUITexture))).color.a > 7f) {
                         float newAlpha = GameObject.Find("Draw").GetComponent<GUITexture>().color.a - 0.5f * Time.deltaTime;
                         Color color = GameObject.Find("Draw").GetComponent<GUITexture>().color;
                         color.a = newAlpha;
@@ -947,7 +947,7 @@ public partial class Scriptings : MonoBehaviour {
         }
         if (message2show == "Check+") {
             if (!fades) {
-                if (GameObject.Find("Check").GetComponent<GUITexture>().color.a < 1f) {
+                if (((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color.a < 1f) {
                     float newAlpha = GameObject.Find("Check").GetComponent<GUITexture>().color.a + 0.5f * Time.deltaTime;
                     Color color = GameObject.Find("Check").GetComponent<GUITexture>().color;
                     color.a = newAlpha;
@@ -957,7 +957,7 @@ public partial class Scriptings : MonoBehaviour {
                 }
             }
             if (fades) {
-                if (GameObject.Find("Check").GetComponent<GUITexture>().color.a > 0) {
+                if (((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color.a > 0) {
                     float newAlpha = GameObject.Find("Check").GetComponent<GUITexture>().color.a - 0.5f * Time.deltaTime;
                     Color color = GameObject.Find("Check").GetComponent<GUITexture>().color;
                     color.a = newAlpha;
@@ -968,7 +968,7 @@ public partial class Scriptings : MonoBehaviour {
         if (showChoice && !hideChoice) {
             // The panel for the side to move fades in at 1.5 alpha per second up to 0.7, which
             // takes about 0.47 s. It then switches to the holding state.
-            if ((!fadesChoice && message2show == String.Empty && C0.c0_sidemoves == 1 && GameObject.Find("chooseWhite").GetComponent<GUITexture>().color.a < 0.7f) || (C0.c0_sidemoves == -1 && GameObject.Find("chooseBlack").GetComponent<GUITexture>().color.a < 0.7f)) {
+            if ((!fadesChoice && message2show == String.Empty && C0.c0_sidemoves == 1 && ((GUITexture)GameObject.Find("chooseWhite").GetComponent(typeof(GUITexture))).color.a < 0.7f) || (C0.c0_sidemoves == -1 && ((GUITexture)GameObject.Find("chooseBlack").GetComponent(typeof(GUITexture))).color.a < 0.7f)) {
                 if (C0.c0_sidemoves == 1) {
                     float newAlpha = GameObject.Find("chooseWhite").GetComponent<GUITexture>().color.a + 1.5f * Time.deltaTime;
                     Color color = GameObject.Find("chooseWhite").GetComponent<GUITexture>().color;
@@ -981,7 +981,7 @@ public partial class Scriptings : MonoBehaviour {
                     GameObject.Find("chooseBlack").GetComponent<GUITexture>().color = color;
                 }
             } else {
-                if ((!fadesChoice && C0.c0_sidemoves == 1 && GameObject.Find("chooseWhite").GetComponent<GUITexture>().color.a >= 0.7f) || (C0.c0_sidemoves == -1 && GameObject.Find("chooseBlack").GetComponent<GUITexture>().color.a >= 0.7f)) {
+                if ((!fadesChoice && C0.c0_sidemoves == 1 && ((GUITexture)GameObject.Find("chooseWhite").GetComponent(typeof(GUITexture))).color.a >= 0.7f) || (C0.c0_sidemoves == -1 && ((GUITexture)GameObject.Find("chooseBlack").GetComponent(typeof(GUITexture))).color.a >= 0.7f)) {
                     fadesChoice = true;
                 }
             }
@@ -1034,9 +1034,9 @@ public partial class Scriptings : MonoBehaviour {
             maxBishopsB = "2";
             maxQueensW = "1";
             maxQueensB = "1";
-            OS.GetComponent<options>().DP.GetComponent<setDead>().setPositions(1);
+            ((setDead)((options)OS.GetComponent(typeof(options))).DP.GetComponent(typeof(setDead))).setPositions(1);
             FirstStart = false;
-            OS.GetComponent<options>().LoadSettings();
+            ((options)OS.GetComponent(typeof(options))).LoadSettings();
         } else {
             if (!pause) {
                 // Dragging starts from the second frame on and never while paused.
@@ -1340,15 +1340,15 @@ public partial class Scriptings : MonoBehaviour {
         TransformVisualPieceToH1("knight", "g1");
         TransformVisualPieceToH1("oponents_knight", "g3");
         TransformVisualPieceToH1("pawn", "h2");
-        OS.GetComponent<options>().DP.GetComponent<setDead>().p = GameObject.Find("chessboard_min2/pawn");
-        OS.GetComponent<options>().DP.GetComponent<setDead>().n = GameObject.Find("chessboard_min2/knight");
-        OS.GetComponent<options>().DP.GetComponent<setDead>().q = GameObject.Find("chessboard_min2/queen");
-        OS.GetComponent<options>().DP.GetComponent<setDead>().r = GameObject.Find("chessboard_min2/rook");
-        OS.GetComponent<options>().DP.GetComponent<setDead>().b = GameObject.Find("chessboard_min2/bishop");
+        ((setDead)((options)OS.GetComponent(typeof(options))).DP.GetComponent(typeof(setDead))).p = GameObject.Find("chessboard_min2/pawn");
+        ((setDead)((options)OS.GetComponent(typeof(options))).DP.GetComponent(typeof(setDead))).n = GameObject.Find("chessboard_min2/knight");
+        ((setDead)((options)OS.GetComponent(typeof(options))).DP.GetComponent(typeof(setDead))).q = GameObject.Find("chessboard_min2/queen");
+        ((setDead)((options)OS.GetComponent(typeof(options))).DP.GetComponent(typeof(setDead))).r = GameObject.Find("chessboard_min2/rook");
+        ((setDead)((options)OS.GetComponent(typeof(options))).DP.GetComponent(typeof(setDead))).b = GameObject.Find("chessboard_min2/bishop");
     }
 
     public virtual void TransformVisualPieceToH1(string piecetype, string piece_from) {
-        GameObject piece_pref = GameObject.Find(piecetype.IndexOf("Particle") < 0 ? "chessboard_min2/" + piecetype : piecetype);
+        GameObject piece_pref = GameObject.Find((piecetype.IndexOf("Particle") < 0 ? "chessboard_min2/" + piecetype : piecetype));
         GameObject firstPiece = GameObject.Find("black_rook_scaled_a8");
         GameObject lastPiece = GameObject.Find("white_rook_scaled_h1");
         float x = (lastPiece.transform.position.x - firstPiece.transform.position.x) / 7;
@@ -1362,15 +1362,15 @@ public partial class Scriptings : MonoBehaviour {
     }
 
     public virtual void HideBlankPieces() {
-        GameObject.Find("black_rook_scaled_a8").GetComponent<Renderer>().enabled = false;
-        GameObject.Find("white_rook_scaled_h1").GetComponent<Renderer>().enabled = false;
-        GameObject.Find("chessboard_min2/pawn").GetComponent<Renderer>().enabled = false;
-        GameObject.Find("chessboard_min2/knight").GetComponent<Renderer>().enabled = false;
-        GameObject.Find("chessboard_min2/oponents_knight").GetComponent<Renderer>().enabled = false;
-        GameObject.Find("chessboard_min2/bishop").GetComponent<Renderer>().enabled = false;
-        GameObject.Find("chessboard_min2/rook").GetComponent<Renderer>().enabled = false;
-        GameObject.Find("chessboard_min2/queen").GetComponent<Renderer>().enabled = false;
-        GameObject.Find("chessboard_min2/king").GetComponent<Renderer>().enabled = false;
+        ((Renderer)GameObject.Find("black_rook_scaled_a8").GetComponent(typeof(Renderer))).enabled = false;
+        ((Renderer)GameObject.Find("white_rook_scaled_h1").GetComponent(typeof(Renderer))).enabled = false;
+        ((Renderer)GameObject.Find("chessboard_min2/pawn").GetComponent(typeof(Renderer))).enabled = false;
+        ((Renderer)GameObject.Find("chessboard_min2/knight").GetComponent(typeof(Renderer))).enabled = false;
+        ((Renderer)GameObject.Find("chessboard_min2/oponents_knight").GetComponent(typeof(Renderer))).enabled = false;
+        ((Renderer)GameObject.Find("chessboard_min2/bishop").GetComponent(typeof(Renderer))).enabled = false;
+        ((Renderer)GameObject.Find("chessboard_min2/rook").GetComponent(typeof(Renderer))).enabled = false;
+        ((Renderer)GameObject.Find("chessboard_min2/queen").GetComponent(typeof(Renderer))).enabled = false;
+        ((Renderer)GameObject.Find("chessboard_min2/king").GetComponent(typeof(Renderer))).enabled = false;
     }
 
     /// <summary>
@@ -1385,50 +1385,50 @@ public partial class Scriptings : MonoBehaviour {
         // Objects are named by engine square, never by screen square. GameObject.Find("piece_" +
         // square) across this class relies on that.
         copypiece.name = "piece_" + piece_at;
-        copypiece.GetComponent<Renderer>().material = GameObject.Find(piece_color == "b" ? "black_rook_scaled_a8" : "white_rook_scaled_h1").GetComponent<Renderer>().material;
+        ((Renderer)copypiece.GetComponent (typeof(Renderer))).material = ((Renderer)GameObject.Find((piece_color == "b" ? "black_rook_scaled_a8" : "white_rook_scaled_h1")).GetComponent (typeof(Renderer))).material;
         if (piece_color == "b") {
             if (piecetype == "pawn") {
-                copypiece.transform.Find ("model2D").GetComponent<Renderer>().material = PawnB;
+                ((Renderer)((Component)copypiece.transform.Find ("model2D")).GetComponent (typeof(Renderer))).material = PawnB;
             } else if (piecetype == "bishop") {
-                copypiece.transform.Find ("model2D").GetComponent<Renderer>().material = BishopB;
+                ((Renderer)((Component)copypiece.transform.Find ("model2D")).GetComponent (typeof(Renderer))).material = BishopB;
             } else if (piecetype == "rook") {
-                copypiece.transform.Find ("model2D").GetComponent<Renderer>().material = RookB;
+                ((Renderer)((Component)copypiece.transform.Find ("model2D")).GetComponent (typeof(Renderer))).material = RookB;
             } else if (piecetype == "queen") {
-                copypiece.transform.Find ("model2D").GetComponent<Renderer>().material = QueenB;
+                ((Renderer)((Component)copypiece.transform.Find ("model2D")).GetComponent (typeof(Renderer))).material = QueenB;
             } else if (piecetype == "king") {
-                copypiece.transform.Find ("model2D").GetComponent<Renderer>().material = KingB;
+                ((Renderer)((Component)copypiece.transform.Find ("model2D")).GetComponent (typeof(Renderer))).material = KingB;
             } else if (piecetype == "knight") {
-                copypiece.transform.Find ("model2D").GetComponent<Renderer>().material = KnightB;
+                ((Renderer)((Component)copypiece.transform.Find ("model2D")).GetComponent (typeof(Renderer))).material = KnightB;
             }
-            copypiece.transform.Find ("model2D").GetComponent<Renderer>().material.color = new Color (PlayerPrefs.GetInt ("RGBModelRB", 255) / 255f, PlayerPrefs.GetInt ("RGBModelGB", 255) / 255f, PlayerPrefs.GetInt ("RGBModelBB", 255) / 255f, 1);
-            copypiece.GetComponent<Renderer>().material.color = new Color (PlayerPrefs.GetInt ("RGBModelRB", 255) / 255f, PlayerPrefs.GetInt ("RGBModelGB", 255) / 255f, PlayerPrefs.GetInt ("RGBModelBB", 255) / 255f, 1);
+            ((Renderer)((Component)copypiece.transform.Find ("model2D")).GetComponent (typeof(Renderer))).material.color = new Color (PlayerPrefs.GetInt ("RGBModelRB", 255) / 255f, PlayerPrefs.GetInt ("RGBModelGB", 255) / 255f, PlayerPrefs.GetInt ("RGBModelBB", 255) / 255f, 1);
+            ((Renderer)copypiece.GetComponent (typeof(Renderer))).material.color = new Color (PlayerPrefs.GetInt ("RGBModelRB", 255) / 255f, PlayerPrefs.GetInt ("RGBModelGB", 255) / 255f, PlayerPrefs.GetInt ("RGBModelBB", 255) / 255f, 1);
         } else {
-            copypiece.transform.Find ("model2D").GetComponent<Renderer>().material.color = new Color (PlayerPrefs.GetInt ("RGBModelR", 255) / 255f, PlayerPrefs.GetInt ("RGBModelG", 255) / 255f, PlayerPrefs.GetInt ("RGBModelB", 255) / 255f, 1);
-            copypiece.GetComponent<Renderer>().material.color = new Color (PlayerPrefs.GetInt ("RGBModelR", 255) / 255f, PlayerPrefs.GetInt ("RGBModelG", 255) / 255f, PlayerPrefs.GetInt ("RGBModelB", 255) / 255f, 1);
+            ((Renderer)((Component)copypiece.transform.Find ("model2D")).GetComponent (typeof(Renderer))).material.color = new Color (PlayerPrefs.GetInt ("RGBModelR", 255) / 255f, PlayerPrefs.GetInt ("RGBModelG", 255) / 255f, PlayerPrefs.GetInt ("RGBModelB", 255) / 255f, 1);
+            ((Renderer)copypiece.GetComponent (typeof(Renderer))).material.color = new Color (PlayerPrefs.GetInt ("RGBModelR", 255) / 255f, PlayerPrefs.GetInt ("RGBModelG", 255) / 255f, PlayerPrefs.GetInt ("RGBModelB", 255) / 255f, 1);
         }
         // Pieces of the far side turn their flat sprite to face the other way.
         if ((C0.c0_side < 0 && piece_color == "w") || (C0.c0_side > 0 && piece_color == "b")) {
             copypiece.transform.Find ("model2D").transform.rotation = new Quaternion (90, copypiece.transform.Find ("model2D").transform.rotation.y, copypiece.transform.Find ("model2D").transform.rotation.z, copypiece.transform.Find ("model2D").transform.rotation.w);
             if (piecetype == "oponents_knight" && C0.c0_side < 0) {
-                copypiece.transform.Find ("model2D").GetComponent<Renderer>().material = KnightW;
+                ((Renderer)((Component)copypiece.transform.Find ("model2D")).GetComponent (typeof(Renderer))).material = KnightW;
                 if (C0.c0_side > 0) {
-                    copypiece.transform.Find ("model2D").GetComponent<Renderer>().material.color = new Color (PlayerPrefs.GetInt ("RGBModelRB", 255) / 255f, PlayerPrefs.GetInt ("RGBModelGB", 255) / 255f, PlayerPrefs.GetInt ("RGBModelBB", 255) / 255f, 1);
-                    copypiece.GetComponent<Renderer>().material.color = new Color (PlayerPrefs.GetInt ("RGBModelRB", 255) / 255f, PlayerPrefs.GetInt ("RGBModelGB", 255) / 255f, PlayerPrefs.GetInt ("RGBModelBB", 255) / 255f, 1);
+                    ((Renderer)((Component)copypiece.transform.Find ("model2D")).GetComponent (typeof(Renderer))).material.color = new Color (PlayerPrefs.GetInt ("RGBModelRB", 255) / 255f, PlayerPrefs.GetInt ("RGBModelGB", 255) / 255f, PlayerPrefs.GetInt ("RGBModelBB", 255) / 255f, 1);
+                    ((Renderer)copypiece.GetComponent (typeof(Renderer))).material.color = new Color (PlayerPrefs.GetInt ("RGBModelRB", 255) / 255f, PlayerPrefs.GetInt ("RGBModelGB", 255) / 255f, PlayerPrefs.GetInt ("RGBModelBB", 255) / 255f, 1);
                 }else{
-                    copypiece.transform.Find ("model2D").GetComponent<Renderer>().material.color = new Color (PlayerPrefs.GetInt ("RGBModelR", 255) / 255f, PlayerPrefs.GetInt ("RGBModelG", 255) / 255f, PlayerPrefs.GetInt ("RGBModelB", 255) / 255f, 1);
-                    copypiece.GetComponent<Renderer>().material.color = new Color (PlayerPrefs.GetInt ("RGBModelR", 255) / 255f, PlayerPrefs.GetInt ("RGBModelG", 255) / 255f, PlayerPrefs.GetInt ("RGBModelB", 255) / 255f, 1);
+                    ((Renderer)((Component)copypiece.transform.Find ("model2D")).GetComponent (typeof(Renderer))).material.color = new Color (PlayerPrefs.GetInt ("RGBModelR", 255) / 255f, PlayerPrefs.GetInt ("RGBModelG", 255) / 255f, PlayerPrefs.GetInt ("RGBModelB", 255) / 255f, 1);
+                    ((Renderer)copypiece.GetComponent (typeof(Renderer))).material.color = new Color (PlayerPrefs.GetInt ("RGBModelR", 255) / 255f, PlayerPrefs.GetInt ("RGBModelG", 255) / 255f, PlayerPrefs.GetInt ("RGBModelB", 255) / 255f, 1);
                 }
             }
         }
-        copypiece.GetComponent<pieceDie>().ColorWhite = (piece_color == "w" ? true : false);
-        copypiece.GetComponent<pieceDie>().figureType = piecetype;
+        ((pieceDie)copypiece.GetComponent (typeof(pieceDie))).ColorWhite = (piece_color == "w" ? true : false);
+        ((pieceDie)copypiece.GetComponent (typeof(pieceDie))).figureType = piecetype;
         // Mode 2 shows only the flat model2D sprite, and other modes show only the mesh.
         if (GameOMode == 2) {
-            copypiece.GetComponent<Renderer>().enabled = false;
-            copypiece.transform.Find ("model2D").GetComponent<Renderer>().enabled = true;
+            ((Renderer)copypiece.GetComponent (typeof(Renderer))).enabled = false;
+            ((Renderer)((Component)copypiece.transform.Find ("model2D")).GetComponent (typeof(Renderer))).enabled = true;
         } else {
-            copypiece.transform.Find ("model2D").GetComponent<Renderer>().enabled = false;
-            copypiece.GetComponent<Renderer>().enabled = true;
+            ((Renderer)((Component)copypiece.transform.Find ("model2D")).GetComponent (typeof(Renderer))).enabled = false;
+            ((Renderer)copypiece.GetComponent (typeof(Renderer))).enabled = true;
         }
     }
 
@@ -1442,7 +1442,7 @@ public partial class Scriptings : MonoBehaviour {
         float x = (lastPiece.transform.position.x - firstPiece.transform.position.x) / 7;
         float y = (lastPiece.transform.position.y - firstPiece.transform.position.y) / 7;
         float z = (lastPiece.transform.position.z - firstPiece.transform.position.z) / 7;
-        GameObject piece_pref = GameObject.Find(piecetype.IndexOf("Particle") < 0 ? "chessboard_min2/" + piecetype : piecetype);
+        GameObject piece_pref = GameObject.Find((piecetype.IndexOf("Particle") < 0 ? "chessboard_min2/" + piecetype : piecetype));
         int col = Convert.ToInt32(piece_at[0]) - Convert.ToInt32('a');
         int row = Convert.ToInt32(piece_at.Substring(1, 1));
         // With the board flipped, the square is mirrored so the player's pieces stay at the near
@@ -1500,7 +1500,7 @@ public partial class Scriptings : MonoBehaviour {
     /// the engine.
     /// </summary>
     public virtual void DoPieceMovements() {
-        GameObject.Find("Thinking").GetComponent<GUIText>().enabled = false;
+        ((GUIText)GameObject.Find("Thinking").GetComponent(typeof(GUIText))).enabled = false;
         if (drag1_animator > 0) {
             drag1_animator--;
         }
@@ -1641,7 +1641,7 @@ public partial class Scriptings : MonoBehaviour {
                         maxQueensB = maxQueensB.Substring(0, lastToRead) + maxQueensB.Substring(lastToRead - 1, 1);
                         GetListOfPieces();
                         findLastMoveLights();
-                        OS.GetComponent<options>().DP.GetComponent<setDead>().setPositions(0);
+                        ((setDead)((options)OS.GetComponent(typeof(options))).DP.GetComponent(typeof(setDead))).setPositions(0);
                     }
                     // This drops the consumed entry: 4 characters, or 7 with a "[x]" tag.
                     // c0_moving is cleared only when the queue is empty.
@@ -1651,7 +1651,7 @@ public partial class Scriptings : MonoBehaviour {
                     }
                     GetListOfPieces();
                     findLastMoveLights();
-                    OS.GetComponent<options>().DP.GetComponent<setDead>().setPositions(0);
+                    ((setDead)((options)OS.GetComponent(typeof(options))).DP.GetComponent(typeof(setDead))).setPositions(0);
                 }
             } else {
                 // The first frame of an entry only arms the counter. It is 1 without animation,
@@ -1688,7 +1688,7 @@ public partial class Scriptings : MonoBehaviour {
                 }
                 if (!gameover) {
                     if (!fades) {
-                        if (GameObject.Find("Check").GetComponent<GUITexture>().color.a < 1f) {
+                        if (((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color.a < 1f) {
                             newAlpha = GameObject.Find("Check").GetComponent<GUITexture>().color.a + 0.5f * Time.deltaTime;
                             color = GameObject.Find("Check").GetComponent<GUITexture>().color;
                             color.a = newAlpha;
@@ -1698,7 +1698,7 @@ public partial class Scriptings : MonoBehaviour {
                         }
                     }
                     if (fades) {
-                        if (GameObject.Find("Check").GetComponent<GUITexture>().color.a > 0) {
+                        if (((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color.a > 0) {
                             newAlpha = GameObject.Find("Check").GetComponent<GUITexture>().color.a - 0.5f * Time.deltaTime;
                             color = GameObject.Find("Check").GetComponent<GUITexture>().color;
                             color.a = newAlpha;
@@ -1719,7 +1719,7 @@ public partial class Scriptings : MonoBehaviour {
         // message2show is cleared at the start of every call, so the Check overlay vanishes at
         // once when no check is found.
         if (message2show == string.Empty) {
-            if (GameObject.Find("Check").GetComponent<GUITexture>().color.a > 0) {
+            if (((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color.a > 0) {
                 Color checkColor = GameObject.Find("Check").GetComponent<GUITexture>().color;
                 checkColor.a = 0;
                 GameObject.Find("Check").GetComponent<GUITexture>().color = checkColor;
@@ -1745,7 +1745,7 @@ public partial class Scriptings : MonoBehaviour {
                     message2show = "Oponent's move";
                 }else {
                     message2show = "Calculating...";
-                    GameObject.Find("Thinking").GetComponent<GUIText>().enabled = true;
+                    ((GUIText)GameObject.Find("Thinking").GetComponent(typeof(GUIText))).enabled = true;
                     engineStatus = 1;
                 }
             }
@@ -1924,9 +1924,9 @@ public partial class Scriptings : MonoBehaviour {
                     position2board();
                     GetListOfPieces();
                     if (GameOMode == 2 && !NewGameFlag) {
-                        OS.GetComponent<options>().DP.GetComponent<setDead>().setPositions(0);
+                        ((setDead)((options)OS.GetComponent(typeof(options))).DP.GetComponent(typeof(setDead))).setPositions(0);
                     }else {
-                        OS.GetComponent<options>().DP.GetComponent<setDead>().setPositions(1);
+                        ((setDead)((options)OS.GetComponent(typeof(options))).DP.GetComponent(typeof(setDead))).setPositions(1);
                     }
                     NewGameFlag = false;
                     // Clearing loadedMoves and loadedLastToRead after use stops a later New Game

@@ -26,7 +26,7 @@ public class blinking : MonoBehaviour
   public virtual IEnumerator Blink()
   {
     finish = false;
-    var alpha = GetComponent<GUITexture>().color.a;
+    var alpha = ((GUITexture)GetComponent(typeof(GUITexture))).color.a;
     var t = 0f;
     while (t < 1)
     {
@@ -37,7 +37,7 @@ public class blinking : MonoBehaviour
       t += Time.deltaTime;
     }
 
-    alpha = GetComponent<GUITexture>().color.a;
+    alpha = ((GUITexture)GetComponent(typeof(GUITexture))).color.a;
     t = 0f;
     while (t < 1)
     {

@@ -24,8 +24,8 @@ public class chooseLang : MonoBehaviour
     // English is the default each time this screen starts, overriding any earlier saved choice.
     PlayerPrefs.SetInt("Language", 0);
     PlayerPrefs.SetInt("OnLoadLang", 0);
-    ENG.GetComponent<GUITexture>().texture = ENGon;
-    RUS.GetComponent<GUITexture>().texture = RUSoff;
+    ((GUITexture)ENG.GetComponent(typeof(GUITexture))).texture = ENGon;
+    ((GUITexture)RUS.GetComponent(typeof(GUITexture))).texture = RUSoff;
   }
 
   public virtual void OnGUI()
@@ -43,8 +43,8 @@ public class chooseLang : MonoBehaviour
             {
               PlayerPrefs.SetInt("Language", 0);
               PlayerPrefs.SetInt("OnLoadLang", 0);
-              ENG.GetComponent<GUITexture>().texture = ENGon;
-              RUS.GetComponent<GUITexture>().texture = RUSoff;
+              ((GUITexture)ENG.GetComponent(typeof(GUITexture))).texture = ENGon;
+              ((GUITexture)RUS.GetComponent(typeof(GUITexture))).texture = RUSoff;
               return;
             }
           }
@@ -61,8 +61,8 @@ public class chooseLang : MonoBehaviour
             {
               PlayerPrefs.SetInt("Language", 1);
               PlayerPrefs.SetInt("OnLoadLang", 0);
-              ENG.GetComponent<GUITexture>().texture = ENGoff;
-              RUS.GetComponent<GUITexture>().texture = RUSon;
+              ((GUITexture)ENG.GetComponent(typeof(GUITexture))).texture = ENGoff;
+              ((GUITexture)RUS.GetComponent(typeof(GUITexture))).texture = RUSon;
               return;
             }
           }
@@ -77,8 +77,8 @@ public class chooseLang : MonoBehaviour
           {
             if (Event.current.mousePosition.y / he <= 1 - OK.transform.position.y + OK.transform.localScale.y / 2)
             {
-              OK.GetComponent<GUITexture>().texture = OKon;
-              GameObject.Find("Loading").GetComponent<GUIText>().enabled = true;
+              ((GUITexture)OK.GetComponent(typeof(GUITexture))).texture = OKon;
+              ((GUIText)GameObject.Find("Loading").GetComponent(typeof(GUIText))).enabled = true;
               // Loading starts on press rather than release; the Loading label is shown first so
               // it appears while the scene loads.
               Application.LoadLevel("menu");

@@ -2,11 +2,11 @@ using System;
 using UnityEngine;
 
 [Serializable]
-public class itemsPropose : MonoBehaviour
+public class itemsPropose : UnityEngine.MonoBehaviour
 {
-    public GameObject TEX;
+    public UnityEngine.GameObject TEX;
 
-    public Texture2D TEXdef;
+    public UnityEngine.Texture2D TEXdef;
 
     /// <summary>
     /// Starts at 1 from the constructor unless the scene sets it. Values other than 0, 1 and 2
@@ -20,13 +20,13 @@ public class itemsPropose : MonoBehaviour
     /// </summary>
     public int toShowIndex;
 
-    public Texture2D itemTurned;
+    public UnityEngine.Texture2D itemTurned;
 
-    public Texture2D itemOff;
+    public UnityEngine.Texture2D itemOff;
 
-    public Texture2D itemTurnedRUS;
+    public UnityEngine.Texture2D itemTurnedRUS;
 
-    public Texture2D itemOffRUS;
+    public UnityEngine.Texture2D itemOffRUS;
 
     /// <summary>
     /// Names the item the player can pick next. It is empty when nothing can be picked, which is
@@ -34,12 +34,12 @@ public class itemsPropose : MonoBehaviour
     /// </summary>
     public string setID;
 
-    public GameObject buttonToSet;
+    public UnityEngine.GameObject buttonToSet;
 
     public itemsPropose()
     {
         this.tagID = 1;
-        this.setID = String.Empty;
+        this.setID = System.String.Empty;
     }
 
     /// <summary>
@@ -51,11 +51,11 @@ public class itemsPropose : MonoBehaviour
     {
         // Language 0 is English and keeps the textures from the inspector. Values other than 0 and
         // 1 also leave them unchanged.
-        if (PlayerPrefs.GetInt("Language", 0) == 0) 
+        if (UnityEngine.PlayerPrefs.GetInt("Language", 0) == 0) 
         {
             return;
         }
-        if (PlayerPrefs.GetInt("Language", 0) == 1) 
+        if (UnityEngine.PlayerPrefs.GetInt("Language", 0) == 1) 
         {
             this.itemTurned = this.itemTurnedRUS;
             this.itemOff = this.itemOffRUS;
@@ -72,29 +72,29 @@ public class itemsPropose : MonoBehaviour
             int index = this.toShowIndex;
             if (0 == index) 
             {
-                this.TEX.GetComponent<GUITexture>().texture = this.TEXdef;
+                ((UnityEngine.GUITexture)((UnityEngine.Component)this.TEX.GetComponent(typeof(UnityEngine.GUITexture)))).texture = (UnityEngine.Texture)this.TEXdef;
                 // The text is written only for Language 0 or 1. For any other value the labels
                 // keep their previous text.
-                if (PlayerPrefs.GetInt("Language", 0) == 0) 
+                if (UnityEngine.PlayerPrefs.GetInt("Language", 0) == 0) 
                 {
-                    this.TEX.transform.Find("Name").GetComponent<GUIText>().text = "DEFAULT";
-                    this.TEX.transform.Find("Category").GetComponent<GUIText>().text = "MODEL PACK";
-                    this.TEX.transform.Find("Description").GetComponent<GUIText>().text = "Default model pack\nthat includes all of\npieces.";
+                    ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Name")).GetComponent(typeof(UnityEngine.GUIText))).text = "DEFAULT";
+                    ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Category")).GetComponent(typeof(UnityEngine.GUIText))).text = "MODEL PACK";
+                    ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Description")).GetComponent(typeof(UnityEngine.GUIText))).text = "Default model pack\nthat includes all of\npieces.";
                 }
                 else
                 {
-                    if (PlayerPrefs.GetInt("Language", 0) == 1) 
+                    if (UnityEngine.PlayerPrefs.GetInt("Language", 0) == 1) 
                     {
-                        this.TEX.transform.Find("Name").GetComponent<GUIText>().text = "СТАНДАРТНЫЙ";
-                        this.TEX.transform.Find("Category").GetComponent<GUIText>().text = "ПАКЕТ МОДЕЛЕЙ";
-                        this.TEX.transform.Find("Description").GetComponent<GUIText>().text = "Стандартный пакет\nмоделей, со всеми\nфигурами.";
+                        ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Name")).GetComponent(typeof(UnityEngine.GUIText))).text = "СТАНДАРТНЫЙ";
+                        ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Category")).GetComponent(typeof(UnityEngine.GUIText))).text = "ПАКЕТ МОДЕЛЕЙ";
+                        ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Description")).GetComponent(typeof(UnityEngine.GUIText))).text = "Стандартный пакет\nмоделей, со всеми\nфигурами.";
                     }
                 }
                 // models_type 0 means the default pack is in use, so the button shows as turned
                 // on.
-                if (PlayerPrefs.GetInt("models_type", 0) == 0) 
+                if (UnityEngine.PlayerPrefs.GetInt("models_type", 0) == 0) 
                 {
-                    this.buttonToSet.GetComponent<GUITexture>().texture = this.itemTurned;
+                    ((UnityEngine.GUITexture)((UnityEngine.Component)this.buttonToSet.GetComponent(typeof(UnityEngine.GUITexture)))).texture = (UnityEngine.Texture)this.itemTurned;
                 }
                 // setID is written every frame while this item is shown, so it always matches the
                 // item on screen.
@@ -109,45 +109,45 @@ public class itemsPropose : MonoBehaviour
                     // do not have.
                     if (UnityEngine.PlayerPrefs.GetInt("models_advanced", 0) == 1) 
                     {
-                        this.TEX.GetComponent<GUITexture>().texture = this.TEXdef;
-                        if (PlayerPrefs.GetInt("Language", 0) == 0) 
+                        ((UnityEngine.GUITexture)((UnityEngine.Component)this.TEX.GetComponent(typeof(UnityEngine.GUITexture)))).texture = (UnityEngine.Texture)this.TEXdef;
+                        if (UnityEngine.PlayerPrefs.GetInt("Language", 0) == 0) 
                         {
-                            this.TEX.transform.Find("Name").GetComponent<GUIText>().text = "ADVANCED";
-                            this.TEX.transform.Find("Category").GetComponent<GUIText>().text = "MODEL PACK";
-                            this.TEX.transform.Find("Description").GetComponent<GUIText>().text = "Advanced model pack\nthat includes all of\npieces.";
+                            ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Name")).GetComponent(typeof(UnityEngine.GUIText))).text = "ADVANCED";
+                            ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Category")).GetComponent(typeof(UnityEngine.GUIText))).text = "MODEL PACK";
+                            ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Description")).GetComponent(typeof(UnityEngine.GUIText))).text = "Advanced model pack\nthat includes all of\npieces.";
                         }
                         else
                         {
-                            if (PlayerPrefs.GetInt("Language", 0) == 1) 
+                            if (UnityEngine.PlayerPrefs.GetInt("Language", 0) == 1) 
                             {
-                                this.TEX.transform.Find("Name").GetComponent<GUIText>().text = "УЛУЧШЕННЫЙ";
-                                this.TEX.transform.Find("Category").GetComponent<GUIText>().text = "ПАКЕТ МОДЕЛЕЙ";
-                                this.TEX.transform.Find("Description").GetComponent<GUIText>().text = "Улучшенный пакет\nмоделей, вкючающий\nв себя все фигуры!";
+                                ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Name")).GetComponent(typeof(UnityEngine.GUIText))).text = "УЛУЧШЕННЫЙ";
+                                ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Category")).GetComponent(typeof(UnityEngine.GUIText))).text = "ПАКЕТ МОДЕЛЕЙ";
+                                ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Description")).GetComponent(typeof(UnityEngine.GUIText))).text = "Улучшенный пакет\nмоделей, вкючающий\nв себя все фигуры!";
                             }
                         }
                         // models_type 2 marks the advanced pack as in use.
-                        if (PlayerPrefs.GetInt("models_type", 0) == 2) 
+                        if (UnityEngine.PlayerPrefs.GetInt("models_type", 0) == 2) 
                         {
-                            this.buttonToSet.GetComponent<GUITexture>().texture = this.itemTurned;
+                            ((UnityEngine.GUITexture)((UnityEngine.Component)this.buttonToSet.GetComponent(typeof(UnityEngine.GUITexture)))).texture = (UnityEngine.Texture)this.itemTurned;
                         }
                         this.setID = "models_advanced";
                     }
                     else
                     {
-                        this.TEX.GetComponent<GUITexture>().texture = this.TEXdef;
-                        if (PlayerPrefs.GetInt("Language", 0) == 0) 
+                        ((UnityEngine.GUITexture)((UnityEngine.Component)this.TEX.GetComponent(typeof(UnityEngine.GUITexture)))).texture = (UnityEngine.Texture)this.TEXdef;
+                        if (UnityEngine.PlayerPrefs.GetInt("Language", 0) == 0) 
                         {
-                            this.TEX.transform.Find("Name").GetComponent<GUIText>().text = "DEFAULT";
-                            this.TEX.transform.Find("Category").GetComponent<GUIText>().text = "MODEL PACK";
-                            this.TEX.transform.Find("Description").GetComponent<GUIText>().text = "Default model pack\nthat includes all of\npieces.";
+                            ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Name")).GetComponent(typeof(UnityEngine.GUIText))).text = "DEFAULT";
+                            ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Category")).GetComponent(typeof(UnityEngine.GUIText))).text = "MODEL PACK";
+                            ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Description")).GetComponent(typeof(UnityEngine.GUIText))).text = "Default model pack\nthat includes all of\npieces.";
                         }
                         else
                         {
-                            if (PlayerPrefs.GetInt("Language", 0) == 1) 
+                            if (UnityEngine.PlayerPrefs.GetInt("Language", 0) == 1) 
                             {
-                                this.TEX.transform.Find("Name").GetComponent<GUIText>().text = "СТАНДАРТНЫЙ";
-                                this.TEX.transform.Find("Category").GetComponent<GUIText>().text = "ПАКЕТ МОДЕЛЕЙ";
-                                this.TEX.transform.Find("Description").GetComponent<GUIText>().text = "Стандартный пакет\nмоделей, со всеми\nфигурами.";
+                                ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Name")).GetComponent(typeof(UnityEngine.GUIText))).text = "СТАНДАРТНЫЙ";
+                                ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Category")).GetComponent(typeof(UnityEngine.GUIText))).text = "ПАКЕТ МОДЕЛЕЙ";
+                                ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Description")).GetComponent(typeof(UnityEngine.GUIText))).text = "Стандартный пакет\nмоделей, со всеми\nфигурами.";
                             }
                         }
                         if (PlayerPrefs.GetInt("models_type", 0) == 0) 
@@ -175,33 +175,33 @@ public class itemsPropose : MonoBehaviour
                     // labels are cleared, and nothing can be picked.
                     if (UnityEngine.PlayerPrefs.GetInt("NoAds", 0) == 1) 
                     {
-                        this.TEX.GetComponent<GUITexture>().texture = this.TEXdef;
-                        if (PlayerPrefs.GetInt("Language", 0) == 0) 
+                        ((UnityEngine.GUITexture)((UnityEngine.Component)this.TEX.GetComponent(typeof(UnityEngine.GUITexture)))).texture = (UnityEngine.Texture)this.TEXdef;
+                        if (UnityEngine.PlayerPrefs.GetInt("Language", 0) == 0) 
                         {
-                            this.TEX.transform.Find("Name").GetComponent<GUIText>().text = "NO ADS";
-                            this.TEX.transform.Find("Category").GetComponent<GUIText>().text = "MODIFICATIONS";
-                            this.TEX.transform.Find("Description").GetComponent<GUIText>().text = "Delete all ads that\nincluded in game!\nOnly for 0.99$!";
+                            ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Name")).GetComponent(typeof(UnityEngine.GUIText))).text = "NO ADS";
+                            ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Category")).GetComponent(typeof(UnityEngine.GUIText))).text = "MODIFICATIONS";
+                            ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Description")).GetComponent(typeof(UnityEngine.GUIText))).text = "Delete all ads that\nincluded in game!\nOnly for 0.99$!";
                         }
                         else
                         {
-                            if (PlayerPrefs.GetInt("Language", 0) == 1) 
+                            if (UnityEngine.PlayerPrefs.GetInt("Language", 0) == 1) 
                             {
-                                this.TEX.transform.Find("Name").GetComponent<GUIText>().text = "БЕЗ РЕКЛАМЫ";
-                                this.TEX.transform.Find("Category").GetComponent<GUIText>().text = "МОДИФИКАЦИИ";
-                                this.TEX.transform.Find("Description").GetComponent<GUIText>().text = "Поздравляем!\nТеперь реклама вас\nнепотревожит!";
+                                ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Name")).GetComponent(typeof(UnityEngine.GUIText))).text = "БЕЗ РЕКЛАМЫ";
+                                ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Category")).GetComponent(typeof(UnityEngine.GUIText))).text = "МОДИФИКАЦИИ";
+                                ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Description")).GetComponent(typeof(UnityEngine.GUIText))).text = "Поздравляем!\nТеперь реклама вас\nнепотревожит!";
                             }
                         }
-                        this.buttonToSet.GetComponent<GUITexture>().texture = this.itemTurned;
+                        ((UnityEngine.GUITexture)((UnityEngine.Component)this.buttonToSet.GetComponent(typeof(UnityEngine.GUITexture)))).texture = (UnityEngine.Texture)this.itemTurned;
                         // Ad removal is shown as turned on but cannot be picked, so setID is
                         // cleared.
-                        this.setID = String.Empty;
+                        this.setID = System.String.Empty;
                     }
                     else
                     {
-                        this.TEX.GetComponent<GUITexture>().texture = null;
-                        this.TEX.transform.Find("Name").GetComponent<GUIText>().text = String.Empty;
-                        this.TEX.transform.Find("Category").GetComponent<GUIText>().text = String.Empty;
-                        this.TEX.transform.Find("Description").GetComponent<GUIText>().text = String.Empty;
+                        ((UnityEngine.GUITexture)((UnityEngine.Component)this.TEX.GetComponent(typeof(UnityEngine.GUITexture)))).texture = null;
+                        ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Name")).GetComponent(typeof(UnityEngine.GUIText))).text = System.String.Empty;
+                        ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Category")).GetComponent(typeof(UnityEngine.GUIText))).text = System.String.Empty;
+                        ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Description")).GetComponent(typeof(UnityEngine.GUIText))).text = System.String.Empty;
                         this.setID = String.Empty;
                     }
                 }
@@ -221,9 +221,9 @@ public class itemsPropose : MonoBehaviour
                         // textures_type 0 means the default textures are in use. This category
                         // sets no picture or text, so the panel keeps whatever the last shown item
                         // left there.
-                        if (PlayerPrefs.GetInt("textures_type", 0) == 0) 
+                        if (UnityEngine.PlayerPrefs.GetInt("textures_type", 0) == 0) 
                         {
-                            this.buttonToSet.GetComponent<GUITexture>().texture = this.itemTurned;
+                            ((UnityEngine.GUITexture)((UnityEngine.Component)this.buttonToSet.GetComponent(typeof(UnityEngine.GUITexture)))).texture = (UnityEngine.Texture)this.itemTurned;
                         }
                         this.setID = "textures_default";
                     }

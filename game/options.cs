@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using Object = UnityEngine.Object;
 
 [Serializable]
 public partial class options : MonoBehaviour
@@ -97,41 +98,41 @@ public partial class options : MonoBehaviour
 		{
 			if (!menu)
 			{
-				GameObject.Find("Script2").GetComponent<Scriptings>().HighLevel = false;
+				((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).HighLevel = false;
 			}
-			changeTMode.GetComponent<GUITexture>().texture = changeTLMode;
+			((GUITexture)changeTMode.GetComponent(typeof(GUITexture))).texture = changeTLMode;
 		}
 		else if (qualityLevel == 3)
 		{
 			if (!menu)
 			{
-				GameObject.Find("Script2").GetComponent<Scriptings>().HighLevel = false;
+				((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).HighLevel = false;
 			}
-			changeTMode.GetComponent<GUITexture>().texture = changeTMMode;
+			((GUITexture)changeTMode.GetComponent(typeof(GUITexture))).texture = changeTMMode;
 		}
 		else if (qualityLevel == 4)
 		{
 			if (!menu)
 			{
-				GameObject.Find("Script2").GetComponent<Scriptings>().HighLevel = true;
+				((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).HighLevel = true;
 			}
-			changeTMode.GetComponent<GUITexture>().texture = changeTHMode;
+			((GUITexture)changeTMode.GetComponent(typeof(GUITexture))).texture = changeTHMode;
 		}
 		if (PlayerPrefs.GetInt("Shadows", 0) == 0)
 		{
 			if (!menu)
 			{
-				GameObject.Find("Directional light").GetComponent<Light>().shadows = LightShadows.None;
+				((Light)GameObject.Find("Directional light").GetComponent(typeof(Light))).shadows = LightShadows.None;
 			}
-			changeSMode.GetComponent<GUITexture>().texture = changeSOffMode;
+			((GUITexture)changeSMode.GetComponent(typeof(GUITexture))).texture = changeSOffMode;
 		}
 		else if (PlayerPrefs.GetInt("Shadows", 0) == 1)
 		{
 			if (!menu)
 			{
-				GameObject.Find("Directional light").GetComponent<Light>().shadows = LightShadows.Soft;
+				((Light)GameObject.Find("Directional light").GetComponent(typeof(Light))).shadows = LightShadows.Soft;
 			}
-			changeSMode.GetComponent<GUITexture>().texture = changeSOnMode;
+			((GUITexture)changeSMode.GetComponent(typeof(GUITexture))).texture = changeSOnMode;
 		}
 		int orthoMode = PlayerPrefs.GetInt("OrtoMode", 0);
 		if (orthoMode == 0)
@@ -140,7 +141,7 @@ public partial class options : MonoBehaviour
 			{
 				changeOrtoMode(0);
 			}
-			changeMode.GetComponent<GUITexture>().texture = change3DMode;
+			((GUITexture)changeMode.GetComponent(typeof(GUITexture))).texture = change3DMode;
 		}
 		else if (orthoMode == 1)
 		{
@@ -148,7 +149,7 @@ public partial class options : MonoBehaviour
 			{
 				changeOrtoMode(1);
 			}
-			changeMode.GetComponent<GUITexture>().texture = changeORTOMode;
+			((GUITexture)changeMode.GetComponent(typeof(GUITexture))).texture = changeORTOMode;
 		}
 		else if (orthoMode == 2)
 		{
@@ -156,34 +157,34 @@ public partial class options : MonoBehaviour
 			{
 				changeOrtoMode(2);
 			}
-			changeMode.GetComponent<GUITexture>().texture = change2DMode;
+			((GUITexture)changeMode.GetComponent(typeof(GUITexture))).texture = change2DMode;
 		}
 		if (PlayerPrefs.GetInt("Inverse", 0) == 0)
 		{
 			if (!menu)
 			{
-				GameObject.Find("Script2").GetComponent<Scriptings>().allowInverse = false;
+				((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).allowInverse = false;
 			}
-			changeIMode.GetComponent<GUITexture>().texture = changeIOffMode;
+			((GUITexture)changeIMode.GetComponent(typeof(GUITexture))).texture = changeIOffMode;
 		}
 		else if (PlayerPrefs.GetInt("Inverse", 0) == 1)
 		{
 			if (!menu)
 			{
-				GameObject.Find("Script2").GetComponent<Scriptings>().allowInverse = true;
+				((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).allowInverse = true;
 			}
-			changeIMode.GetComponent<GUITexture>().texture = changeIOnMode;
+			((GUITexture)changeIMode.GetComponent(typeof(GUITexture))).texture = changeIOnMode;
 		}
 		// "OnLoadLang" defaults to 1, so the language prompt at start is on until the player turns
 		// it off. Only the button texture is updated here, because nothing in the scene depends on
 		// this setting.
 		if (PlayerPrefs.GetInt("OnLoadLang", 1) == 0)
 		{
-			changeLMode.GetComponent<GUITexture>().texture = changeLOffMode;
+			((GUITexture)changeLMode.GetComponent(typeof(GUITexture))).texture = changeLOffMode;
 		}
 		else if (PlayerPrefs.GetInt("OnLoadLang", 1) == 1)
 		{
-			changeLMode.GetComponent<GUITexture>().texture = changeLOnMode;
+			((GUITexture)changeLMode.GetComponent(typeof(GUITexture))).texture = changeLOnMode;
 		}
 		if (PlayerPrefs.GetInt("Reflection", 0) == 0)
 		{
@@ -191,7 +192,7 @@ public partial class options : MonoBehaviour
 			{
 				reflection(0);
 			}
-			changeMMode.GetComponent<GUITexture>().texture = changeMOffMode;
+			((GUITexture)changeMMode.GetComponent(typeof(GUITexture))).texture = changeMOffMode;
 		}
 		else if (PlayerPrefs.GetInt("Reflection", 0) == 1)
 		{
@@ -199,25 +200,25 @@ public partial class options : MonoBehaviour
 			{
 				reflection(1);
 			}
-			changeMMode.GetComponent<GUITexture>().texture = changeMOnMode;
+			((GUITexture)changeMMode.GetComponent(typeof(GUITexture))).texture = changeMOnMode;
 		}
 		// Outside the menu, gyro availability comes from the Scriptings.Gyro flag. In the menu it
 		// comes straight from SystemInfo.supportsGyroscope. NoGyro is set in every branch, and
 		// OnGUI reads it to disable the gyro hotspots.
 		if (!menu)
 		{
-			if (GameObject.Find("Script2").GetComponent<Scriptings>().Gyro)
+			if (((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).Gyro)
 			{
 				NoGyro = false;
 				if (PlayerPrefs.GetInt("Gyro", 0) == 1)
 				{
-					GameObject.Find("Script2").GetComponent<Scriptings>().allowGyro = true;
-					changeRMode.GetComponent<GUITexture>().texture = changeGYMode;
+					((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).allowGyro = true;
+					((GUITexture)changeRMode.GetComponent(typeof(GUITexture))).texture = changeGYMode;
 				}
 				else if (PlayerPrefs.GetInt("Gyro", 0) == 0)
 				{
-					GameObject.Find("Script2").GetComponent<Scriptings>().allowGyro = false;
-					changeRMode.GetComponent<GUITexture>().texture = changeTOMode;
+					((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).allowGyro = false;
+					((GUITexture)changeRMode.GetComponent(typeof(GUITexture))).texture = changeTOMode;
 				}
 			}
 			else
@@ -225,7 +226,7 @@ public partial class options : MonoBehaviour
 				// Without a gyroscope the saved "Gyro" preference is ignored and the button shows
 				// changeNOGYMode. The stored value stays in PlayerPrefs and is untouched.
 				NoGyro = true;
-				changeRMode.GetComponent<GUITexture>().texture = changeNOGYMode;
+				((GUITexture)changeRMode.GetComponent(typeof(GUITexture))).texture = changeNOGYMode;
 			}
 		}
 		else if (menu && SystemInfo.supportsGyroscope)
@@ -233,17 +234,17 @@ public partial class options : MonoBehaviour
 			NoGyro = false;
 			if (PlayerPrefs.GetInt("Gyro", 0) == 1)
 			{
-				changeRMode.GetComponent<GUITexture>().texture = changeGYMode;
+				((GUITexture)changeRMode.GetComponent(typeof(GUITexture))).texture = changeGYMode;
 			}
 			else if (PlayerPrefs.GetInt("Gyro", 0) == 0)
 			{
-				changeRMode.GetComponent<GUITexture>().texture = changeTOMode;
+				((GUITexture)changeRMode.GetComponent(typeof(GUITexture))).texture = changeTOMode;
 			}
 		}
 		else if (menu && !SystemInfo.supportsGyroscope)
 		{
 			NoGyro = true;
-			changeRMode.GetComponent<GUITexture>().texture = changeNOGYMode;
+			((GUITexture)changeRMode.GetComponent(typeof(GUITexture))).texture = changeNOGYMode;
 		}
 	}
 
@@ -256,9 +257,9 @@ public partial class options : MonoBehaviour
 	public virtual void Start()
 	{
 		MapModel = GameObject.Find("Map");
-		W = Screen.width;
-		H = Screen.height;
-		GetComponent<GUITexture>().texture = ANGr;
+		W = (float)Screen.width;
+		H = (float)Screen.height;
+		((GUITexture)GetComponent(typeof(GUITexture))).texture = ANGr;
 		mode = 0;
 		changeTMode.SetActive(true);
 		changeSMode.SetActive(true);
@@ -353,10 +354,10 @@ public partial class options : MonoBehaviour
 				for (int row = 1; row <= 8; row++)
 				{
 					piece = GameObject.Find("piece_" + column + row.ToString());
-					if (piece != null)
+					if ((Object)piece != (Object)null)
 					{
-						piece.transform.Find("model2D").gameObject.GetComponent<Renderer>().enabled = false;
-						piece.gameObject.GetComponent<Renderer>().enabled = true;
+						((Renderer)((Component)piece.transform.Find("model2D")).gameObject.GetComponent(typeof(Renderer))).enabled = false;
+						((Renderer)piece.gameObject.GetComponent(typeof(Renderer))).enabled = true;
 					}
 				}
 			}
@@ -377,22 +378,22 @@ public partial class options : MonoBehaviour
 			}
 			// DP is shown only in the flat 2D view. The 3D and orthographic views hide it.
 			DP.SetActive(false);
-			cameraPivot.transform.Find("Main Camera").GetComponent<Camera>().orthographic = false;
-			GameObject.Find("Script2").GetComponent<Scriptings>().GameOMode = 0;
+			((Camera)((Component)cameraPivot.transform.Find("Main Camera")).GetComponent(typeof(Camera))).orthographic = false;
+			((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).GameOMode = 0;
 			// Returning to a 3D-style view restores shadows from the saved preference, because the
 			// 2D view forces them off without changing "Shadows".
 			if (PlayerPrefs.GetInt("Shadows", 0) == 1)
 			{
-				GameObject.Find("Directional light").GetComponent<Light>().shadows = LightShadows.Soft;
+				((Light)GameObject.Find("Directional light").GetComponent(typeof(Light))).shadows = LightShadows.Soft;
 			}
 			else
 			{
-				GameObject.Find("Directional light").GetComponent<Light>().shadows = LightShadows.None;
+				((Light)GameObject.Find("Directional light").GetComponent(typeof(Light))).shadows = LightShadows.None;
 			}
 			// Whatever notaEnabled controls is switched off when leaving to view 0 or 1.
-			if (GameObject.Find("Script2").GetComponent<Scriptings>().notaEnabled)
+			if (((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).notaEnabled)
 			{
-				GameObject.Find("Script2").GetComponent<Scriptings>().notaEnable(false);
+				((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).notaEnable(false);
 			}
 			break;
 		}
@@ -409,7 +410,7 @@ public partial class options : MonoBehaviour
 			cameraPivot.transform.rotation = rotationZ;
 			// The 3D models only need to be restored when coming from the flat 2D view. Switching
 			// between 3D and orthographic leaves the piece renderers alone.
-			if (GameObject.Find("Script2").GetComponent<Scriptings>().GameOMode == 2)
+			if (((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).GameOMode == 2)
 			{
 				column = string.Empty;
 				for (int i = 0; i <= 7; i++)
@@ -444,10 +445,10 @@ public partial class options : MonoBehaviour
 					for (int row = 1; row <= 8; row++)
 					{
 						piece = GameObject.Find("piece_" + column + row.ToString());
-						if (piece != null)
+						if ((Object)piece != (Object)null)
 						{
-							piece.transform.Find("model2D").gameObject.GetComponent<Renderer>().enabled = false;
-							piece.gameObject.GetComponent<Renderer>().enabled = true;
+							((Renderer)((Component)piece.transform.Find("model2D")).gameObject.GetComponent(typeof(Renderer))).enabled = false;
+							((Renderer)piece.gameObject.GetComponent(typeof(Renderer))).enabled = true;
 						}
 					}
 				}
@@ -466,19 +467,19 @@ public partial class options : MonoBehaviour
 				}
 			}
 			DP.SetActive(false);
-			cameraPivot.transform.Find("Main Camera").GetComponent<Camera>().orthographic = true;
-			GameObject.Find("Script2").GetComponent<Scriptings>().GameOMode = 1;
+			((Camera)((Component)cameraPivot.transform.Find("Main Camera")).GetComponent(typeof(Camera))).orthographic = true;
+			((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).GameOMode = 1;
 			if (PlayerPrefs.GetInt("Shadows", 0) == 1)
 			{
-				GameObject.Find("Directional light").GetComponent<Light>().shadows = LightShadows.Soft;
+				((Light)GameObject.Find("Directional light").GetComponent(typeof(Light))).shadows = LightShadows.Soft;
 			}
 			else
 			{
-				GameObject.Find("Directional light").GetComponent<Light>().shadows = LightShadows.None;
+				((Light)GameObject.Find("Directional light").GetComponent(typeof(Light))).shadows = LightShadows.None;
 			}
-			if (GameObject.Find("Script2").GetComponent<Scriptings>().notaEnabled)
+			if (((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).notaEnabled)
 			{
-				GameObject.Find("Script2").GetComponent<Scriptings>().notaEnable(false);
+				((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).notaEnable(false);
 			}
 			break;
 		}
@@ -530,10 +531,10 @@ public partial class options : MonoBehaviour
 					for (int row = 1; row <= 8; row++)
 					{
 						piece = GameObject.Find("piece_" + column + row.ToString());
-						if (piece != null)
+						if ((Object)piece != (Object)null)
 						{
-							piece.transform.Find("model2D").gameObject.GetComponent<Renderer>().enabled = true;
-							piece.gameObject.GetComponent<Renderer>().enabled = false;
+							((Renderer)((Component)piece.transform.Find("model2D")).gameObject.GetComponent(typeof(Renderer))).enabled = true;
+							((Renderer)piece.gameObject.GetComponent(typeof(Renderer))).enabled = false;
 						}
 					}
 				}
@@ -552,9 +553,9 @@ public partial class options : MonoBehaviour
 				}
 			}
 			DP.SetActive(true);
-			cameraPivot.transform.Find("Main Camera").GetComponent<Camera>().orthographic = true;
-			GameObject.Find("Script2").GetComponent<Scriptings>().GameOMode = 2;
-			GameObject.Find("Directional light").GetComponent<Light>().shadows = LightShadows.None;
+			((Camera)((Component)cameraPivot.transform.Find("Main Camera")).GetComponent(typeof(Camera))).orthographic = true;
+			((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).GameOMode = 2;
+			((Light)GameObject.Find("Directional light").GetComponent(typeof(Light))).shadows = LightShadows.None;
 			break;
 		}
 		}
@@ -576,7 +577,7 @@ public partial class options : MonoBehaviour
 			// 0..1 units, so half of it on each side gives the edges.
 			if (!(Event.current.mousePosition.x / W < OK.transform.position.x - OK.transform.localScale.x / 2f) && !(Event.current.mousePosition.x / W > OK.transform.position.x + OK.transform.localScale.x / 2f) && !(Event.current.mousePosition.y / H < 1f - OK.transform.position.y - OK.transform.localScale.y / 2f) && !(Event.current.mousePosition.y / H > 1f - OK.transform.position.y + OK.transform.localScale.y / 2f))
 			{
-				OK.GetComponent<GUITexture>().texture = OKOn;
+				((GUITexture)OK.GetComponent(typeof(GUITexture))).texture = OKOn;
 			}
 		}
 		else
@@ -596,19 +597,19 @@ public partial class options : MonoBehaviour
 					// button texture.
 					QualitySettings.SetQualityLevel(2, true);
 					PlayerPrefs.SetInt("TextureQuality", 2);
-					changeTMode.GetComponent<GUITexture>().texture = changeTLMode;
+					((GUITexture)changeTMode.GetComponent(typeof(GUITexture))).texture = changeTLMode;
 				}
 				else if ((Language == "ENG" && !(Event.current.mousePosition.x <= 0.42f * W) && !(Event.current.mousePosition.x >= 0.569f * W) && !(Event.current.mousePosition.y <= 0.208f * H) && Event.current.mousePosition.y < 0.295f * H) || (Language == "RUS" && !(Event.current.mousePosition.x <= 0.432f * W) && !(Event.current.mousePosition.x >= 0.569f * W) && !(Event.current.mousePosition.y <= 0.221f * H) && !(Event.current.mousePosition.y >= 0.277f * H)))
 				{
 					QualitySettings.SetQualityLevel(3, true);
 					PlayerPrefs.SetInt("TextureQuality", 3);
-					changeTMode.GetComponent<GUITexture>().texture = changeTMMode;
+					((GUITexture)changeTMode.GetComponent(typeof(GUITexture))).texture = changeTMMode;
 				}
 				else if ((Language == "ENG" && !(Event.current.mousePosition.x <= 0.58f * W) && !(Event.current.mousePosition.x >= 0.705f * W) && !(Event.current.mousePosition.y <= 0.208f * H) && Event.current.mousePosition.y < 0.295f * H) || (Language == "RUS" && !(Event.current.mousePosition.x <= 0.575f * W) && !(Event.current.mousePosition.x >= 0.713f * W) && !(Event.current.mousePosition.y <= 0.221f * H) && !(Event.current.mousePosition.y >= 0.277f * H)))
 				{
 					QualitySettings.SetQualityLevel(4, true);
 					PlayerPrefs.SetInt("TextureQuality", 4);
-					changeTMode.GetComponent<GUITexture>().texture = changeTHMode;
+					((GUITexture)changeTMode.GetComponent(typeof(GUITexture))).texture = changeTHMode;
 				}
 				if ((Language == "ENG" && !(Event.current.mousePosition.x <= 0.329f * W) && !(Event.current.mousePosition.x >= 0.396f * W) && !(Event.current.mousePosition.y <= 0.313f * H) && Event.current.mousePosition.y < 0.367f * H) || (Language == "RUS" && !(Event.current.mousePosition.x <= 0.322f * W) && !(Event.current.mousePosition.x >= 0.398f * W) && !(Event.current.mousePosition.y <= 0.317f * H) && !(Event.current.mousePosition.y >= 0.362f * H)))
 				{
@@ -616,30 +617,30 @@ public partial class options : MonoBehaviour
 					// applies the preference to the light when the game scene loads.
 					if (!menu)
 					{
-						GameObject.Find("Directional light").GetComponent<Light>().shadows = LightShadows.Soft;
+						((Light)GameObject.Find("Directional light").GetComponent(typeof(Light))).shadows = LightShadows.Soft;
 					}
 					PlayerPrefs.SetInt("Shadows", 1);
-					changeSMode.GetComponent<GUITexture>().texture = changeSOnMode;
+					((GUITexture)changeSMode.GetComponent(typeof(GUITexture))).texture = changeSOnMode;
 				}
 				else if ((Language == "ENG" && !(Event.current.mousePosition.x <= 0.44f * W) && !(Event.current.mousePosition.x >= 0.561f * W) && !(Event.current.mousePosition.y <= 0.311f * H) && Event.current.mousePosition.y < 0.383f * H) || (Language == "RUS" && !(Event.current.mousePosition.x <= 0.452f * W) && !(Event.current.mousePosition.x >= 0.55f * W) && !(Event.current.mousePosition.y <= 0.315f * H) && !(Event.current.mousePosition.y >= 0.364f * H)))
 				{
 					if (!menu)
 					{
-						GameObject.Find("Directional light").GetComponent<Light>().shadows = LightShadows.None;
+						((Light)GameObject.Find("Directional light").GetComponent(typeof(Light))).shadows = LightShadows.None;
 					}
 					PlayerPrefs.SetInt("Shadows", 0);
-					changeSMode.GetComponent<GUITexture>().texture = changeSOffMode;
+					((GUITexture)changeSMode.GetComponent(typeof(GUITexture))).texture = changeSOffMode;
 				}
 				// The language-prompt and reflection hotspots use one layout for both languages.
 				if (!(Event.current.mousePosition.x <= 0.502f * W) && !(Event.current.mousePosition.x >= 0.612f * W) && !(Event.current.mousePosition.y <= 0.401f * H) && !(Event.current.mousePosition.y >= 0.48f * H))
 				{
 					PlayerPrefs.SetInt("OnLoadLang", 0);
-					changeLMode.GetComponent<GUITexture>().texture = changeLOffMode;
+					((GUITexture)changeLMode.GetComponent(typeof(GUITexture))).texture = changeLOffMode;
 				}
 				else if (!(Event.current.mousePosition.x <= 0.616f * W) && !(Event.current.mousePosition.x >= 0.711f * W) && !(Event.current.mousePosition.y <= 0.396f * H) && !(Event.current.mousePosition.y >= 0.484f * H))
 				{
 					PlayerPrefs.SetInt("OnLoadLang", 1);
-					changeLMode.GetComponent<GUITexture>().texture = changeLOnMode;
+					((GUITexture)changeLMode.GetComponent(typeof(GUITexture))).texture = changeLOnMode;
 				}
 				if (!(Event.current.mousePosition.x <= 0.326f * W) && !(Event.current.mousePosition.x >= 0.442f * W) && !(Event.current.mousePosition.y <= 0.513f * H) && !(Event.current.mousePosition.y >= 0.567f * H))
 				{
@@ -648,7 +649,7 @@ public partial class options : MonoBehaviour
 						reflection(0);
 					}
 					PlayerPrefs.SetInt("Reflection", 0);
-					changeMMode.GetComponent<GUITexture>().texture = changeMOffMode;
+					((GUITexture)changeMMode.GetComponent(typeof(GUITexture))).texture = changeMOffMode;
 				}
 				else if (!(Event.current.mousePosition.x <= 0.444f * W) && !(Event.current.mousePosition.x >= 0.547f * W) && !(Event.current.mousePosition.y <= 0.499f * H) && !(Event.current.mousePosition.y >= 0.565f * H))
 				{
@@ -657,7 +658,7 @@ public partial class options : MonoBehaviour
 						reflection(1);
 					}
 					PlayerPrefs.SetInt("Reflection", 1);
-					changeMMode.GetComponent<GUITexture>().texture = changeMOnMode;
+					((GUITexture)changeMMode.GetComponent(typeof(GUITexture))).texture = changeMOnMode;
 				}
 			}
 			else if (mode == 1)
@@ -672,7 +673,7 @@ public partial class options : MonoBehaviour
 						changeOrtoMode(0);
 					}
 					PlayerPrefs.SetInt("OrtoMode", 0);
-					changeMode.GetComponent<GUITexture>().texture = change3DMode;
+					((GUITexture)changeMode.GetComponent(typeof(GUITexture))).texture = change3DMode;
 				}
 				else if ((Language == "ENG" && !(Event.current.mousePosition.x <= 0.388f * W) && !(Event.current.mousePosition.x >= 0.479f * W) && !(Event.current.mousePosition.y <= 0.217f * H) && Event.current.mousePosition.y < 0.291f * H) || (Language == "RUS" && !(Event.current.mousePosition.x <= 0.55f * W) && !(Event.current.mousePosition.x >= 0.626f * W) && !(Event.current.mousePosition.y <= 0.216f * H) && !(Event.current.mousePosition.y >= 0.296f * H)))
 				{
@@ -681,7 +682,7 @@ public partial class options : MonoBehaviour
 						changeOrtoMode(2);
 					}
 					PlayerPrefs.SetInt("OrtoMode", 2);
-					changeMode.GetComponent<GUITexture>().texture = change2DMode;
+					((GUITexture)changeMode.GetComponent(typeof(GUITexture))).texture = change2DMode;
 				}
 				else if ((Language == "ENG" && !(Event.current.mousePosition.x <= 0.485f * W) && !(Event.current.mousePosition.x >= 0.727f * W) && !(Event.current.mousePosition.y <= 0.206f * H) && Event.current.mousePosition.y < 0.289f * H) || (Language == "RUS" && !(Event.current.mousePosition.x <= 0.63f * W) && !(Event.current.mousePosition.x >= 0.877f * W) && !(Event.current.mousePosition.y <= 0.211f * H) && !(Event.current.mousePosition.y >= 0.294f * H)))
 				{
@@ -690,7 +691,7 @@ public partial class options : MonoBehaviour
 						changeOrtoMode(1);
 					}
 					PlayerPrefs.SetInt("OrtoMode", 1);
-					changeMode.GetComponent<GUITexture>().texture = changeORTOMode;
+					((GUITexture)changeMode.GetComponent(typeof(GUITexture))).texture = changeORTOMode;
 				}
 				// When no gyroscope was detected, both gyro hotspots are ignored and the button
 				// keeps changeNOGYMode.
@@ -702,28 +703,28 @@ public partial class options : MonoBehaviour
 						// the preference is saved, and only if the device reports a gyroscope.
 						if (!menu)
 						{
-							GameObject.Find("Script2").GetComponent<Scriptings>().allowGyro = true;
+							((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).allowGyro = true;
 							PlayerPrefs.SetInt("Gyro", 1);
-							changeRMode.GetComponent<GUITexture>().texture = changeGYMode;
+							((GUITexture)changeRMode.GetComponent(typeof(GUITexture))).texture = changeGYMode;
 						}
 						else if (SystemInfo.supportsGyroscope)
 						{
 							PlayerPrefs.SetInt("Gyro", 1);
-							changeRMode.GetComponent<GUITexture>().texture = changeGYMode;
+							((GUITexture)changeRMode.GetComponent(typeof(GUITexture))).texture = changeGYMode;
 						}
 					}
 					else if ((Language == "ENG" && !(Event.current.mousePosition.x <= 0.438f * W) && !(Event.current.mousePosition.x >= 0.596f * W) && !(Event.current.mousePosition.y <= 0.302f * H) && Event.current.mousePosition.y < 0.374f * H) || (Language == "RUS" && !(Event.current.mousePosition.x <= 0.626f * W) && !(Event.current.mousePosition.x >= 0.777f * W) && !(Event.current.mousePosition.y <= 0.317f * H) && !(Event.current.mousePosition.y >= 0.385f * H)))
 					{
 						if (!menu)
 						{
-							GameObject.Find("Script2").GetComponent<Scriptings>().allowGyro = false;
+							((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).allowGyro = false;
 							PlayerPrefs.SetInt("Gyro", 0);
-							changeRMode.GetComponent<GUITexture>().texture = changeTOMode;
+							((GUITexture)changeRMode.GetComponent(typeof(GUITexture))).texture = changeTOMode;
 						}
 						else if (SystemInfo.supportsGyroscope)
 						{
 							PlayerPrefs.SetInt("Gyro", 0);
-							changeRMode.GetComponent<GUITexture>().texture = changeTOMode;
+							((GUITexture)changeRMode.GetComponent(typeof(GUITexture))).texture = changeTOMode;
 						}
 					}
 				}
@@ -731,19 +732,19 @@ public partial class options : MonoBehaviour
 				{
 					if (!menu)
 					{
-						GameObject.Find("Script2").GetComponent<Scriptings>().allowInverse = true;
+						((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).allowInverse = true;
 					}
 					PlayerPrefs.SetInt("Inverse", 1);
-					changeIMode.GetComponent<GUITexture>().texture = changeIOnMode;
+					((GUITexture)changeIMode.GetComponent(typeof(GUITexture))).texture = changeIOnMode;
 				}
 				else if ((Language == "ENG" && !(Event.current.mousePosition.x <= 0.582f * W) && !(Event.current.mousePosition.x >= 0.688f * W) && !(Event.current.mousePosition.y <= 0.401f * H) && Event.current.mousePosition.y < 0.477f * H) || (Language == "RUS" && !(Event.current.mousePosition.x <= 0.617f * W) && !(Event.current.mousePosition.x >= 0.745f * W) && !(Event.current.mousePosition.y <= 0.402f * H) && !(Event.current.mousePosition.y >= 0.491f * H)))
 				{
 					if (!menu)
 					{
-						GameObject.Find("Script2").GetComponent<Scriptings>().allowInverse = false;
+						((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).allowInverse = false;
 					}
 					PlayerPrefs.SetInt("Inverse", 0);
-					changeIMode.GetComponent<GUITexture>().texture = changeIOffMode;
+					((GUITexture)changeIMode.GetComponent(typeof(GUITexture))).texture = changeIOffMode;
 				}
 			}
 			// These are the two tab headers. Each one swaps the visible buttons and the background
@@ -756,7 +757,7 @@ public partial class options : MonoBehaviour
 					changeMode.SetActive(false);
 					changeRMode.SetActive(false);
 					changeIMode.SetActive(false);
-					GetComponent<GUITexture>().texture = ANGr;
+					((GUITexture)GetComponent(typeof(GUITexture))).texture = ANGr;
 					mode = 0;
 					changeTMode.SetActive(true);
 					changeSMode.SetActive(true);
@@ -772,7 +773,7 @@ public partial class options : MonoBehaviour
 					changeSMode.SetActive(false);
 					changeLMode.SetActive(false);
 					changeMMode.SetActive(false);
-					GetComponent<GUITexture>().texture = ANGa;
+					((GUITexture)GetComponent(typeof(GUITexture))).texture = ANGa;
 					mode = 1;
 					changeMode.SetActive(true);
 					changeRMode.SetActive(true);
@@ -784,14 +785,14 @@ public partial class options : MonoBehaviour
 			// activated again.
 			if (!(Event.current.mousePosition.x / W < OK.transform.position.x - OK.transform.localScale.x / 2f) && !(Event.current.mousePosition.x / W > OK.transform.position.x + OK.transform.localScale.x / 2f) && !(Event.current.mousePosition.y / H < 1f - OK.transform.position.y - OK.transform.localScale.y / 2f) && !(Event.current.mousePosition.y / H > 1f - OK.transform.position.y + OK.transform.localScale.y / 2f))
 			{
-				this.gameObject.SetActive(false);
+				((Component)this).gameObject.SetActive(false);
 			}
 			// A press that left OKOn showing is reset to OKOff on every MouseUp, including a
 			// release outside the button. This way the highlight never stays lit after the finger
 			// or mouse is lifted.
-			if (OK.GetComponent<GUITexture>().texture == OKOn)
+			if ((Object)((GUITexture)OK.GetComponent(typeof(GUITexture))).texture == (Object)OKOn)
 			{
-				OK.GetComponent<GUITexture>().texture = OKOff;
+				((GUITexture)OK.GetComponent(typeof(GUITexture))).texture = OKOff;
 			}
 		}
 	}

@@ -5,13 +5,13 @@ using UnityEngine;
 /// smoothly. Another component starts the process by setting DIE to true.
 /// </summary>
 [System.Serializable]
-public class pieceDie : MonoBehaviour
+public class pieceDie : UnityEngine.MonoBehaviour
 {
     public bool ColorWhite;
     public bool DIE;
     public bool onceOnDIE;
     public string figureType;
-    public Vector3 DiePoint;
+    public UnityEngine.Vector3 DiePoint;
     /// <summary>
     /// onceOnDIE starts true so that slot selection runs exactly once per component.
     /// </summary>
@@ -23,7 +23,7 @@ public class pieceDie : MonoBehaviour
     {
         if (DIE)
         {
-            GameObject graveYard = null;
+            UnityEngine.GameObject graveYard = null;
             float distance;
             distance = default(float);
             // Slot selection and renaming happen only on the first frame of dying. Later frames
@@ -39,18 +39,18 @@ public class pieceDie : MonoBehaviour
                 // component, or the lookups below throw.
                 if (ColorWhite)
                 {
-                    graveYard = GameObject.Find("DiePointW");
+                    graveYard = UnityEngine.GameObject.Find("DiePointW");
                 }
                 else
                 {
-                    graveYard = GameObject.Find("DiePointB");
+                    graveYard = UnityEngine.GameObject.Find("DiePointB");
                 }
                 // Game mode 2 hides the child "model2D" renderer. This assumes objects named
                 // "Script2" and "model2D" exist, otherwise the lookup throws a
                 // NullReferenceException.
-                if (GameObject.Find("Script2").GetComponent<Scriptings>().GameOMode == 2)
+                if (((Scriptings)UnityEngine.GameObject.Find("Script2").GetComponent(typeof(Scriptings))).GameOMode == 2)
                 {
-                    this.transform.Find("model2D").gameObject.GetComponent<Renderer>().enabled = false;
+                    ((UnityEngine.Renderer)((UnityEngine.Component)this.transform.Find("model2D")).gameObject.GetComponent(typeof(UnityEngine.Renderer))).enabled = false;
                 }
                 // A figureType matching no case (the king, for example) gets no slot, and DiePoint
                 // stays as it was.
@@ -68,11 +68,11 @@ public class pieceDie : MonoBehaviour
                                 // A slot counts as free while its deadPoint.holded is false.
                                 // Claiming sets holded and records this object in killed, so a
                                 // later piece in the same graveyard skips the slot.
-                                if (!graveYard.transform.Find("Place" + x).gameObject.GetComponent<deadPoint>().holded)
+                                if (!((deadPoint)((UnityEngine.Component)graveYard.transform.Find(("Place" + x))).gameObject.GetComponent(typeof(deadPoint))).holded)
                                 {
-                                    this.DiePoint = graveYard.transform.Find("Place" + x).transform.position;
-                                    graveYard.transform.Find("Place" + x).gameObject.GetComponent<deadPoint>().holded = true;
-                                    graveYard.transform.Find("Place" + x).gameObject.GetComponent<deadPoint>().killed = this.gameObject;
+                                    this.DiePoint = ((UnityEngine.Component)graveYard.transform.Find(("Place" + x))).transform.position;
+                                    ((deadPoint)((UnityEngine.Component)graveYard.transform.Find(("Place" + x))).gameObject.GetComponent(typeof(deadPoint))).holded = true;
+                                    ((deadPoint)((UnityEngine.Component)graveYard.transform.Find(("Place" + x))).gameObject.GetComponent(typeof(deadPoint))).killed = ((UnityEngine.Component)this).gameObject;
                                     break;
                                 }
                                 x = x + 1;
@@ -84,17 +84,17 @@ public class pieceDie : MonoBehaviour
                     case "oponents_knight":
                     case "knight":
                         // The knight prefers Place10, then Place15, then the first free pawn slot.
-                        if (!graveYard.transform.Find("Place10").gameObject.GetComponent<deadPoint>().holded)
+                        if (!((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place10")).gameObject.GetComponent(typeof(deadPoint))).holded)
                         {
-                            this.DiePoint = graveYard.transform.Find("Place10").transform.position;
-                            graveYard.transform.Find("Place10").gameObject.GetComponent<deadPoint>().holded = true;
-                            graveYard.transform.Find("Place10").gameObject.GetComponent<deadPoint>().killed = this.gameObject;
+                            this.DiePoint = ((UnityEngine.Component)graveYard.transform.Find("Place10")).transform.position;
+                            ((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place10")).gameObject.GetComponent(typeof(deadPoint))).holded = true;
+                            ((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place10")).gameObject.GetComponent(typeof(deadPoint))).killed = ((UnityEngine.Component)this).gameObject;
                         }
-                        else if (!graveYard.transform.Find("Place15").gameObject.GetComponent<deadPoint>().holded)
+                        else if (!((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place15")).gameObject.GetComponent(typeof(deadPoint))).holded)
                         {
-                            this.DiePoint = graveYard.transform.Find("Place15").transform.position;
-                            graveYard.transform.Find("Place15").gameObject.GetComponent<deadPoint>().holded = true;
-                            graveYard.transform.Find("Place15").gameObject.GetComponent<deadPoint>().killed = this.gameObject;
+                            this.DiePoint = ((UnityEngine.Component)graveYard.transform.Find("Place15")).transform.position;
+                            ((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place15")).gameObject.GetComponent(typeof(deadPoint))).holded = true;
+                            ((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place15")).gameObject.GetComponent(typeof(deadPoint))).killed = ((UnityEngine.Component)this).gameObject;
                         }
                         else
                         {
@@ -102,11 +102,11 @@ public class pieceDie : MonoBehaviour
                             x = 1;
                             while (x <= 8)
                             {
-                                if (!graveYard.transform.Find("Place" + x).gameObject.GetComponent<deadPoint>().holded)
+                                if (!((deadPoint)((UnityEngine.Component)graveYard.transform.Find(("Place" + x))).gameObject.GetComponent(typeof(deadPoint))).holded)
                                 {
-                                    this.DiePoint = graveYard.transform.Find("Place" + x).transform.position;
-                                    graveYard.transform.Find("Place" + x).gameObject.GetComponent<deadPoint>().holded = true;
-                                    graveYard.transform.Find("Place" + x).gameObject.GetComponent<deadPoint>().killed = this.gameObject;
+                                    this.DiePoint = ((UnityEngine.Component)graveYard.transform.Find(("Place" + x))).transform.position;
+                                    ((deadPoint)((UnityEngine.Component)graveYard.transform.Find(("Place" + x))).gameObject.GetComponent(typeof(deadPoint))).holded = true;
+                                    ((deadPoint)((UnityEngine.Component)graveYard.transform.Find(("Place" + x))).gameObject.GetComponent(typeof(deadPoint))).killed = ((UnityEngine.Component)this).gameObject;
                                     break;
                                 }
                                 x = x + 1;
@@ -115,17 +115,17 @@ public class pieceDie : MonoBehaviour
                         break;
                     case "bishop":
                         // The bishop prefers Place11, then Place14, then the first free pawn slot.
-                        if (!graveYard.transform.Find("Place11").gameObject.GetComponent<deadPoint>().holded)
+                        if (!((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place11")).gameObject.GetComponent(typeof(deadPoint))).holded)
                         {
-                            this.DiePoint = graveYard.transform.Find("Place11").transform.position;
-                            graveYard.transform.Find("Place11").gameObject.GetComponent<deadPoint>().holded = true;
-                            graveYard.transform.Find("Place11").gameObject.GetComponent<deadPoint>().killed = this.gameObject;
+                            this.DiePoint = ((UnityEngine.Component)graveYard.transform.Find("Place11")).transform.position;
+                            ((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place11")).gameObject.GetComponent(typeof(deadPoint))).holded = true;
+                            ((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place11")).gameObject.GetComponent(typeof(deadPoint))).killed = ((UnityEngine.Component)this).gameObject;
                         }
-                        else if (!graveYard.transform.Find("Place14").gameObject.GetComponent<deadPoint>().holded)
+                        else if (!((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place14")).gameObject.GetComponent(typeof(deadPoint))).holded)
                         {
-                            this.DiePoint = graveYard.transform.Find("Place14").transform.position;
-                            graveYard.transform.Find("Place14").gameObject.GetComponent<deadPoint>().holded = true;
-                            graveYard.transform.Find("Place14").gameObject.GetComponent<deadPoint>().killed = this.gameObject;
+                            this.DiePoint = ((UnityEngine.Component)graveYard.transform.Find("Place14")).transform.position;
+                            ((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place14")).gameObject.GetComponent(typeof(deadPoint))).holded = true;
+                            ((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place14")).gameObject.GetComponent(typeof(deadPoint))).killed = ((UnityEngine.Component)this).gameObject;
                         }
                         else
                         {
@@ -133,11 +133,11 @@ public class pieceDie : MonoBehaviour
                             x = 1;
                             while (x <= 8)
                             {
-                                if (!graveYard.transform.Find("Place" + x).gameObject.GetComponent<deadPoint>().holded)
+                                if (!((deadPoint)((UnityEngine.Component)graveYard.transform.Find(("Place" + x))).gameObject.GetComponent(typeof(deadPoint))).holded)
                                 {
-                                    this.DiePoint = graveYard.transform.Find("Place" + x).transform.position;
-                                    graveYard.transform.Find("Place" + x).gameObject.GetComponent<deadPoint>().holded = true;
-                                    graveYard.transform.Find("Place" + x).gameObject.GetComponent<deadPoint>().killed = this.gameObject;
+                                    this.DiePoint = ((UnityEngine.Component)graveYard.transform.Find(("Place" + x))).transform.position;
+                                    ((deadPoint)((UnityEngine.Component)graveYard.transform.Find(("Place" + x))).gameObject.GetComponent(typeof(deadPoint))).holded = true;
+                                    ((deadPoint)((UnityEngine.Component)graveYard.transform.Find(("Place" + x))).gameObject.GetComponent(typeof(deadPoint))).killed = ((UnityEngine.Component)this).gameObject;
                                     break;
                                 }
                                 x = x + 1;
@@ -147,17 +147,17 @@ public class pieceDie : MonoBehaviour
 
                     case "rook":
                         // The rook prefers Place9, then Place16, then the first free pawn slot.
-                        if (!graveYard.transform.Find("Place9").gameObject.GetComponent<deadPoint>().holded)
+                        if (!((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place9")).gameObject.GetComponent(typeof(deadPoint))).holded)
                         {
-                            this.DiePoint = graveYard.transform.Find("Place9").transform.position;
-                            graveYard.transform.Find("Place9").gameObject.GetComponent<deadPoint>().holded = true;
-                            graveYard.transform.Find("Place9").gameObject.GetComponent<deadPoint>().killed = this.gameObject;
+                            this.DiePoint = ((UnityEngine.Component)graveYard.transform.Find("Place9")).transform.position;
+                            ((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place9")).gameObject.GetComponent(typeof(deadPoint))).holded = true;
+                            ((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place9")).gameObject.GetComponent(typeof(deadPoint))).killed = ((UnityEngine.Component)this).gameObject;
                         }
-                        else if (!graveYard.transform.Find("Place16").gameObject.GetComponent<deadPoint>().holded)
+                        else if (!((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place16")).gameObject.GetComponent(typeof(deadPoint))).holded)
                         {
-                            this.DiePoint = graveYard.transform.Find("Place16").transform.position;
-                            graveYard.transform.Find("Place16").gameObject.GetComponent<deadPoint>().holded = true;
-                            graveYard.transform.Find("Place16").gameObject.GetComponent<deadPoint>().killed = this.gameObject;
+                            this.DiePoint = ((UnityEngine.Component)graveYard.transform.Find("Place16")).transform.position;
+                            ((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place16")).gameObject.GetComponent(typeof(deadPoint))).holded = true;
+                            ((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place16")).gameObject.GetComponent(typeof(deadPoint))).killed = ((UnityEngine.Component)this).gameObject;
                         }
                         else
                         {
@@ -165,11 +165,11 @@ public class pieceDie : MonoBehaviour
                             x = 1;
                             while (x <= 8)
                             {
-                                if (!graveYard.transform.Find("Place" + x).gameObject.GetComponent<deadPoint>().holded)
+                                if (!((deadPoint)((UnityEngine.Component)graveYard.transform.Find(("Place" + x))).gameObject.GetComponent(typeof(deadPoint))).holded)
                                 {
-                                    this.DiePoint = graveYard.transform.Find("Place" + x).transform.position;
-                                    graveYard.transform.Find("Place" + x).gameObject.GetComponent<deadPoint>().holded = true;
-                                    graveYard.transform.Find("Place" + x).gameObject.GetComponent<deadPoint>().killed = this.gameObject;
+                                    this.DiePoint = ((UnityEngine.Component)graveYard.transform.Find(("Place" + x))).transform.position;
+                                    ((deadPoint)((UnityEngine.Component)graveYard.transform.Find(("Place" + x))).gameObject.GetComponent(typeof(deadPoint))).holded = true;
+                                    ((deadPoint)((UnityEngine.Component)graveYard.transform.Find(("Place" + x))).gameObject.GetComponent(typeof(deadPoint))).killed = ((UnityEngine.Component)this).gameObject;
                                     break;
                                 }
 
@@ -180,11 +180,11 @@ public class pieceDie : MonoBehaviour
                     case "queen":
                         // The queen has only one reserved slot, Place13. A second queen, such as a
                         // promoted one, falls back to the pawn slots.
-                        if (!graveYard.transform.Find("Place13").gameObject.GetComponent<deadPoint>().holded)
+                        if (!((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place13")).gameObject.GetComponent(typeof(deadPoint))).holded)
                         {
-                            this.DiePoint = graveYard.transform.Find("Place13").transform.position;
-                            graveYard.transform.Find("Place13").gameObject.GetComponent<deadPoint>().holded = true;
-                            graveYard.transform.Find("Place13").gameObject.GetComponent<deadPoint>().killed = this.gameObject;
+                            this.DiePoint = ((UnityEngine.Component)graveYard.transform.Find("Place13")).transform.position;
+                            ((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place13")).gameObject.GetComponent(typeof(deadPoint))).holded = true;
+                            ((deadPoint)((UnityEngine.Component)graveYard.transform.Find("Place13")).gameObject.GetComponent(typeof(deadPoint))).killed = ((UnityEngine.Component)this).gameObject;
                         }
                         else
                         {
@@ -192,11 +192,11 @@ public class pieceDie : MonoBehaviour
                             x = 1;
                             while (x <= 8)
                             {
-                                if (!graveYard.transform.Find("Place" + x).gameObject.GetComponent<deadPoint>().holded)
+                                if (!((deadPoint)((UnityEngine.Component)graveYard.transform.Find(("Place" + x))).gameObject.GetComponent(typeof(deadPoint))).holded)
                                 {
-                                    this.DiePoint = graveYard.transform.Find("Place" + x).transform.position;
-                                    graveYard.transform.Find("Place" + x).gameObject.GetComponent<deadPoint>().holded = true;
-                                    graveYard.transform.Find("Place" + x).gameObject.GetComponent<deadPoint>().killed = this.gameObject;
+                                    this.DiePoint = ((UnityEngine.Component)graveYard.transform.Find(("Place" + x))).transform.position;
+                                    ((deadPoint)((UnityEngine.Component)graveYard.transform.Find(("Place" + x))).gameObject.GetComponent(typeof(deadPoint))).holded = true;
+                                    ((deadPoint)((UnityEngine.Component)graveYard.transform.Find(("Place" + x))).gameObject.GetComponent(typeof(deadPoint))).killed = ((UnityEngine.Component)this).gameObject;
                                     break;
                                 }
                                 x = x + 1;
@@ -216,7 +216,7 @@ public class pieceDie : MonoBehaviour
                 // Moves a fraction 2 * deltaTime of the remaining way each frame, so it slows near
                 // the target. At 60 fps it covers about 3% of the gap per frame, roughly halving
                 // the distance every 0.35 s.
-                this.transform.position = Vector3.Slerp(this.transform.position, this.DiePoint, 2 * Time.deltaTime);
+                this.transform.position = UnityEngine.Vector3.Slerp(this.transform.position, this.DiePoint, 2 * UnityEngine.Time.deltaTime);
             }
             else
             {

@@ -27,15 +27,15 @@ public class propositions: MonoBehaviour
 					// unchanged but still sets purchaseID.
 					if(PlayerPrefs.GetInt("Language", 0) == 0)
 					{
-						TEX.transform.Find("Name").GetComponent<GUIText>().text = "ADVANCED";
-						TEX.transform.Find("Category").GetComponent<GUIText>().text = "MODEL PACK";
-						TEX.transform.Find("Description").GetComponent<GUIText>().text = "Advanced model pack\nthat includes all of\npieces.";
+						((GUIText)TEX.transform.Find("Name").GetComponent(typeof(GUIText))).text = "ADVANCED";
+						((GUIText)TEX.transform.Find("Category").GetComponent(typeof(GUIText))).text = "MODEL PACK";
+						((GUIText)TEX.transform.Find("Description").GetComponent(typeof(GUIText))).text = "Advanced model pack\nthat includes all of\npieces.";
 					}
 					else if(PlayerPrefs.GetInt("Language", 0) == 1)
 					{
-						TEX.transform.Find("Name").GetComponent<GUIText>().text = "УЛУЧШЕННЫЙ";
-						TEX.transform.Find("Category").GetComponent<GUIText>().text = "ПАКЕТ МОДЕЛЕЙ";
-						TEX.transform.Find("Description").GetComponent<GUIText>().text = "Улучшенный пакет\nмоделей, вкючающий\nв себя все фигуры!";
+						((GUIText)TEX.transform.Find("Name").GetComponent(typeof(GUIText))).text = "УЛУЧШЕННЫЙ";
+						((GUIText)TEX.transform.Find("Category").GetComponent(typeof(GUIText))).text = "ПАКЕТ МОДЕЛЕЙ";
+						((GUIText)TEX.transform.Find("Description").GetComponent(typeof(GUIText))).text = "Улучшенный пакет\nмоделей, вкючающий\nв себя все фигуры!";
 					}
 					// The buy action reads this ID, so it must match the shown offer.
 					purchaseID = "models_advanced";
@@ -55,15 +55,15 @@ public class propositions: MonoBehaviour
 				case 0:
 					if(PlayerPrefs.GetInt("Language", 0) == 0)
 					{
-						TEX.transform.Find("Name").GetComponent<GUIText>().text = "NO ADS";
-						TEX.transform.Find("Category").GetComponent<GUIText>().text = "MODIFICATIONS";
-						TEX.transform.Find("Description").GetComponent<GUIText>().text = "Delete all ads that\nincluded in game!\nOnly for 0.99$!";
+						((GUIText)TEX.transform.Find("Name").GetComponent(typeof(GUIText))).text = "NO ADS";
+						((GUIText)TEX.transform.Find("Category").GetComponent(typeof(GUIText))).text = "MODIFICATIONS";
+						((GUIText)TEX.transform.Find("Description").GetComponent(typeof(GUIText))).text = "Delete all ads that\nincluded in game!\nOnly for 0.99$!";
 					}
 					else if(PlayerPrefs.GetInt("Language", 0) == 1)
 					{
-						TEX.transform.Find("Name").GetComponent<GUIText>().text = "БЕЗ РЕКЛАМЫ";
-						TEX.transform.Find("Category").GetComponent<GUIText>().text = "МОДИФИКАЦИИ";
-						TEX.transform.Find("Description").GetComponent<GUIText>().text = "Уберите всю рекламу\nиз игры!\nВсего 0.99$!!";
+						((GUIText)TEX.transform.Find("Name").GetComponent(typeof(GUIText))).text = "БЕЗ РЕКЛАМЫ";
+						((GUIText)TEX.transform.Find("Category").GetComponent(typeof(GUIText))).text = "МОДИФИКАЦИИ";
+						((GUIText)TEX.transform.Find("Description").GetComponent(typeof(GUIText))).text = "Уберите всю рекламу\nиз игры!\nВсего 0.99$!!";
 					}
 					purchaseID = "no_ads";
 					break;
@@ -78,7 +78,7 @@ public class propositions: MonoBehaviour
 			switch(toShowIndex)
 			{
 				default:
-					TEX.GetComponent<GUITexture>().texture = null;
+					((GUITexture)TEX.GetComponent(typeof(GUITexture))).texture = null;
 					toShowIndex=0;
 					break;
 			}

@@ -377,65 +377,65 @@ public class setDead : MonoBehaviour
 		}
 		// Each max string holds one digit per position. lastToRead picks the character to read,
 		// and Substring throws if it lies past the end of the string.
-		var maxPawnsWLocal = GameObject.Find( "Script2" ).GetComponent<Scriptings>().maxPawnsW;
-		maxPawnsWLocal = maxPawnsWLocal.Substring( GameObject.Find( "Script2" ).GetComponent<Scriptings>().lastToRead, 1 );
+		var maxPawnsWLocal = ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).maxPawnsW;
+		maxPawnsWLocal = maxPawnsWLocal.Substring( ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).lastToRead, 1 );
 		
 		// The order of these calls matters. Pawns start each side's panel at slot 0, and every
 		// later kind starts at that side's pointer. Reordering them changes which slot each icon
 		// lands in.
-		RepeatActionAnalyze( mode, maxPawnsWLocal, 0, GameObject.Find( "Script2" ).GetComponent<Scriptings>().pawns[0], 0, true);
+		RepeatActionAnalyze( mode, maxPawnsWLocal, 0, ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).pawns[0], 0, true);
 		
 		
-		var maxPawnsBLocal = GameObject.Find( "Script2" ).GetComponent<Scriptings>().maxPawnsB;
-		maxPawnsBLocal = maxPawnsBLocal.Substring( GameObject.Find( "Script2" ).GetComponent<Scriptings>().lastToRead, 1 );
+		var maxPawnsBLocal = ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).maxPawnsB;
+		maxPawnsBLocal = maxPawnsBLocal.Substring( ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).lastToRead, 1 );
 		
-		RepeatActionAnalyze( mode, maxPawnsBLocal, 0, GameObject.Find( "Script2" ).GetComponent<Scriptings>().pawns[1], 0, false);
+		RepeatActionAnalyze( mode, maxPawnsBLocal, 0, ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).pawns[1], 0, false);
 		
-		var maxKnightsWLocal = GameObject.Find( "Script2" ).GetComponent<Scriptings>().maxKnightsW;
-		maxKnightsWLocal = maxKnightsWLocal.Substring( GameObject.Find( "Script2" ).GetComponent<Scriptings>().lastToRead, 1 );
+		var maxKnightsWLocal = ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).maxKnightsW;
+		maxKnightsWLocal = maxKnightsWLocal.Substring( ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).lastToRead, 1 );
 		
-		RepeatActionAnalyze( mode, maxKnightsWLocal, pointerWP, GameObject.Find( "Script2" ).GetComponent<Scriptings>().knights[0], 1, true);
+		RepeatActionAnalyze( mode, maxKnightsWLocal, pointerWP, ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).knights[0], 1, true);
 		
-		var maxKnightsBLocal = GameObject.Find( "Script2" ).GetComponent<Scriptings>().maxKnightsB;
-		maxKnightsBLocal = maxKnightsBLocal.Substring( GameObject.Find( "Script2" ).GetComponent<Scriptings>().lastToRead, 1 );
+		var maxKnightsBLocal = ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).maxKnightsB;
+		maxKnightsBLocal = maxKnightsBLocal.Substring( ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).lastToRead, 1 );
 		
-		RepeatActionAnalyze( mode, maxKnightsBLocal, pointerBP, GameObject.Find( "Script2" ).GetComponent<Scriptings>().knights[1], 1, false);
+		RepeatActionAnalyze( mode, maxKnightsBLocal, pointerBP, ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).knights[1], 1, false);
 		
-		var maxBishopsWLocal = GameObject.Find( "Script2" ).GetComponent<Scriptings>().maxBishopsW;
-		maxBishopsWLocal = maxBishopsWLocal.Substring( GameObject.Find( "Script2" ).GetComponent<Scriptings>().lastToRead, 1 );
+		var maxBishopsWLocal = ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).maxBishopsW;
+		maxBishopsWLocal = maxBishopsWLocal.Substring( ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).lastToRead, 1 );
 		
-		RepeatActionAnalyze( mode, maxBishopsWLocal, pointerWP, GameObject.Find( "Script2" ).GetComponent<Scriptings>().bishops[0], 3, true);
+		RepeatActionAnalyze( mode, maxBishopsWLocal, pointerWP, ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).bishops[0], 3, true);
 		
-		var maxBishopsBLocal = GameObject.Find( "Script2" ).GetComponent<Scriptings>().maxBishopsB;
-		maxBishopsBLocal = maxBishopsBLocal.Substring( GameObject.Find( "Script2" ).GetComponent<Scriptings>().lastToRead, 1 );
+		var maxBishopsBLocal = ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).maxBishopsB;
+		maxBishopsBLocal = maxBishopsBLocal.Substring( ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).lastToRead, 1 );
 		
-		RepeatActionAnalyze( mode, maxBishopsBLocal, pointerBP, GameObject.Find( "Script2" ).GetComponent<Scriptings>().bishops[1], 3, false);
+		RepeatActionAnalyze( mode, maxBishopsBLocal, pointerBP, ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).bishops[1], 3, false);
 		
-		var maxRooksWLocal = GameObject.Find( "Script2" ).GetComponent<Scriptings>().maxRooksW;
-		maxRooksWLocal = maxRooksWLocal.Substring( GameObject.Find( "Script2" ).GetComponent<Scriptings>().lastToRead, 1 );
+		var maxRooksWLocal = ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).maxRooksW;
+		maxRooksWLocal = maxRooksWLocal.Substring( ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).lastToRead, 1 );
 		
-		RepeatActionAnalyze( mode, maxRooksWLocal, pointerWP, GameObject.Find( "Script2" ).GetComponent<Scriptings>().rooks[0], 2, true);
+		RepeatActionAnalyze( mode, maxRooksWLocal, pointerWP, ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).rooks[0], 2, true);
 		
-		var maxRooksBLocal = GameObject.Find( "Script2" ).GetComponent<Scriptings>().maxRooksB;
-		maxRooksBLocal = maxRooksBLocal.Substring( GameObject.Find( "Script2" ).GetComponent<Scriptings>().lastToRead, 1 );
+		var maxRooksBLocal = ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).maxRooksB;
+		maxRooksBLocal = maxRooksBLocal.Substring( ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).lastToRead, 1 );
 		
-		RepeatActionAnalyze( mode, maxRooksBLocal, pointerBP, GameObject.Find( "Script2" ).GetComponent<Scriptings>().rooks[1], 2, false );
+		RepeatActionAnalyze( mode, maxRooksBLocal, pointerBP, ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).rooks[1], 2, false );
 		
-		var maxQueensWLocal = GameObject.Find( "Script2" ).GetComponent<Scriptings>().maxQueensW;
-		maxQueensWLocal = maxQueensWLocal.Substring( GameObject.Find( "Script2" ).GetComponent<Scriptings>().lastToRead, 1 );
+		var maxQueensWLocal = ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).maxQueensW;
+		maxQueensWLocal = maxQueensWLocal.Substring( ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).lastToRead, 1 );
 		
-		RepeatActionAnalyze( mode, maxQueensWLocal, pointerWP, GameObject.Find( "Script2" ).GetComponent<Scriptings>().queens[0], 4, true);
+		RepeatActionAnalyze( mode, maxQueensWLocal, pointerWP, ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).queens[0], 4, true);
 		
-		var maxQueensBLocal = GameObject.Find( "Script2" ).GetComponent<Scriptings>().maxQueensB;
-		maxQueensBLocal = maxQueensBLocal.Substring( GameObject.Find( "Script2" ).GetComponent<Scriptings>().lastToRead, 1 );
+		var maxQueensBLocal = ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).maxQueensB;
+		maxQueensBLocal = maxQueensBLocal.Substring( ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).lastToRead, 1 );
 		
-		RepeatActionAnalyze( mode, maxQueensBLocal, pointerBP, GameObject.Find( "Script2" ).GetComponent<Scriptings>().queens[1], 4, false);
+		RepeatActionAnalyze( mode, maxQueensBLocal, pointerBP, ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).queens[1], 4, false);
 		
 		// The game ends, without checkmate, once both sides' pointers reach slot 15.
 		if( pointerWP == 15 && pointerBP == 15 )
 		{
-		    GameObject.Find( "Script2" ).GetComponent<Scriptings>().gameover = true;
-		    GameObject.Find( "Script2" ).GetComponent<Scriptings>().checkmate = false;
+		    ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).gameover = true;
+		    ((Scriptings)GameObject.Find( "Script2" ).GetComponent( typeof(Scriptings) )).checkmate = false;
 		}
 
 		// Icons are drawn only up to the first unmarked slot, because slots are marked

@@ -1,19 +1,19 @@
 using UnityEngine;
 
 [System.Serializable]
-public class setMap : MonoBehaviour
+public class setMap : UnityEngine.MonoBehaviour
 {
-    public GameObject obj1;
+    public UnityEngine.GameObject obj1;
 
-	public GameObject obj2;
+	public UnityEngine.GameObject obj2;
 
-	public GameObject obj3;
+	public UnityEngine.GameObject obj3;
 
-	public GameObject obj4;
+	public UnityEngine.GameObject obj4;
 
-	public GameObject obj5;
+	public UnityEngine.GameObject obj5;
 
-	public GameObject lastObj;
+	public UnityEngine.GameObject lastObj;
 
 	public float W;
 
@@ -24,8 +24,8 @@ public class setMap : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		W = Screen.width;
-		H = Screen.height;
+		W = UnityEngine.Screen.width;
+		H = UnityEngine.Screen.height;
 		// A stored value outside 0–4 leaves lastObj as assigned in the Inspector, and that object
 		// is the one shown.
 		int mapIndex = PlayerPrefs.GetInt("TextureMap", 0);
@@ -49,14 +49,14 @@ public class setMap : MonoBehaviour
 		{
 			lastObj = obj5;
 		}
-		lastObj.GetComponent<GUITexture>().enabled = true;
+		((UnityEngine.GUITexture)lastObj.GetComponent(typeof(UnityEngine.GUITexture))).enabled = true;
 	}
 
 	public virtual void OnGUI()
 	{
-		if (Event.current.type == EventType.MouseDown)
+		if (UnityEngine.Event.current.type == UnityEngine.EventType.MouseDown)
 		{
-			Vector2 mousePosition = Event.current.mousePosition;
+			UnityEngine.Vector2 mousePosition = UnityEngine.Event.current.mousePosition;
 			// Hit areas are fractions of the screen size cached in Start, so a resolution change
 			// after Start leaves them stale. Event.mousePosition has y growing downward, so
 			// 0.605–0.715 of H is a band below mid-screen. Each test is the negation of "strictly
@@ -75,9 +75,9 @@ public class setMap : MonoBehaviour
 							{
 								// The saved index matches the order Start reads back: 0 for obj1
 								// through 4 for obj5.
-								PlayerPrefs.SetInt("TextureMap", 4);
-								lastObj.GetComponent<GUITexture>().enabled = false;
-								obj5.GetComponent<GUITexture>().enabled = true;
+								UnityEngine.PlayerPrefs.SetInt("TextureMap", 4);
+								((UnityEngine.GUITexture)lastObj.GetComponent(typeof(UnityEngine.GUITexture))).enabled = false;
+								((UnityEngine.GUITexture)obj5.GetComponent(typeof(UnityEngine.GUITexture))).enabled = true;
 								// Remembering the shown object lets the next click hide exactly
 								// one highlight.
 								lastObj = obj5;
@@ -85,33 +85,33 @@ public class setMap : MonoBehaviour
 						}
 						else
 						{
-							PlayerPrefs.SetInt("TextureMap", 3);
-							lastObj.GetComponent<GUITexture>().enabled = false;
-							obj4.GetComponent<GUITexture>().enabled = true;
+							UnityEngine.PlayerPrefs.SetInt("TextureMap", 3);
+							((UnityEngine.GUITexture)lastObj.GetComponent(typeof(UnityEngine.GUITexture))).enabled = false;
+							((UnityEngine.GUITexture)obj4.GetComponent(typeof(UnityEngine.GUITexture))).enabled = true;
 							lastObj = obj4;
 						}
 					}
 					else
 					{
-						PlayerPrefs.SetInt("TextureMap", 2);
-						lastObj.GetComponent<GUITexture>().enabled = false;
-						obj3.GetComponent<GUITexture>().enabled = true;
+						UnityEngine.PlayerPrefs.SetInt("TextureMap", 2);
+						((UnityEngine.GUITexture)lastObj.GetComponent(typeof(UnityEngine.GUITexture))).enabled = false;
+						((UnityEngine.GUITexture)obj3.GetComponent(typeof(UnityEngine.GUITexture))).enabled = true;
 						lastObj = obj3;
 					}
 				}
 				else
 				{
-					PlayerPrefs.SetInt("TextureMap", 1);
-					lastObj.GetComponent<GUITexture>().enabled = false;
-					obj2.GetComponent<GUITexture>().enabled = true;
+					UnityEngine.PlayerPrefs.SetInt("TextureMap", 1);
+					((UnityEngine.GUITexture)lastObj.GetComponent(typeof(UnityEngine.GUITexture))).enabled = false;
+					((UnityEngine.GUITexture)obj2.GetComponent(typeof(UnityEngine.GUITexture))).enabled = true;
 					lastObj = obj2;
 				}
 			}
 			else
 			{
-				PlayerPrefs.SetInt("TextureMap", 0);
-				lastObj.GetComponent<GUITexture>().enabled = false;
-				obj1.GetComponent<GUITexture>().enabled = true;
+				UnityEngine.PlayerPrefs.SetInt("TextureMap", 0);
+				((UnityEngine.GUITexture)lastObj.GetComponent(typeof(UnityEngine.GUITexture))).enabled = false;
+				((UnityEngine.GUITexture)obj1.GetComponent(typeof(UnityEngine.GUITexture))).enabled = true;
 				lastObj = obj1;
 			}
 		}
