@@ -1354,11 +1354,11 @@ public partial class Scriptings : MonoBehaviour {
         float x = (lastPiece.transform.position.x - firstPiece.transform.position.x) / 7;
         float y = (lastPiece.transform.position.y - firstPiece.transform.position.y) / 7;
         float z = (lastPiece.transform.position.z - firstPiece.transform.position.z) / 7;
-        int col = Convert.ToInt32(piece_from[0]) - Convert.ToInt32('a');
-        int row = Convert.ToInt32(piece_from.Substring(1, 1));
+        int col1 = Convert.ToInt32(piece_from[0]) - Convert.ToInt32('a');
+        int ro1 = Convert.ToInt32(piece_from.Substring(1, 1));
         // This slides a template from its own start square onto the h1 reference. A bishop from f1
-        // (col 5, row 1) moves 2 x-steps and 0 z-steps.
-        piece_pref.transform.position = piece_pref.transform.position + new Vector3(x * (7 - col), y * Mathf.Sqrt(Mathf.Pow(7 - col, 2) + Mathf.Pow(row - 1, 2)), z * (row - 1));
+        // (col1 5, ro1 1) moves 2 x-steps and 0 z-steps.
+        piece_pref.transform.position = piece_pref.transform.position + new Vector3(x * (7 - col1), y * Mathf.Sqrt(Mathf.Pow(7 - col1, 2) + Mathf.Pow(ro1 - 1, 2)), z * (ro1 - 1));
     }
 
     public virtual void HideBlankPieces() {
@@ -1380,8 +1380,8 @@ public partial class Scriptings : MonoBehaviour {
     public virtual void CreatePiece(string piece_color, string piecetype, string piece_at) {
         GameObject copypiece = null;
         GameObject piece_pref = GameObject.Find("chessboard_min2/" + piecetype);
-        Vector3 position = PiecePosition(piecetype, piece_at);
-        copypiece = (GameObject)UnityEngine.Object.Instantiate(piece_pref, position, piece_pref.transform.rotation);
+        Vector3 xyz = PiecePosition(piecetype, piece_at);
+        copypiece = (GameObject)UnityEngine.Object.Instantiate(piece_pref, xyz, piece_pref.transform.rotation);
         // Objects are named by engine square, never by screen square. GameObject.Find("piece_" +
         // square) across this class relies on that.
         copypiece.name = "piece_" + piece_at;
@@ -1443,20 +1443,20 @@ public partial class Scriptings : MonoBehaviour {
         float y = (lastPiece.transform.position.y - firstPiece.transform.position.y) / 7;
         float z = (lastPiece.transform.position.z - firstPiece.transform.position.z) / 7;
         GameObject piece_pref = GameObject.Find((piecetype.IndexOf("Particle") < 0 ? "chessboard_min2/" + piecetype : piecetype));
-        int col = Convert.ToInt32(piece_at[0]) - Convert.ToInt32('a');
-        int row = Convert.ToInt32(piece_at.Substring(1, 1));
+        int col1 = Convert.ToInt32(piece_at[0]) - Convert.ToInt32('a');
+        int ro1 = Convert.ToInt32(piece_at.Substring(1, 1));
         // With the board flipped, the square is mirrored so the player's pieces stay at the near
         // edge.
         if (C0.c0_side < 0) {
-            col = 7 - col;
-            row = 9 - row;
+            col1 = 7 - col1;
+            ro1 = 9 - ro1;
         }
         // The 0.96 and 1.04 factors scale the rook-to-rook step per file and rank. For e2 seen
-        // from White, colSteps = 3 * 0.96 = 2.88 and rowSteps = 1 * 1.04 = 1.04. The vertical
-        // term then uses 0.6 * sqrt(2.88² + 1.04²) ≈ 1.84 y-steps.
-        float colSteps = (7 - col) * 0.96f;
-        float rowSteps = (row - 1) * 1.04f;
-        return piece_pref.transform.position + new Vector3(-x * colSteps, -y * 0.6f * Mathf.Sqrt(Mathf.Pow(colSteps, 2) + Mathf.Pow(rowSteps, 2)), -z * rowSteps);
+        // from White, helpX = 3 * 0.96 = 2.88 and helpY = 1 * 1.04 = 1.04. The vertical term then
+        // uses 0.6 * sqrt(2.88² + 1.04²) ≈ 1.84 y-steps.
+        float helpX = ((7 - col1) * 0.96f);
+        float helpY = ((ro1 - 1) * 1.04f);
+        return piece_pref.transform.position + new Vector3(-x * helpX, -y * 0.6f * Mathf.Sqrt(Mathf.Pow(helpX, 2) + Mathf.Pow(helpY, 2)), -z * helpY);
     }
 
     /// <summary>
@@ -1464,32 +1464,32 @@ public partial class Scriptings : MonoBehaviour {
     /// first.
     /// </summary>
     public virtual void position2board() {
-        string position = C0.c0_position;
+        string bs = C0.c0_position;
         // c0_position is a run of five-character entries: colour, piece letter, two-character
         // square, and one more character that is skipped.
-        for (int i = 0; position.Length > i; i += 5) {
-            string color = position.Substring(i, 1);
-            string figure = position.Substring(i + 1, 1);
-            string square = position.Substring(i + 2, 2);
-            CreatePiece(color, piecelongtype(figure, color), square);
+        for (int i = 0; bs.Length > i; i += 5) {
+            string c1 = bs.Substring(i, 1);
+            string f1 = bs.Substring(i + 1, 1);
+            string p = bs.Substring(i + 2, 2);
+            CreatePiece(c1, piecelongtype(f1, c1), p);
         }
     }
 
-    public virtual string piecelongtype(string figure, string color) {
+    public virtual string piecelongtype(string figure1, string color1) {
         string result = String.Empty;
-        if (figure == "p") {
+        if (figure1 == "p") {
             result = "pawn";
-        } else if (figure == "N") {
+        } else if (figure1 == "N") {
             // Knights of the player's colour use the "knight" template, and the other side's use
             // "oponents_knight". Other letters give an empty string.
-            result = ((color == "w" && C0.c0_side > 0) || (color == "b" && C0.c0_side < 0) ? "knight" : "oponents_knight");
-        } else if (figure == "B") {
+            result = ((color1 == "w" && C0.c0_side > 0) || (color1 == "b" && C0.c0_side < 0) ? "knight" : "oponents_knight");
+        } else if (figure1 == "B") {
             result = "bishop";
-        } else if (figure == "R") {
+        } else if (figure1 == "R") {
             result = "rook";
-        } else if (figure == "Q") {
+        } else if (figure1 == "Q") {
             result = "queen";
-        } else if (figure == "K") {
+        } else if (figure1 == "K") {
             result = "king";
         }
         return result;
@@ -1507,32 +1507,32 @@ public partial class Scriptings : MonoBehaviour {
         if (C0.c0_moves2do.Length > 0) {
             if (move_animator > 0) {
                 // Each queued entry is a four-character from-square and to-square, optionally
-                // followed by a three-character "[x]" tag. For example, "e7e8[Q]" gives fromSquare
-                // "e7", toSquare "e8" and movetype "Q". Without a tag, movetype is a single space.
-                string fromSquare = C0.c0_moves2do.Substring(0, 2);
-                string toSquare = C0.c0_moves2do.Substring(2, 2);
+                // followed by a three-character "[x]" tag. For example, "e7e8[Q]" gives at2 "e7",
+                // at22 "e8" and movetype "Q". Without a tag, movetype is a single space.
+                string at2 = C0.c0_moves2do.Substring(0, 2);
+                string at22 = C0.c0_moves2do.Substring(2, 2);
                 string movetype = (C0.c0_moves2do.Length > 4 && C0.c0_moves2do.Substring(4, 1) == "[" ? C0.c0_moves2do.Substring(5, 1) : " ");
-                GameObject movingPiece = null;
-                movingPiece = GameObject.Find("piece_" + fromSquare);
+                GameObject movepieceGO = null;
+                movepieceGO = GameObject.Find("piece_" + at2);
                 // The engine position already holds the finished move, so the moving piece is read
                 // from its destination. On a promotion that square already holds the new piece, so
                 // the animated object is taken to be a pawn.
-                string figure = "QRBN".IndexOf(movetype) < 0 ? C0.c0_D_what_at(toSquare).Substring(1, 1) : "p";
-                string color = C0.c0_D_what_at(toSquare).Substring(0, 1);
-                string pieceType = piecelongtype(figure, color);
-                Vector3 fromPosition = PiecePosition(pieceType, fromSquare);
-                Vector3 toPosition = PiecePosition(pieceType, toSquare);
+                string figure2 = "QRBN".IndexOf(movetype) < 0 ? C0.c0_D_what_at(at22).Substring(1, 1) : "p";
+                string color2 = C0.c0_D_what_at(at22).Substring(0, 1);
+                string movepiecetype = piecelongtype(figure2, color2);
+                Vector3 v1 = PiecePosition(movepiecetype, at2);
+                Vector3 v2 = PiecePosition(movepiecetype, at22);
                 // This interpolates in tenths of the distance. With move_animator at 10 the piece
                 // is 1/10 of the way, and at 1 it arrives. Without animation the counter is 1, so
                 // the piece lands in one frame.
-                movingPiece.transform.position = fromPosition + (toPosition - fromPosition) / 10f * ((10 + 1) - move_animator);
-                GameObject captured;
-                if (pieceType.IndexOf("knight") >= 0 || (movetype == "0" && pieceType == "rook")) {
+                movepieceGO.transform.position = v1 + (v2 - v1) / 10f * ((10 + 1) - move_animator);
+                GameObject foundGO;
+                if (movepiecetype.IndexOf("knight") >= 0 || (movetype == "0" && movepiecetype == "rook")) {
                     // Knights, and rooks tagged "0", get a lift that shrinks to zero on landing.
                     // At counter 10 the lift is (10 - 0 + 3) * 0.2 = 2.6. At 5 it is 1.6, at 3 it
                     // is (3 - 2 + 3) * 0.2 = 0.8, and at 1 it is 0.
-                    float y = movingPiece.transform.position.y + (move_animator - (5 - Math.Min(move_animator, 5)) + 3) * 0.2f;
-                    movingPiece.transform.position = new Vector3(movingPiece.transform.position.x, y, movingPiece.transform.position.z);
+                    float y = movepieceGO.transform.position.y + ((((move_animator - (5 - System.Math.Min(move_animator, 5))) + 3)) * 0.2f);
+                    movepieceGO.transform.position = new Vector3(movepieceGO.transform.position.x, y, movepieceGO.transform.position.z);
                 }
                 // Clocks are held during a move animation and resume when the slide ends.
                 canTimeSet = false;
@@ -1540,26 +1540,26 @@ public partial class Scriptings : MonoBehaviour {
                 // The captured piece is flagged when the counter reaches 3, near the end of the
                 // slide. Without animation this happens on the same single frame.
                 if (!drawAnim || move_animator == 3) {
-                    captured = null;
-                    captured = GameObject.Find("piece_" + toSquare);
-                    if (captured == null) {
+                    foundGO = null;
+                    foundGO = GameObject.Find("piece_" + at22);
+                    if (foundGO == null) {
                         // A pawn moving to another file onto an empty square is an en-passant
                         // capture. The victim stands on the destination file and the origin rank.
-                        if (pieceType == "pawn" && fromSquare.Substring(0, 1) != toSquare.Substring(0, 1)) {
-                            captured = GameObject.Find("piece_" + toSquare.Substring(0, 1) + fromSquare.Substring(1, 1));
-                            if (captured != null) {
-                                captured.GetComponent<pieceDie>().DIE = true;
+                        if (movepiecetype == "pawn" && at2.Substring(0, 1) != at22.Substring(0, 1)) {
+                            foundGO = GameObject.Find("piece_" + at22.Substring(0, 1) + at2.Substring(1, 1));
+                            if (foundGO != null) {
+                                ((pieceDie)foundGO.GetComponent(typeof(pieceDie))).DIE = true;
                             }
                         }
                     } else {
-                        captured.GetComponent<pieceDie>().DIE = true;
+                        ((pieceDie)foundGO.GetComponent(typeof(pieceDie))).DIE = true;
                     }
                 }
                 if (move_animator == 0) {
                     fades = false;
                     lastToRead++;
                     canTimeSet = true;
-                    movingPiece.name = "piece_" + toSquare;
+                    ((UnityEngine.Object)movepieceGO).name = "piece_" + at22;
                     C0.c0_setRemembered();
                     if ("QRBN".IndexOf(movetype) >= 0) {
                         if (C0.c0_sidemoves < 0) {
@@ -1626,8 +1626,8 @@ public partial class Scriptings : MonoBehaviour {
                             maxBishopsW = maxBishopsW.Substring(0, lastToRead) + maxBishopsW.Substring(lastToRead - 1, 1);
                             maxQueensW = maxQueensW.Substring(0, lastToRead) + maxQueensW.Substring(lastToRead - 1, 1);
                         }
-                        UnityEngine.Object.Destroy(movingPiece);
-                        CreatePiece(color, piecelongtype(movetype, color), toSquare);
+                        UnityEngine.Object.Destroy(movepieceGO);
+                        CreatePiece(color2, piecelongtype(movetype, color2), at22);
                     } else {
                         maxPawnsW = maxPawnsW.Substring(0, lastToRead) + maxPawnsW.Substring(lastToRead - 1, 1);
                         maxPawnsB = maxPawnsB.Substring(0, lastToRead) + maxPawnsB.Substring(lastToRead - 1, 1);
@@ -1667,8 +1667,8 @@ public partial class Scriptings : MonoBehaviour {
     /// game goes on.
     /// </summary>
     public virtual void checkMate() {
-        float newAlpha;
-        Color color;
+        float help;
+        Color helpC;
         message2show = String.Empty;
         // Check and mate are evaluated only while the engine is idle and the move animation is
         // past its capture step.
@@ -1689,20 +1689,20 @@ public partial class Scriptings : MonoBehaviour {
                 if (!gameover) {
                     if (!fades) {
                         if (((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color.a < 1f) {
-                            newAlpha = GameObject.Find("Check").GetComponent<GUITexture>().color.a + 0.5f * Time.deltaTime;
-                            color = GameObject.Find("Check").GetComponent<GUITexture>().color;
-                            color.a = newAlpha;
-                            GameObject.Find("Check").GetComponent<GUITexture>().color = color;
+                            help = ((((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color.a) + (0.5f * Time.deltaTime));
+                            helpC = ((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color;
+                            helpC.a = help;
+                            ((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color = helpC;
                         } else {
                             fades = true;
                         }
                     }
                     if (fades) {
                         if (((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color.a > 0) {
-                            newAlpha = GameObject.Find("Check").GetComponent<GUITexture>().color.a - 0.5f * Time.deltaTime;
-                            color = GameObject.Find("Check").GetComponent<GUITexture>().color;
-                            color.a = newAlpha;
-                            GameObject.Find("Check").GetComponent<GUITexture>().color = color;
+                            help = ((((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color.a) - (0.5f * Time.deltaTime));
+                            helpC = ((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color;
+                            helpC.a = help;
+                            ((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color = helpC;
                         }
                     }
                 }
@@ -1720,9 +1720,9 @@ public partial class Scriptings : MonoBehaviour {
         // once when no check is found.
         if (message2show == string.Empty) {
             if (((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color.a > 0) {
-                Color checkColor = GameObject.Find("Check").GetComponent<GUITexture>().color;
-                checkColor.a = 0;
-                GameObject.Find("Check").GetComponent<GUITexture>().color = checkColor;
+                Color helpC2 = ((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color;
+                helpC2.a = 0;
+                ((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color = helpC2;
             }
         }
     }
@@ -1799,18 +1799,18 @@ public partial class Scriptings : MonoBehaviour {
                         gameover = false;
                         checkmate = false;
                     }
-                    int col, row;
-                    string pieceName;
-                    GameObject piece;
+                    int col, ro;
+                    string helpName;
+                    GameObject foundGO;
                     // All piece objects are destroyed and rebuilt from the engine position below.
                     // Destroy takes effect at the end of the frame, so old and new objects with
                     // the same name coexist until then.
                     for (col = 0; col < 8; col++) {
-                        for (row = 8; row > 0; row--) {
-                            pieceName = "piece_" + Convert.ToChar(Convert.ToInt32('a') + col) + row.ToString();
-                            piece = GameObject.Find(pieceName);
-                            if (piece != null) {
-                                UnityEngine.Object.Destroy(piece);
+                        for (ro = 8; ro > 0; ro--) {
+                            helpName = "piece_" + Convert.ToChar(Convert.ToInt32('a') + col) + ro.ToString();
+                            foundGO = GameObject.Find(helpName);
+                            if (foundGO != null) {
+                                UnityEngine.Object.Destroy(foundGO);
                             }
                         }
                     }
@@ -1818,18 +1818,18 @@ public partial class Scriptings : MonoBehaviour {
                     // The overlays are cleared below, so an end of game reached again fades its
                     // overlay in anew.
                     fades = false;
-                    Color color;
+                    Color helpC;
                     // Undo clears every end-of-game and check overlay before stepping back.
                     if (TakeBackFlag) {
-                        color = GameObject.Find("Checkmate").GetComponent<GUITexture>().color;
-                        color.a = 0;
-                        GameObject.Find("Checkmate").GetComponent<GUITexture>().color = color;
-                        color = GameObject.Find("Draw").GetComponent<GUITexture>().color;
-                        color.a = 0;
-                        GameObject.Find("Draw").GetComponent<GUITexture>().color = color;
-                        color = GameObject.Find("Check").GetComponent<GUITexture>().color;
-                        color.a = 0;
-                        GameObject.Find("Check").GetComponent<GUITexture>().color = color;
+                        helpC = ((GUITexture)GameObject.Find("Checkmate").GetComponent(typeof(GUITexture))).color;
+                        helpC.a = 0;
+                        ((GUITexture)GameObject.Find("Checkmate").GetComponent(typeof(GUITexture))).color = helpC;
+                        helpC = ((GUITexture)GameObject.Find("Draw").GetComponent(typeof(GUITexture))).color;
+                        helpC.a = 0;
+                        ((GUITexture)GameObject.Find("Draw").GetComponent(typeof(GUITexture))).color = helpC;
+                        helpC = ((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color;
+                        helpC.a = 0;
+                        ((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color = helpC;
                         C0.c0_take_back();
                         lastToRead--;
                         // Against the engine, one undo that leaves the engine to move takes back a
@@ -1843,15 +1843,15 @@ public partial class Scriptings : MonoBehaviour {
                         findLastMoveLights();
                     }
                     if (TakeForwFlag) {
-                        color = GameObject.Find("Checkmate").GetComponent<GUITexture>().color;
-                        color.a = 0;
-                        GameObject.Find("Checkmate").GetComponent<GUITexture>().color = color;
-                        color = GameObject.Find("Draw").GetComponent<GUITexture>().color;
-                        color.a = 0;
-                        GameObject.Find("Draw").GetComponent<GUITexture>().color = color;
-                        color = GameObject.Find("Check").GetComponent<GUITexture>().color;
-                        color.a = 0;
-                        GameObject.Find("Check").GetComponent<GUITexture>().color = color;
+                        helpC = ((GUITexture)GameObject.Find("Checkmate").GetComponent(typeof(GUITexture))).color;
+                        helpC.a = 0;
+                        ((GUITexture)GameObject.Find("Checkmate").GetComponent(typeof(GUITexture))).color = helpC;
+                        helpC = ((GUITexture)GameObject.Find("Draw").GetComponent(typeof(GUITexture))).color;
+                        helpC.a = 0;
+                        ((GUITexture)GameObject.Find("Draw").GetComponent(typeof(GUITexture))).color = helpC;
+                        helpC = ((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color;
+                        helpC.a = 0;
+                        ((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color = helpC;
                         C0.c0_take_forward();
                         lastToRead++;
                         if (C0.c0_sidemoves != C0.c0_side && !twoPlayers) {
@@ -1897,15 +1897,15 @@ public partial class Scriptings : MonoBehaviour {
                                 canTimeSet = false;
                             }
                         }
-                        color = GameObject.Find("Checkmate").GetComponent<GUITexture>().color;
-                        color.a = 0;
-                        GameObject.Find("Checkmate").GetComponent<GUITexture>().color = color;
-                        color = GameObject.Find("Draw").GetComponent<GUITexture>().color;
-                        color.a = 0;
-                        GameObject.Find("Draw").GetComponent<GUITexture>().color = color;
-                        color = GameObject.Find("Check").GetComponent<GUITexture>().color;
-                        color.a = 0;
-                        GameObject.Find("Check").GetComponent<GUITexture>().color = color;
+                        helpC = ((GUITexture)GameObject.Find("Checkmate").GetComponent(typeof(GUITexture))).color;
+                        helpC.a = 0;
+                        ((GUITexture)GameObject.Find("Checkmate").GetComponent(typeof(GUITexture))).color = helpC;
+                        helpC = ((GUITexture)GameObject.Find("Draw").GetComponent(typeof(GUITexture))).color;
+                        helpC.a = 0;
+                        ((GUITexture)GameObject.Find("Draw").GetComponent(typeof(GUITexture))).color = helpC;
+                        helpC = ((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color;
+                        helpC.a = 0;
+                        ((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color = helpC;
                         // loadedMoves and loadedLastToRead are filled by Load. For a loaded game
                         // this sets the start position and the history index in step.
                         lastToRead = loadedLastToRead;
@@ -1952,13 +1952,13 @@ public partial class Scriptings : MonoBehaviour {
     /// never drops below min_interval.
     /// </summary>
     public virtual int GetTimeDelta(int min_interval, int secs) {
-        string framesText = (Time.deltaTime * min_interval / secs).ToString();
-        int separator = framesText.IndexOf(".");
-        if (separator < 0) {
-            separator = framesText.IndexOf(",");
+        string help = (Time.deltaTime * min_interval / secs).ToString();
+        int start_point = help.IndexOf(".");
+        if (start_point < 0) {
+            start_point = help.IndexOf(",");
         }
-        int frames = Convert.ToInt32(separator >= 0 ? framesText.Substring(0, separator) : framesText);
-        return Mathf.Max(min_interval, frames);
+        int temp_time = Convert.ToInt32(start_point >= 0 ? help.Substring(0, start_point) : help);
+        return Mathf.Max(min_interval, temp_time);
     }
 
     /// <summary>
@@ -1966,14 +1966,14 @@ public partial class Scriptings : MonoBehaviour {
     /// </summary>
     public virtual string convertFENnormal(string ficsFEN) {
         ficsFEN = ficsFEN.Replace(" ", "/");
-        for (int runLength = 8; runLength > 0; runLength--) {
-            string dashes = String.Empty;
-            for (int i = 1; i <= runLength; i++) {
-                dashes = dashes + "-";
+        for (int ro = 8; ro > 0; ro--) {
+            string helpRo = String.Empty;
+            for (int ka = 1; ka <= ro; ka++) {
+                helpRo = helpRo + "-";
             }
             // Runs are replaced longest first, so eight dashes become "8" rather than eight "1"s.
             // For example, "p---P---" becomes "p3P3".
-            ficsFEN = ficsFEN.Replace(dashes, runLength.ToString());
+            ficsFEN = ficsFEN.Replace(helpRo, ro.ToString());
         }
         return ficsFEN;
     }
