@@ -899,20 +899,20 @@ public partial class Scriptings : MonoBehaviour {
             if (!fades) {
                 // The overlay fades in at 0.5 alpha per second, reaching full in 2 s.
                 if (((GUITexture)GameObject.Find("Checkmate").GetComponent(typeof(GUITexture))).color.a < 1f) {
-                    float newAlpha = GameObject.Find("Checkmate").GetComponent<GUITexture>().color.a + 0.5f * Time.deltaTime;
-                    Color color = GameObject.Find("Checkmate").GetComponent<GUITexture>().color;
-                    color.a = newAlpha;
-                    GameObject.Find("Checkmate").GetComponent<GUITexture>().color = color;
+                    float help = ((((GUITexture)GameObject.Find("Checkmate").GetComponent(typeof(GUITexture))).color.a) + (0.5f * Time.deltaTime));
+                    Color helpC = ((GUITexture)GameObject.Find("Checkmate").GetComponent(typeof(GUITexture))).color;
+                    helpC.a = help;
+                    ((GUITexture)GameObject.Find("Checkmate").GetComponent(typeof(GUITexture))).color = helpC;
                 } else {
                     fades = true;
                 }
             }
             if (fades) {
                 if (((GUITexture)GameObject.Find("Checkmate").GetComponent(typeof(GUITexture))).color.a > 7f) {
-                    float newAlpha = GameObject.Find("Checkmate").GetComponent<GUITexture>().color.a - 0.5f * Time.deltaTime;
-                    Color color = GameObject.Find("Checkmate").GetComponent<GUITexture>().color;
-                    color.a = newAlpha;
-                    GameObject.Find("Checkmate").GetComponent<GUITexture>().color = color;
+                    float help = ((((GUITexture)GameObject.Find("Checkmate").GetComponent(typeof(GUITexture))).color.a) - (0.5f * Time.deltaTime));
+                    Color helpC = ((GUITexture)GameObject.Find("Checkmate").GetComponent(typeof(GUITexture))).color;
+                    helpC.a = help;
+                    ((GUITexture)GameObject.Find("Checkmate").GetComponent(typeof(GUITexture))).color = helpC;
                 }
             }
         } else {
@@ -927,20 +927,20 @@ public partial class Scriptings : MonoBehaviour {
                 }
                 if (!fades) {
                     if (((GUITexture)GameObject.Find("Draw").GetComponent(typeof(GUITexture))).color.a < 1f) {
-                        float newAlpha = GameObject.Find("Draw").GetComponent<GUITexture>().color.a + 0.5f * Time.deltaTime;
-                        Color color = GameObject.Find("Draw").GetComponent<GUITexture>().color;
-                        color.a = newAlpha;
-                        GameObject.Find("Draw").GetComponent<GUITexture>().color = color;
+                        float help = ((((GUITexture)GameObject.Find("Draw").GetComponent(typeof(GUITexture))).color.a) + (0.5f * Time.deltaTime));
+                        Color helpC = ((GUITexture)GameObject.Find("Draw").GetComponent(typeof(GUITexture))).color;
+                        helpC.a = help;
+                        ((GUITexture)GameObject.Find("Draw").GetComponent(typeof(GUITexture))).color = helpC;
                     } else {
                         fades = true;
                     }
                 }
                 if (fades) {
                     if (((GUITexture)GameObject.Find("Draw").GetComponent(typeof(GUITexture))).color.a > 7f) {
-                        float newAlpha = GameObject.Find("Draw").GetComponent<GUITexture>().color.a - 0.5f * Time.deltaTime;
-                        Color color = GameObject.Find("Draw").GetComponent<GUITexture>().color;
-                        color.a = newAlpha;
-                        GameObject.Find("Draw").GetComponent<GUITexture>().color = color;
+                        float help = ((((GUITexture)GameObject.Find("Draw").GetComponent(typeof(GUITexture))).color.a) - (0.5f * Time.deltaTime));
+                        Color helpC = ((GUITexture)GameObject.Find("Draw").GetComponent(typeof(GUITexture))).color;
+                        helpC.a = help;
+                        ((GUITexture)GameObject.Find("Draw").GetComponent(typeof(GUITexture))).color = helpC;
                     }
                 }
             }
@@ -948,20 +948,20 @@ public partial class Scriptings : MonoBehaviour {
         if (message2show == "Check+") {
             if (!fades) {
                 if (((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color.a < 1f) {
-                    float newAlpha = GameObject.Find("Check").GetComponent<GUITexture>().color.a + 0.5f * Time.deltaTime;
-                    Color color = GameObject.Find("Check").GetComponent<GUITexture>().color;
-                    color.a = newAlpha;
-                    GameObject.Find("Check").GetComponent<GUITexture>().color = color;
+                    float help = ((((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color.a) + (0.5f * Time.deltaTime));
+                    Color helpC = ((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color;
+                    helpC.a = help;
+                    ((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color = helpC;
                 } else {
                     fades = true;
                 }
             }
             if (fades) {
                 if (((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color.a > 0) {
-                    float newAlpha = GameObject.Find("Check").GetComponent<GUITexture>().color.a - 0.5f * Time.deltaTime;
-                    Color color = GameObject.Find("Check").GetComponent<GUITexture>().color;
-                    color.a = newAlpha;
-                    GameObject.Find("Check").GetComponent<GUITexture>().color = color;
+                    float help = ((((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color.a) - (0.5f * Time.deltaTime));
+                    Color helpC = ((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color;
+                    helpC.a = help;
+                    ((GUITexture)GameObject.Find("Check").GetComponent(typeof(GUITexture))).color = helpC;
                 }
             }
         }
@@ -970,15 +970,15 @@ public partial class Scriptings : MonoBehaviour {
             // takes about 0.47 s. It then switches to the holding state.
             if ((!fadesChoice && message2show == String.Empty && C0.c0_sidemoves == 1 && ((GUITexture)GameObject.Find("chooseWhite").GetComponent(typeof(GUITexture))).color.a < 0.7f) || (C0.c0_sidemoves == -1 && ((GUITexture)GameObject.Find("chooseBlack").GetComponent(typeof(GUITexture))).color.a < 0.7f)) {
                 if (C0.c0_sidemoves == 1) {
-                    float newAlpha = GameObject.Find("chooseWhite").GetComponent<GUITexture>().color.a + 1.5f * Time.deltaTime;
-                    Color color = GameObject.Find("chooseWhite").GetComponent<GUITexture>().color;
-                    color.a = newAlpha;
-                    GameObject.Find("chooseWhite").GetComponent<GUITexture>().color = color;
+                    float help = ((((GUITexture)GameObject.Find("chooseWhite").GetComponent(typeof(GUITexture))).color.a) + (1.5f * Time.deltaTime));
+                    Color helpC = ((GUITexture)GameObject.Find("chooseWhite").GetComponent(typeof(GUITexture))).color;
+                    helpC.a = help;
+                    ((GUITexture)GameObject.Find("chooseWhite").GetComponent(typeof(GUITexture))).color = helpC;
                 } else if (C0.c0_sidemoves == -1) {
-                    float newAlpha = GameObject.Find("chooseBlack").GetComponent<GUITexture>().color.a + 1.5f * Time.deltaTime;
-                    Color color = GameObject.Find("chooseBlack").GetComponent<GUITexture>().color;
-                    color.a = newAlpha;
-                    GameObject.Find("chooseBlack").GetComponent<GUITexture>().color = color;
+                    float help = ((((GUITexture)GameObject.Find("chooseBlack").GetComponent(typeof(GUITexture))).color.a) + (1.5f * Time.deltaTime));
+                    Color helpC = ((GUITexture)GameObject.Find("chooseBlack").GetComponent(typeof(GUITexture))).color;
+                    helpC.a = help;
+                    ((GUITexture)GameObject.Find("chooseBlack").GetComponent(typeof(GUITexture))).color = helpC;
                 }
             } else {
                 if ((!fadesChoice && C0.c0_sidemoves == 1 && ((GUITexture)GameObject.Find("chooseWhite").GetComponent(typeof(GUITexture))).color.a >= 0.7f) || (C0.c0_sidemoves == -1 && ((GUITexture)GameObject.Find("chooseBlack").GetComponent(typeof(GUITexture))).color.a >= 0.7f)) {
@@ -992,15 +992,15 @@ public partial class Scriptings : MonoBehaviour {
             // had faded in.
             if ((C0.c0_sidemoves == -1 && GameObject.Find("chooseWhite").GetComponent<GUITexture>().color.a > 0) || (C0.c0_sidemoves == 1 && GameObject.Find("chooseBlack").GetComponent<GUITexture>().color.a > 0)) {
                 if (C0.c0_sidemoves == -1) {
-                    float newAlpha = GameObject.Find("chooseWhite").GetComponent<GUITexture>().color.a - 1.5f * Time.deltaTime;
-                    Color color = GameObject.Find("chooseWhite").GetComponent<GUITexture>().color;
-                    color.a = newAlpha;
-                    GameObject.Find("chooseWhite").GetComponent<GUITexture>().color = color;
+                    float help = ((((GUITexture)GameObject.Find("chooseWhite").GetComponent(typeof(GUITexture))).color.a) - (1.5f * Time.deltaTime));
+                    Color helpC = ((GUITexture)GameObject.Find("chooseWhite").GetComponent(typeof(GUITexture))).color;
+                    helpC.a = help;
+                    ((GUITexture)GameObject.Find("chooseWhite").GetComponent(typeof(GUITexture))).color = helpC;
                 } else if (C0.c0_sidemoves == 1) {
-                    float newAlpha = GameObject.Find("chooseBlack").GetComponent<GUITexture>().color.a - 1.5f * Time.deltaTime;
-                    Color color = GameObject.Find("chooseBlack").GetComponent<GUITexture>().color;
-                    color.a = newAlpha;
-                    GameObject.Find("chooseBlack").GetComponent<GUITexture>().color = color;
+                    float help = ((((GUITexture)GameObject.Find("chooseBlack").GetComponent(typeof(GUITexture))).color.a) - (1.5f * Time.deltaTime));
+                    Color helpC = ((GUITexture)GameObject.Find("chooseBlack").GetComponent(typeof(GUITexture))).color;
+                    helpC.a = help;
+                    ((GUITexture)GameObject.Find("chooseBlack").GetComponent(typeof(GUITexture))).color = helpC;
                 }
             } else {
                 if ((C0.c0_sidemoves == -1 && GameObject.Find("chooseWhite").GetComponent<GUITexture>().color.a <= 0) || (C0.c0_sidemoves == 1 && GameObject.Find("chooseBlack").GetComponent<GUITexture>().color.a <= 0)) {
@@ -1062,16 +1062,16 @@ public partial class Scriptings : MonoBehaviour {
                 // view. For example, going from 300 px apart to 200 px adds 10 to the size or
                 // field of view.
                 float deltaMagDiff = prevTouchDeltaMag - touchDeltaMag;
-                GameObject mainCamera;
-                mainCamera = GameObject.Find ("CameraPivot").transform.Find ("Main Camera").gameObject;
+                GameObject maincam;
+                maincam = ((Component)GameObject.Find ("CameraPivot").transform.Find ("Main Camera")).gameObject;
                 // Mode 2 uses an orthographic camera, so the pinch changes orthographicSize there
                 // and fieldOfView otherwise. Both are clamped to 0.3–93.9.
                 if (GameOMode == 2) {
-                    mainCamera.GetComponent<Camera>().orthographicSize = mainCamera.GetComponent<Camera>().orthographicSize + deltaMagDiff * 0.1f;
-                    mainCamera.GetComponent<Camera>().orthographicSize = Mathf.Clamp (mainCamera.GetComponent<Camera>().orthographicSize, 0.3f, 93.9f);
+                    ((Camera)maincam.GetComponent (typeof(Camera))).orthographicSize = ((Camera)maincam.GetComponent (typeof(Camera))).orthographicSize + deltaMagDiff * 0.1f;
+                    ((Camera)maincam.GetComponent (typeof(Camera))).orthographicSize = Mathf.Clamp (((Camera)maincam.GetComponent (typeof(Camera))).orthographicSize, 0.3f, 93.9f);
                 } else {
-                    mainCamera.GetComponent<Camera>().fieldOfView = mainCamera.GetComponent<Camera>().fieldOfView + deltaMagDiff * 0.1f;
-                    mainCamera.GetComponent<Camera>().fieldOfView = Mathf.Clamp (mainCamera.GetComponent<Camera>().fieldOfView, 0.3f, 93.9f);
+                    ((Camera)maincam.GetComponent (typeof(Camera))).fieldOfView = ((Camera)maincam.GetComponent (typeof(Camera))).fieldOfView + deltaMagDiff * 0.1f;
+                    ((Camera)maincam.GetComponent (typeof(Camera))).fieldOfView = Mathf.Clamp (((Camera)maincam.GetComponent (typeof(Camera))).fieldOfView, 0.3f, 93.9f);
                 }
             } else {
                 if (Input.touchCount == 1) {
@@ -1121,10 +1121,10 @@ public partial class Scriptings : MonoBehaviour {
     /// This mirrors a square for the board seen from Black. "a1" becomes "h8" and "e2" becomes
     /// "d7". Applying it twice returns the original square.
     /// </summary>
-    public virtual string Revert_at(string square) {
-        char column = Convert.ToChar(Convert.ToInt32('a') + (Convert.ToInt32('h') - Convert.ToInt32(square[0])));
-        string row = (9 - Convert.ToInt32(square.Substring(1, 1))).ToString();
-        return column + row;
+    public virtual string Revert_at(string ats) {
+        char rached1_help = Convert.ToChar(Convert.ToInt32('a') + (Convert.ToInt32('h') - Convert.ToInt32(ats[0])));
+        string char2_help = (9 - Convert.ToInt32(ats.Substring(1, 1))).ToString();
+        return rached1_help + char2_help;
     }
 
     public virtual void MouseMovement() {
@@ -1133,21 +1133,21 @@ public partial class Scriptings : MonoBehaviour {
             mouse_at = String.Empty;
         }
         if (drag1_at.Length > 0 && !C0.c0_moving) {
-            RaycastHit hit;
-            hit = new RaycastHit();
-            if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit, 1000)) {
-                if (hit.rigidbody != null) {
+            RaycastHit foundGO;
+            foundGO = new RaycastHit();
+            if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out foundGO, (float)1000)) {
+                if (foundGO.rigidbody != null) {
                     string at = String.Empty;
-                    for (int col = 0; col < 8; col++) {
-                        for (int row = 8; row > 0; row--) {
-                            string planeName;
-                            planeName = "plane_" + Convert.ToChar(Convert.ToInt32('a') + col) + row.ToString();
-                            GameObject plane = GameObject.Find(planeName);
+                    for (int h = 0; h < 8; h++) {
+                        for (int ro = 8; ro > 0; ro--) {
+                            string help;
+                            help = "plane_" + Convert.ToChar(Convert.ToInt32('a') + h) + ro.ToString();
+                            GameObject foundP = GameObject.Find(help);
                             // The hit rigidbody's position must match a plane's position; Unity's
                             // Vector3 == allows a tiny tolerance. PlanesOnBoard sets these
                             // positions.
-                            if (plane != null && plane.transform.position == hit.rigidbody.position) {
-                                at = planeName.Substring(6, 2);
+                            if (foundP != null && foundP.transform.position == foundGO.rigidbody.position) {
+                                at = help.Substring(6, 2);
                             }
                         }
                     }
@@ -1202,10 +1202,10 @@ public partial class Scriptings : MonoBehaviour {
             return;
         }
         string at = String.Empty;
-        RaycastHit hit;
-        if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit, 1000) && hit.rigidbody != null && hit.rigidbody.name.StartsWith("plane_")) {
+        RaycastHit foundGO;
+        if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out foundGO, 1000) && foundGO.rigidbody != null && foundGO.rigidbody.name.StartsWith("plane_")) {
             // Planes are named by screen position and pieces by engine square.
-            at = hit.rigidbody.name.Substring(6, 2);
+            at = foundGO.rigidbody.name.Substring(6, 2);
             if (C0.c0_side < 0) {
                 at = Revert_at(at);
             }
@@ -1235,7 +1235,7 @@ public partial class Scriptings : MonoBehaviour {
             drag1_at = String.Empty;
             if (at.Length > 0 && C0.c0_D_what_at(at).StartsWith(mover)) {
                 drag1_at = at;
-                lastObjLight = hit.rigidbody.gameObject;
+                lastObjLight = foundGO.rigidbody.gameObject;
                 lastObjLight.transform.Find("DynamicLight").gameObject.GetComponent<Light>().enabled = true;
                 lastObjLight.transform.Find("LightKeeper").gameObject.GetComponent<Renderer>().enabled = true;
                 findLights();
@@ -1244,57 +1244,57 @@ public partial class Scriptings : MonoBehaviour {
     }
 
     public virtual void findLights() {
-        string colLetter = String.Empty;
+        string rached1 = String.Empty;
         if (drag1_at != String.Empty) {
             for (int col = 0; col <= 7; col++) {
                 switch (col) {
                     case 0:
-                        colLetter = "a";
+                        rached1 = "a";
                         break;
                     case 1:
-                        colLetter = "b";
+                        rached1 = "b";
                         break;
                     case 2:
-                        colLetter = "c";
+                        rached1 = "c";
                         break;
                     case 3:
-                        colLetter = "d";
+                        rached1 = "d";
                         break;
                     case 4:
-                        colLetter = "e";
+                        rached1 = "e";
                         break;
                     case 5:
-                        colLetter = "f";
+                        rached1 = "f";
                         break;
                     case 6:
-                        colLetter = "g";
+                        rached1 = "g";
                         break;
                     case 7:
-                        colLetter = "h";
+                        rached1 = "h";
                         break;
                 }
                 for (int row = 1; row <= 8; row++) {
-                    if (C0.c0_D_can_be_moved(drag1_at, colLetter + row)) {
+                    if (C0.c0_D_can_be_moved(drag1_at, rached1 + row)) {
                         if (C0.c0_side < 0) {
                             // A target gets the attack light when a piece stands there. It also
                             // gets it for en passant: the dragged piece is a pawn, the last move
                             // was a pawn move, and it ended beside the pawn on the target file.
-                            if (GameObject.Find("piece_" + colLetter + row) != null || (GameObject.Find("piece_" + drag1_at).GetComponent<pieceDie>().figureType == "pawn" && C0.c0_lastmovepawn != 0 && C0.c0_D_last_move_was().Substring(2, 2) == colLetter + drag1_at.Substring(1, 1))) {
-                                GameObject.Find("plane_" + Revert_at(colLetter + row)).transform.Find("AttackLight").gameObject.GetComponent<Light>().enabled = true;
+                            if (GameObject.Find("piece_" + rached1 + row) != null || (((pieceDie)GameObject.Find("piece_" + drag1_at).GetComponent(typeof(pieceDie))).figureType == "pawn" && C0.c0_lastmovepawn != 0 && C0.c0_D_last_move_was().Substring(2, 2) == rached1 + drag1_at.Substring(1, 1))) {
+                                ((Light)((Component)GameObject.Find("plane_" + Revert_at(rached1 + row)).transform.Find("AttackLight")).gameObject.GetComponent(typeof(Light))).enabled = true;
                             }else {
-                                GameObject.Find("plane_" + Revert_at(colLetter + row)).transform.Find("MoveLight").gameObject.GetComponent<Light>().enabled = true;
+                                ((Light)((Component)GameObject.Find("plane_" + Revert_at(rached1 + row)).transform.Find("MoveLight")).gameObject.GetComponent(typeof(Light))).enabled = true;
                             }
-                            GameObject.Find("plane_" + Revert_at(colLetter + row)).transform.Find("LightKeeper").gameObject.GetComponent<Renderer>().enabled = true;
+                            ((Renderer)((Component)GameObject.Find("plane_" + Revert_at(rached1 + row)).transform.Find("LightKeeper")).gameObject.GetComponent(typeof(Renderer))).enabled = true;
                             // Lit planes are recorded so RollBackAction can switch them off again.
-                            lastPlaceLight.Add(GameObject.Find("plane_" + Revert_at(colLetter + row)));
+                            lastPlaceLight.Add(GameObject.Find("plane_" + Revert_at(rached1 + row)));
                         }else {
-                            if (GameObject.Find("piece_" + colLetter + row) != null || (GameObject.Find("piece_" + drag1_at).GetComponent<pieceDie>().figureType == "pawn" && C0.c0_lastmovepawn != 0 && C0.c0_D_last_move_was().Substring(2, 2) == colLetter + drag1_at.Substring(1, 1))) {
-                                GameObject.Find("plane_" + colLetter + row).transform.Find("AttackLight").gameObject.GetComponent<Light>().enabled = true;
+                            if (GameObject.Find("piece_" + rached1 + row) != null || (((pieceDie)GameObject.Find("piece_" + drag1_at).GetComponent(typeof(pieceDie))).figureType == "pawn" && C0.c0_lastmovepawn != 0 && C0.c0_D_last_move_was().Substring(2, 2) == rached1 + drag1_at.Substring(1, 1))) {
+                                ((Light)((Component)GameObject.Find("plane_" + rached1 + row).transform.Find("AttackLight")).gameObject.GetComponent(typeof(Light))).enabled = true;
                             }else {
-                                GameObject.Find("plane_" + colLetter + row).transform.Find("MoveLight").gameObject.GetComponent<Light>().enabled = true;
+                                ((Light)((Component)GameObject.Find("plane_" + rached1 + row).transform.Find("MoveLight")).gameObject.GetComponent(typeof(Light))).enabled = true;
                             }
-                            GameObject.Find("plane_" + colLetter + row).transform.Find("LightKeeper").gameObject.GetComponent<Renderer>().enabled = true;
-                            lastPlaceLight.Add(GameObject.Find("plane_" + colLetter + row));
+                            ((Renderer)((Component)GameObject.Find("plane_" + rached1 + row).transform.Find("LightKeeper")).gameObject.GetComponent(typeof(Renderer))).enabled = true;
+                            lastPlaceLight.Add(GameObject.Find("plane_" + rached1 + row));
                         }
                     }
                 }
@@ -1313,17 +1313,17 @@ public partial class Scriptings : MonoBehaviour {
         float x = (lastPlane.transform.position.x - firstPlane.transform.position.x) / 7;
         float y = (lastPlane.transform.position.y - firstPlane.transform.position.y) / 7;
         float z = (lastPlane.transform.position.z - firstPlane.transform.position.z) / 7;
-        int col, row;
-        string planeName;
+        int col, ro;
+        string help;
         for (col = 0; col < 8; col++){
-            for (row = 8; row > 0; row--){
-                planeName = "plane_" + Convert.ToChar(Convert.ToInt32('a') + col) + row.ToString();
-                if (planeName != "plane_a8" && planeName != "plane_h1"){
+            for (ro = 8; ro > 0; ro--){
+                help = "plane_" + Convert.ToChar(Convert.ToInt32('a') + col) + ro.ToString();
+                if (help != "plane_a8" && help != "plane_h1"){
                     // Copies are offset from a8 by one step per file in x and one per rank in z. y
-                    // is scaled by the diagonal distance in squares. For c5 (col 2, row 5) that is
+                    // is scaled by the diagonal distance in squares. For c5 (col 2, ro 5) that is
                     // sqrt(4 + 9) ≈ 3.61 y-steps.
-                    copyplane = (GameObject)UnityEngine.Object.Instantiate(firstPlane, firstPlane.transform.position + new Vector3(x * col, y * Mathf.Sqrt(Mathf.Pow(col, 2) + Mathf.Pow(8 - row, 2)), z * (8 - row)),firstPlane.transform.rotation);
-                    copyplane.name = planeName;
+                    copyplane = (GameObject)UnityEngine.Object.Instantiate(firstPlane, firstPlane.transform.position + new Vector3(x * col, y * Mathf.Sqrt(Mathf.Pow(col, 2) + Mathf.Pow(8 - ro, 2)), z * (8 - ro)),firstPlane.transform.rotation);
+                    copyplane.name = help;
                 }
             }
         }
