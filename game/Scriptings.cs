@@ -189,9 +189,9 @@ public partial class Scriptings : MonoBehaviour {
     /// <summary>
     /// This hides the first GUITexture and shows the second.
     /// </summary>
-    public virtual void ChangeLanguage(GameObject toHide, GameObject toShow) {
-        toHide.GetComponent<GUITexture>().enabled = false;
-        toShow.GetComponent<GUITexture>().enabled = true;
+    public virtual void ChangeLanguage(GameObject WOFF, GameObject  WON) {
+        ((GUITexture)WOFF.GetComponent (typeof(GUITexture))).enabled = false;
+        ((GUITexture)WON.GetComponent (typeof(GUITexture))).enabled = true;
     }
 
     /// <summary>
@@ -199,24 +199,24 @@ public partial class Scriptings : MonoBehaviour {
     /// NT panel. Leaving it puts x back to 0 and restores the saved size.
     /// </summary>
     public virtual void notaEnable(bool choice) {
-        float pivotX;
-        Vector3 pivotPosition;
+        float h;
+        Vector3 vector;
         if (choice == true) {
             notaEnabled = true;
             ((options)OS.GetComponent (typeof(options))).DP.SetActive (false);
-            pivotX = 17f;
-            pivotPosition = GameObject.Find ("CameraPivot").transform.position;
-            pivotPosition.x = pivotX;
-            GameObject.Find ("CameraPivot").transform.position = pivotPosition;
+            h = 17f;
+            vector = GameObject.Find ("CameraPivot").transform.position;
+            vector.x = h;
+            GameObject.Find ("CameraPivot").transform.position = vector;
             ortoSize = (int)((Camera)((Component)GameObject.Find ("CameraPivot").transform.Find ("Main Camera")).GetComponent (typeof(Camera))).orthographicSize;
             ((Camera)((Component)GameObject.Find ("CameraPivot").transform.Find ("Main Camera")).GetComponent (typeof(Camera))).orthographicSize = (float)35;
             NT.SetActive (true);
         } else {
             notaEnabled = false;
-            pivotX = 0f;
-            pivotPosition = GameObject.Find ("CameraPivot").transform.position;
-            pivotPosition.x = pivotX;
-            GameObject.Find ("CameraPivot").transform.position = pivotPosition;
+            h = 0f;
+            vector = GameObject.Find ("CameraPivot").transform.position;
+            vector.x = h;
+            GameObject.Find ("CameraPivot").transform.position = vector;
             ((Camera)((Component)GameObject.Find ("CameraPivot").transform.Find ("Main Camera")).GetComponent (typeof(Camera))).orthographicSize = (float)ortoSize;
             NT.SetActive (false);
         }
@@ -291,38 +291,38 @@ public partial class Scriptings : MonoBehaviour {
         bishops[1] = 0;
         queens[0] = 0;
         queens[1] = 0;
-        string colLetter = null;
-        for (int col = 0; col <= 7; col++) {
-            switch (col) {
+        string at = null;
+        for (int co = 0; co <= 7; co++) {
+            switch (co) {
                 case 0:
-                    colLetter = "a";
+                    at = "a";
                     break;
                 case 1:
-                    colLetter = "b";
+                    at = "b";
                     break;
                 case 2:
-                    colLetter = "c";
+                    at = "c";
                     break;
                 case 3:
-                    colLetter = "d";
+                    at = "d";
                     break;
                 case 4:
-                    colLetter = "e";
+                    at = "e";
                     break;
                 case 5:
-                    colLetter = "f";
+                    at = "f";
                     break;
                 case 6:
-                    colLetter = "g";
+                    at = "g";
                     break;
                 case 7:
-                    colLetter = "h";
+                    at = "h";
                     break;
             }
-            for (int row = 1; row <= 8; row++) {
-                string piece;
-                piece = C0.c0_D_what_at(colLetter + row);
-                switch (piece) {
+            for (int ro = 1; ro <= 8; ro++) {
+                string color1;
+                color1 = C0.c0_D_what_at(at + ro);
+                switch (color1) {
                     case "wp":
                         pawns[0] = pawns[0] + 1;
                         break;
@@ -427,9 +427,9 @@ public partial class Scriptings : MonoBehaviour {
                 rechangeColor = true;
                 twoPlayers = true;
             }
-            var reader = File.OpenText(Application.persistentDataPath + "/" + fileName);
-            var data = reader.ReadToEnd();
-            reader.Close();
+            var sr = File.OpenText(Application.persistentDataPath + "/" + fileName);
+            var data = sr.ReadToEnd();
+            sr.Close();
             pawns[0] = Convert.ToInt32(data.Substring(0, 1));
             pawns[1] = Convert.ToInt32(data.Substring(1, 1));
             knights[0] = Convert.ToInt32(data.Substring(2, 1));
@@ -440,59 +440,59 @@ public partial class Scriptings : MonoBehaviour {
             queens[1] = Convert.ToInt32(data.Substring(7, 1));
             bishops[0] = Convert.ToInt32(data.Substring(8, 1));
             bishops[1] = Convert.ToInt32(data.Substring(9, 1));
-            int pos = 0;
-            int historyLength = 0;
+            int endPawns = 0;
+            int pawnsWthLen = 0;
             // The first "]" closes the history-length header. Index 10 is "[", so the length
             // digits run from 11 up to the "]". For example, "[3]" gives 3.
-            pos = data.IndexOf("]");
-            historyLength = Convert.ToInt32(data.Substring(11, pos - 11));
-            maxPawnsW = data.Substring(pos + 1, historyLength);
-            pos += historyLength;
-            maxPawnsB = data.Substring(pos + 1, historyLength);
-            pos += historyLength;
-            maxKnightsW = data.Substring(pos + 1, historyLength);
-            pos += historyLength;
-            maxKnightsB = data.Substring(pos + 1, historyLength);
-            pos += historyLength;
-            maxRooksW = data.Substring(pos + 1, historyLength);
-            pos += historyLength;
-            maxRooksB = data.Substring(pos + 1, historyLength);
-            pos += historyLength;
-            maxBishopsW = data.Substring(pos + 1, historyLength);
-            pos += historyLength;
-            maxBishopsB = data.Substring(pos + 1, historyLength);
-            pos += historyLength;
-            maxQueensW = data.Substring(pos + 1, historyLength);
-            pos += historyLength;
-            maxQueensB = data.Substring(pos + 1, historyLength);
-            pos += historyLength;
+            endPawns = data.IndexOf("]");
+            pawnsWthLen = Convert.ToInt32(data.Substring(11, endPawns - 11));
+            maxPawnsW = data.Substring(endPawns + 1, pawnsWthLen);
+            endPawns += pawnsWthLen;
+            maxPawnsB = data.Substring(endPawns + 1, pawnsWthLen);
+            endPawns += pawnsWthLen;
+            maxKnightsW = data.Substring(endPawns + 1, pawnsWthLen);
+            endPawns += pawnsWthLen;
+            maxKnightsB = data.Substring(endPawns + 1, pawnsWthLen);
+            endPawns += pawnsWthLen;
+            maxRooksW = data.Substring(endPawns + 1, pawnsWthLen);
+            endPawns += pawnsWthLen;
+            maxRooksB = data.Substring(endPawns + 1, pawnsWthLen);
+            endPawns += pawnsWthLen;
+            maxBishopsW = data.Substring(endPawns + 1, pawnsWthLen);
+            endPawns += pawnsWthLen;
+            maxBishopsB = data.Substring(endPawns + 1, pawnsWthLen);
+            endPawns += pawnsWthLen;
+            maxQueensW = data.Substring(endPawns + 1, pawnsWthLen);
+            endPawns += pawnsWthLen;
+            maxQueensB = data.Substring(endPawns + 1, pawnsWthLen);
+            endPawns += pawnsWthLen;
             // The next "]" after the history strings closes the move-list header. The Substring
             // takes that "]" plus the list's length in characters, and the following line drops
             // the "]".
-            loadedMoves = data.Substring(data.IndexOf("]", pos), Convert.ToInt32(data.Substring(data.IndexOf("[", pos) + 1, data.IndexOf("]", pos) - data.IndexOf("[", pos) - 1)) + 1);
+            loadedMoves = data.Substring(data.IndexOf("]", endPawns), Convert.ToInt32(data.Substring(data.IndexOf("[", endPawns) + 1, data.IndexOf("]", endPawns) - data.IndexOf("[", endPawns) - 1)) + 1);
             loadedMoves = loadedMoves.Substring(1, loadedMoves.Length - 1);
-            // pos now points at the single digit that tells how many digits of lastToRead
+            // endPawns now points at the single digit that tells how many digits of lastToRead
             // follow.
-            pos = data.IndexOf("]", pos) + loadedMoves.Length + 1;
-            loadedLastToRead = Convert.ToInt32(data.Substring(pos + 1, Convert.ToInt32(data.Substring(pos, 1))));
-            pos += Convert.ToInt32(data.Substring(pos, 1));
-            if (Convert.ToInt32(data.Substring(pos + 1, 1)) == 1) {
+            endPawns = data.IndexOf("]", endPawns) + loadedMoves.Length + 1;
+            loadedLastToRead = Convert.ToInt32(data.Substring(endPawns + 1, Convert.ToInt32(data.Substring(endPawns, 1))));
+            endPawns += Convert.ToInt32(data.Substring(endPawns, 1));
+            if (Convert.ToInt32(data.Substring(endPawns + 1, 1)) == 1) {
                 C0.c0_sidemoves = 1;
             } else {
                 C0.c0_sidemoves = -1;
             }
-            pos += 1;
+            endPawns += 1;
             // A time flag of "1" is followed by two characters for each side's minutes, then two
             // characters for each side's seconds.
-            if (Convert.ToInt32(data.Substring(pos + 1, 1)) == 1) {
-                pos += 1;
-                timeMinutesW = Convert.ToInt32(data.Substring(pos + 1, 2));
-                pos += 2;
-                timeMinutesB = Convert.ToInt32(data.Substring(pos + 1, 2));
-                pos += 2;
-                timeSecondsW = Convert.ToInt32(data.Substring(pos + 1, 2));
-                pos += 2;
-                timeSecondsB = Convert.ToInt32(data.Substring(pos + 1, 2));
+            if (Convert.ToInt32(data.Substring(endPawns + 1, 1)) == 1) {
+                endPawns += 1;
+                timeMinutesW = Convert.ToInt32(data.Substring(endPawns + 1, 2));
+                endPawns += 2;
+                timeMinutesB = Convert.ToInt32(data.Substring(endPawns + 1, 2));
+                endPawns += 2;
+                timeSecondsW = Convert.ToInt32(data.Substring(endPawns + 1, 2));
+                endPawns += 2;
+                timeSecondsB = Convert.ToInt32(data.Substring(endPawns + 1, 2));
                 // The first-move grace time is not stored in the file. It comes from the current
                 // PlayerPrefs setting.
                 timeFirstMove = PlayerPrefs.GetInt("FirstMoveTime", 0);
@@ -555,21 +555,21 @@ public partial class Scriptings : MonoBehaviour {
                 }
             }
         }
-        GameObject button = null;
+        GameObject gO = null;
         // Menu, undo, redo and promotion buttons all act on mouse release. Releasing also ends any
         // camera drag.
         if (Event.current.type == EventType.MouseUp) {
             startMove = false;
             firstTouch = false;
-            button = GameObject.Find("MENU");
+            gO = GameObject.Find("MENU");
             // GUITexture positions are viewport fractions with the origin at bottom left, while
             // Event.mousePosition is in pixels from the top left. Hence the division by W and H
             // and the 1 - y. For example, with H 800 a click at y 200 is 0.25 from the top, which
             // is 0.75 in viewport terms.
-            if ((Event.current.mousePosition.x / W) >= (button.transform.position.x - button.transform.localScale.x / 2))
-                if ((Event.current.mousePosition.x / W) <= (button.transform.position.x + button.transform.localScale.x / 2))
-                    if ((Event.current.mousePosition.y / H) >= (1 - button.transform.position.y - button.transform.localScale.y / 2))
-                        if ((Event.current.mousePosition.y / H) <= (1 - button.transform.position.y + button.transform.localScale.y / 2))
+            if ((Event.current.mousePosition.x / W) >= (gO.transform.position.x - gO.transform.localScale.x / 2))
+                if ((Event.current.mousePosition.x / W) <= (gO.transform.position.x + gO.transform.localScale.x / 2))
+                    if ((Event.current.mousePosition.y / H) >= (1 - gO.transform.position.y - gO.transform.localScale.y / 2))
+                        if ((Event.current.mousePosition.y / H) <= (1 - gO.transform.position.y + gO.transform.localScale.y / 2))
                             if (!pause) {
                                 pause = true;
                                 PlayerPrefs.SetInt("Menu", 1);
@@ -631,34 +631,34 @@ public partial class Scriptings : MonoBehaviour {
                             // GameObject.Find returns only active objects, so "load" is null while
                             // its menu is hidden. "save" is expected to be present whenever "load"
                             // is.
-                            button = GameObject.Find("load");
-                            if (button != null) {
-                                if ((Event.current.mousePosition.x / W) >= (button.transform.position.x - button.transform.localScale.x / 2))
-                                    if ((Event.current.mousePosition.x / W) <= (button.transform.position.x + button.transform.localScale.x / 2))
-                                        if ((Event.current.mousePosition.y / H) >= (1 - button.transform.position.y - button.transform.localScale.y / 2))
-                                            if ((Event.current.mousePosition.y / H) <= (1 - button.transform.position.y + button.transform.localScale.y / 2))
+                            gO = GameObject.Find("load");
+                            if (gO != null) {
+                                if ((Event.current.mousePosition.x / W) >= (gO.transform.position.x - gO.transform.localScale.x / 2))
+                                    if ((Event.current.mousePosition.x / W) <= (gO.transform.position.x + gO.transform.localScale.x / 2))
+                                        if ((Event.current.mousePosition.y / H) >= (1 - gO.transform.position.y - gO.transform.localScale.y / 2))
+                                            if ((Event.current.mousePosition.y / H) <= (1 - gO.transform.position.y + gO.transform.localScale.y / 2))
                                                 ((GUIControl)GUIGO.GetComponent(typeof(GUIControl))).Load = true;
-                                button = GameObject.Find("save");
-                                if ((Event.current.mousePosition.x / W) >= (button.transform.position.x - button.transform.localScale.x / 2))
-                                    if ((Event.current.mousePosition.x / W) <= (button.transform.position.x + button.transform.localScale.x / 2))
-                                        if ((Event.current.mousePosition.y / H) >= (1 - button.transform.position.y - button.transform.localScale.y / 2))
-                                            if ((Event.current.mousePosition.y / H) <= (1 - button.transform.position.y + button.transform.localScale.y / 2))
+                                gO = GameObject.Find("save");
+                                if ((Event.current.mousePosition.x / W) >= (gO.transform.position.x - gO.transform.localScale.x / 2))
+                                    if ((Event.current.mousePosition.x / W) <= (gO.transform.position.x + gO.transform.localScale.x / 2))
+                                        if ((Event.current.mousePosition.y / H) >= (1 - gO.transform.position.y - gO.transform.localScale.y / 2))
+                                            if ((Event.current.mousePosition.y / H) <= (1 - gO.transform.position.y + gO.transform.localScale.y / 2))
                                                 ((GUIControl)GUIGO.GetComponent(typeof(GUIControl))).Save = true;
                             }
                         }
                     }
                 }else {
-                    button = GameObject.Find("undo");
-                    if ((Event.current.mousePosition.x / W) >= (button.transform.position.x - button.transform.localScale.x / 2))
-                        if ((Event.current.mousePosition.x / W) <= (button.transform.position.x + button.transform.localScale.x / 2))
-                            if ((Event.current.mousePosition.y / H) >= (1 - button.transform.position.y - button.transform.localScale.y / 2))
-                                if ((Event.current.mousePosition.y / H) <= (1 - button.transform.position.y + button.transform.localScale.y / 2))
+                    gO = GameObject.Find("undo");
+                    if ((Event.current.mousePosition.x / W) >= (gO.transform.position.x - gO.transform.localScale.x / 2))
+                        if ((Event.current.mousePosition.x / W) <= (gO.transform.position.x + gO.transform.localScale.x / 2))
+                            if ((Event.current.mousePosition.y / H) >= (1 - gO.transform.position.y - gO.transform.localScale.y / 2))
+                                if ((Event.current.mousePosition.y / H) <= (1 - gO.transform.position.y + gO.transform.localScale.y / 2))
                                     TakeBackFlag = true;
-                    button = GameObject.Find("redo");
-                    if ((Event.current.mousePosition.x / W) >= (button.transform.position.x - button.transform.localScale.x / 2))
-                        if ((Event.current.mousePosition.x / W) <= (button.transform.position.x + button.transform.localScale.x / 2))
-                            if ((Event.current.mousePosition.y / H) >= (1 - button.transform.position.y - button.transform.localScale.y / 2))
-                                if ((Event.current.mousePosition.y / H) <= (1 - button.transform.position.y + button.transform.localScale.y / 2))
+                    gO = GameObject.Find("redo");
+                    if ((Event.current.mousePosition.x / W) >= (gO.transform.position.x - gO.transform.localScale.x / 2))
+                        if ((Event.current.mousePosition.x / W) <= (gO.transform.position.x + gO.transform.localScale.x / 2))
+                            if ((Event.current.mousePosition.y / H) >= (1 - gO.transform.position.y - gO.transform.localScale.y / 2))
+                                if ((Event.current.mousePosition.y / H) <= (1 - gO.transform.position.y + gO.transform.localScale.y / 2))
                                     TakeForwFlag = true;
                 }
             }else {
@@ -730,25 +730,25 @@ public partial class Scriptings : MonoBehaviour {
         W = Screen.width;
         H = Screen.height;
         // models_type 0–2 selects a model pack; any other value enables none.
-        int modelsType = PlayerPrefs.GetInt("models_type", 0);
-        if (modelsType == 0) {
+        int dimP = PlayerPrefs.GetInt("models_type", 0);
+        if (dimP == 0) {
             DifferentModelPacks001.SetActive(true);
-        } else if (modelsType == 1) {
+        } else if (dimP == 1) {
             DifferentModelPacks002.SetActive(true);
-        } else if (modelsType == 2) {
+        } else if (dimP == 2) {
             DifferentModelPacks003.SetActive(true);
         }
-        int textureMap = PlayerPrefs.GetInt("TextureMap", 0);
+        int dimT = PlayerPrefs.GetInt("TextureMap", 0);
         // TextureMap 0–4 selects a board texture; other values leave the material unchanged.
-        if (textureMap == 0) {
+        if (dimT == 0) {
             ((Renderer)GameObject.Find("board").GetComponent(typeof(Renderer))).material.mainTexture = (Texture)DifferentMapTexturePacks001;
-        } else if (textureMap == 1) {
+        } else if (dimT == 1) {
             ((Renderer)GameObject.Find("board").GetComponent(typeof(Renderer))).material.mainTexture = (Texture)DifferentMapTexturePacks002;
-        } else if (textureMap == 2) {
+        } else if (dimT == 2) {
             ((Renderer)GameObject.Find("board").GetComponent(typeof(Renderer))).material.mainTexture = (Texture)DifferentMapTexturePacks003;
-        } else if (textureMap == 3) {
+        } else if (dimT == 3) {
             ((Renderer)GameObject.Find("board").GetComponent(typeof(Renderer))).material.mainTexture = (Texture)DifferentMapTexturePacks004;
-        } else if (textureMap == 4) {
+        } else if (dimT == 4) {
             ((Renderer)GameObject.Find("board").GetComponent(typeof(Renderer))).material.mainTexture = (Texture)DifferentMapTexturePacks005;
         }
     }
