@@ -32,102 +32,102 @@ public class setDead : MonoBehaviour
 	public int pointerBP = 0;
 	
 	/// <summary>
-	/// Places a captured-piece model on the first free point among firstPlace, then secondPlace,
-	/// then Place1..Place8. The chosen point's deadPoint records the model in killed and is marked
+	/// Places a captured-piece model on the first free point among pl1, then pl2, then
+	/// Place1..Place8. The chosen point's deadPoint records the model in killed and is marked
 	/// holded, so later calls skip it. If every point is held, nothing is created.
 	/// </summary>
-	public virtual void Cutted( GameObject diePoint ,  GameObject model ,  string firstPlace ,  string secondPlace ,  bool white )
+	public virtual void Cutted( GameObject tempGO ,  GameObject model ,  string pl1 ,  string pl2 ,  bool color )
 	{
 		
-		GameObject captured = null;
+		var obj = (GameObject)null;
 
 		// The deadPoint is found again on each access; only holded decides whether a point is
 		// free.
-		if( !diePoint.transform.Find( firstPlace ).GetComponent<deadPoint>().holded )
+		if( !((deadPoint)tempGO.transform.Find( pl1 ).GetComponent( typeof(deadPoint) )).holded )
 		{
-			captured = ( GameObject )Instantiate( model, diePoint.transform.Find( firstPlace ).transform.position, transform.rotation );
+			obj = ( GameObject )Instantiate( model, tempGO.transform.Find( pl1 ).transform.position, transform.rotation );
 			
 			// Black models copy their material from the scene's black rook and then tint it. White
 			// models only tint their own material. The PlayerPrefs channels default to 255, so
 			// with nothing saved the tint is white.
-			if( !white )
+			if( !color )
 			{
-				captured.GetComponent<Renderer>().material = GameObject.Find( "black_rook_scaled_a8" ).GetComponent<Renderer>().material;
-				captured.GetComponent<Renderer>().material.color = new Color(PlayerPrefs.GetInt("RGBModelRB", 255) / 255f,PlayerPrefs.GetInt("RGBModelGB", 255) / 255f,PlayerPrefs.GetInt("RGBModelBB", 255) / 255f,1);
+				( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).material = ( ( Renderer )GameObject.Find( "black_rook_scaled_a8" ).GetComponent( typeof(Renderer) ) ).material;
+				( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelRB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelGB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelBB", 255)) / 255f,1);
 			}
 			else
 			{
-				captured.GetComponent<Renderer>().material.color = new Color(PlayerPrefs.GetInt("RGBModelR", 255) / 255f,PlayerPrefs.GetInt("RGBModelG", 255) / 255f,PlayerPrefs.GetInt("RGBModelB", 255) / 255f,1);
+				( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelR", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelG", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelB", 255)) / 255f,1);
 			}
 
 		
-			diePoint.transform.Find( firstPlace ).GetComponent<deadPoint>().killed = captured;
-			captured.GetComponent<Renderer>().enabled = true;
-			diePoint.transform.Find( firstPlace ).GetComponent<deadPoint>().holded = true;
+			( ( deadPoint )tempGO.transform.Find( pl1 ).GetComponent( typeof(deadPoint) ) ).killed = obj;
+			( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).enabled = true;
+			( ( deadPoint )tempGO.transform.Find( pl1 ).GetComponent( typeof(deadPoint) ) ).holded = true;
 			// The X rotation of 90 or -90 depends on the models_type setting. The Y angle depends
 			// on the side and is swapped between the two model types.
 			if( PlayerPrefs.GetInt("models_type", 0) == 0 )
 			{
-				if( white )
+				if( color )
 				{
-					captured.transform.rotation = Quaternion.Euler( 90, 226, 0 );
+					obj.transform.rotation = Quaternion.Euler( 90, 226, 0 );
 				}
 				else
 				{
-					captured.transform.rotation = Quaternion.Euler( 90, 317, 0 );
+					obj.transform.rotation = Quaternion.Euler( 90, 317, 0 );
 				}
 			}
 			else
 			{
-				if( white )
+				if( color )
 				{
-					captured.transform.rotation = Quaternion.Euler( -90, 317, 0 );
+					obj.transform.rotation = Quaternion.Euler( -90, 317, 0 );
 				}
 				else
 				{
-					captured.transform.rotation = Quaternion.Euler( -90, 226, 0 );
+					obj.transform.rotation = Quaternion.Euler( -90, 226, 0 );
 				}
 			}
 		}
 		else
 		{
-			if( !diePoint.transform.Find( secondPlace ).GetComponent<deadPoint>().holded )
+			if( !((deadPoint)tempGO.transform.Find( pl2 ).GetComponent( typeof(deadPoint) )).holded )
 			{
-				captured = ( GameObject )Instantiate( model, diePoint.transform.Find( secondPlace ).transform.position, transform.rotation );
+				obj = ( GameObject )Instantiate( model, tempGO.transform.Find( pl2 ).transform.position, transform.rotation );
 				
-				if( !white )
+				if( !color )
 				{
-					captured.GetComponent<Renderer>().material = GameObject.Find( "black_rook_scaled_a8" ).GetComponent<Renderer>().material;
-					captured.GetComponent<Renderer>().material.color = new Color(PlayerPrefs.GetInt("RGBModelRB", 255) / 255f,PlayerPrefs.GetInt("RGBModelGB", 255) / 255f,PlayerPrefs.GetInt("RGBModelBB", 255) / 255f,1);
+					( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).material = ( ( Renderer )GameObject.Find( "black_rook_scaled_a8" ).GetComponent( typeof(Renderer) ) ).material;
+					( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelRB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelGB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelBB", 255)) / 255f,1);
 				}
 				else
 				{
-					captured.GetComponent<Renderer>().material.color = new Color(PlayerPrefs.GetInt("RGBModelR", 255) / 255f,PlayerPrefs.GetInt("RGBModelG", 255) / 255f,PlayerPrefs.GetInt("RGBModelB", 255) / 255f,1);
+					( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelR", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelG", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelB", 255)) / 255f,1);
 				}
 
-				diePoint.transform.Find( secondPlace ).GetComponent<deadPoint>().killed = captured;
-				captured.GetComponent<Renderer>().enabled = true;
-				diePoint.transform.Find( secondPlace ).GetComponent<deadPoint>().holded = true;
+				( ( deadPoint )tempGO.transform.Find( pl2 ).GetComponent( typeof(deadPoint) ) ).killed = obj;
+				( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).enabled = true;
+				( ( deadPoint )tempGO.transform.Find( pl2 ).GetComponent( typeof(deadPoint) ) ).holded = true;
 				if( PlayerPrefs.GetInt("models_type", 0) == 0 )
 				{
-					if( white )
+					if( color )
 					{
-						captured.transform.rotation = Quaternion.Euler( 90, 226, 0 );
+						obj.transform.rotation = Quaternion.Euler( 90, 226, 0 );
 					}
 					else
 					{
-						captured.transform.rotation = Quaternion.Euler( 90, 317, 0 );
+						obj.transform.rotation = Quaternion.Euler( 90, 317, 0 );
 					}
 				}
 				else
 				{
-					if( white )
+					if( color )
 					{
-						captured.transform.rotation = Quaternion.Euler( -90, 317, 0 );
+						obj.transform.rotation = Quaternion.Euler( -90, 317, 0 );
 					}
 					else
 					{
-						captured.transform.rotation = Quaternion.Euler( -90, 226, 0 );
+						obj.transform.rotation = Quaternion.Euler( -90, 226, 0 );
 					}
 				}
 			}
@@ -137,41 +137,41 @@ public class setDead : MonoBehaviour
 				// model.
 				for( var i = 1; i <= 8; i++ )
 				{
-					if( !diePoint.transform.Find( "Place" + i ).GetComponent<deadPoint>().holded )
+					if( !((deadPoint)tempGO.transform.Find( ("Place" + i) ).GetComponent( typeof(deadPoint) )).holded )
 					{
-						captured = ( GameObject )Instantiate( model, diePoint.transform.Find( "Place" + i ).transform.position, transform.rotation );
-						if( !white )
+						obj = ( GameObject )Instantiate( model, tempGO.transform.Find( ("Place" + i) ).transform.position, transform.rotation );
+						if( !color )
 						{
-							captured.GetComponent<Renderer>().material = GameObject.Find( "black_rook_scaled_a8" ).GetComponent<Renderer>().material;
-							captured.GetComponent<Renderer>().material.color = new Color(PlayerPrefs.GetInt("RGBModelRB", 255) / 255f,PlayerPrefs.GetInt("RGBModelGB", 255) / 255f,PlayerPrefs.GetInt("RGBModelBB", 255) / 255f,1);
+							( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).material = ( ( Renderer )GameObject.Find( "black_rook_scaled_a8" ).GetComponent( typeof(Renderer) ) ).material;
+							( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelRB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelGB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelBB", 255)) / 255f,1);
 						}
 						else
 						{
-							captured.GetComponent<Renderer>().material.color = new Color(PlayerPrefs.GetInt("RGBModelR", 255) / 255f,PlayerPrefs.GetInt("RGBModelG", 255) / 255f,PlayerPrefs.GetInt("RGBModelB", 255) / 255f,1);
+							( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelR", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelG", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelB", 255)) / 255f,1);
 						}
-						diePoint.transform.Find( "Place" + i ).GetComponent<deadPoint>().killed = captured;
-						captured.GetComponent<Renderer>().enabled = true;
-						diePoint.transform.Find( "Place" + i ).GetComponent<deadPoint>().holded = true;
+						( ( deadPoint )tempGO.transform.Find( ("Place" + i) ).GetComponent( typeof(deadPoint) ) ).killed = obj;
+						( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).enabled = true;
+						( ( deadPoint )tempGO.transform.Find( ("Place" + i) ).GetComponent( typeof(deadPoint) ) ).holded = true;
 						if( PlayerPrefs.GetInt("models_type", 0) == 0 )
 						{
-							if( white )
+							if( color )
 							{
-								captured.transform.rotation = Quaternion.Euler( 90, 226, 0 );
+								obj.transform.rotation = Quaternion.Euler( 90, 226, 0 );
 							}
 							else
 							{
-								captured.transform.rotation = Quaternion.Euler( 90, 317, 0 );
+								obj.transform.rotation = Quaternion.Euler( 90, 317, 0 );
 							}
 						}
 						else
 						{
-							if( white )
+							if( color )
 							{
-								captured.transform.rotation = Quaternion.Euler( -90, 317, 0 );
+								obj.transform.rotation = Quaternion.Euler( -90, 317, 0 );
 							}
 							else
 							{
-								captured.transform.rotation = Quaternion.Euler( -90, 226, 0 );
+								obj.transform.rotation = Quaternion.Euler( -90, 226, 0 );
 							}
 						}
 						
@@ -184,26 +184,28 @@ public class setDead : MonoBehaviour
 	
 	/// <summary>
 	/// Marks the panel slots for one piece kind of one side and, in mode 1, places one 3D model per
-	/// marked slot. maxCount is a single digit (the starting count of that kind) and onBoard the
+	/// marked slot. mP is a single digit (the starting count of that kind) and mainObjectInt the
 	/// count still on the board, so their difference is how many are missing. Slots are filled from
-	/// firstSlot onward, and the first slot left empty is saved in pointerWP or pointerBP so the
-	/// next kind continues from there.
+	/// iStart onward, and the first slot left empty is saved in pointerWP or pointerBP so the next
+	/// kind continues from there.
 	/// </summary>
-	public virtual void RepeatActionAnalyze( int mode ,  string maxCount ,  int firstSlot ,  int onBoard ,  int type ,  bool white )
+	public virtual void RepeatActionAnalyze( int mode ,  string mP ,  int iStart ,  int mainObjectInt ,  int type ,  bool color )
 	{
 		
-		for( var slot = firstSlot; slot <= firstSlot + 8; slot++ )
+		for( var ii = iStart; ii <= iStart + 8; ii++ )
 		{
-			// Worked example: maxCount "8" and 6 pawns left gives 2 missing. At slot=0, 8-6-0=2, so
-			// place1 is marked. At slot=1 the value is 1, so place2 is marked. At slot=2 it is 0, so
-			// the pointer becomes 2. A non-digit in maxCount makes Convert.ToInt32 throw.
-			if( (System.Convert.ToInt32( maxCount ) - onBoard - (slot - firstSlot)) > 0 )
+			// Worked example: mP "8" and 6 pawns left gives 2 missing. At ii=0, 8-6-0=2, so place1
+			// is marked. At ii=1 the value is 1, so place2 is marked. At ii=2 it is 0, so the
+			// pointer becomes 2. A non-digit in mP makes Convert.ToInt32 throw.
+			if( (System.Convert.ToInt32( mP ) - mainObjectInt - (ii - iStart)) > 0 )
 			{
-				if( white )
+				if( color )
 				{
-					transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent<deadPlace>().trig = true;
-					transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent<deadPlace>().typeHold = type;
-					var diePoint = GameObject.Find( "DiePointW" );
+					((deadPlace)((deadPlace)transform.Find( "notePlace0" ).transform.Find( ("place" + (ii + 1)) ).GetComponent( typeof(deadPlace) ))).trig = true;
+					((deadPlace)((deadPlace)transform.Find( "notePlace0" ).transform.Find( ("place" + (ii + 1)) ).GetComponent( typeof(deadPlace) ))).typeHold = type;
+					var ob = (GameObject)null;
+
+					ob = GameObject.Find( "DiePointW" );
 
 					// Only mode 1 creates 3D models; other modes update the panel alone.
 					if( mode == 1 )
@@ -216,24 +218,24 @@ public class setDead : MonoBehaviour
 							// are held, no model is created.
 							for( var i = 1; i <= 8; i++ )
 							{
-								if( !diePoint.transform.Find( "Place" + i ).GetComponent<deadPoint>().holded )
+								if( !((deadPoint)ob.transform.Find( ("Place" + i) ).GetComponent( typeof(deadPoint) )).holded )
 								{
-									var captured = (GameObject)Instantiate( p, diePoint.transform.Find( "Place" + i ).transform.position, transform.rotation );
-									diePoint.transform.Find( "Place" + i ).GetComponent<deadPoint>().killed = captured;
-									captured.GetComponent<Renderer>().enabled = true;
-									diePoint.transform.Find( "Place" + i ).GetComponent<deadPoint>().holded = true;	
+									var obj = (GameObject)Instantiate( p, ob.transform.Find( ("Place" + i) ).transform.position, transform.rotation );
+									( ( deadPoint )ob.transform.Find( ("Place" + i) ).GetComponent( typeof(deadPoint) ) ).killed = obj;
+									( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).enabled = true;
+									( ( deadPoint )ob.transform.Find( ("Place" + i) ).GetComponent( typeof(deadPoint) ) ).holded = true;	
 									if( PlayerPrefs.GetInt("models_type", 0) == 0 )	
-										captured.transform.rotation = Quaternion.Euler( 90, 90, 0 );
+										obj.transform.rotation = Quaternion.Euler( 90, 90, 0 );
 									else
-										captured.transform.rotation = Quaternion.Euler( -90, 90, 0 );	
-									if( !white )
+										obj.transform.rotation = Quaternion.Euler( -90, 90, 0 );	
+									if( !color )
 									{
-										captured.GetComponent<Renderer>().material = GameObject.Find( "black_rook_scaled_a8" ).GetComponent<Renderer>().material;
-										captured.GetComponent<Renderer>().material.color = new Color(PlayerPrefs.GetInt("RGBModelRB", 255) / 255f,PlayerPrefs.GetInt("RGBModelGB", 255) / 255f,PlayerPrefs.GetInt("RGBModelBB", 255) / 255f,1);
+										( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).material = ( ( Renderer )GameObject.Find( "black_rook_scaled_a8" ).GetComponent( typeof(Renderer) ) ).material;
+										( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelRB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelGB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelBB", 255)) / 255f,1);
 									}
 									else
 									{
-										captured.GetComponent<Renderer>().material.color = new Color(PlayerPrefs.GetInt("RGBModelR", 255) / 255f,PlayerPrefs.GetInt("RGBModelG", 255) / 255f,PlayerPrefs.GetInt("RGBModelB", 255) / 255f,1);
+										( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelR", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelG", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelB", 255)) / 255f,1);
 									}
 									break;
 								}
@@ -245,60 +247,60 @@ public class setDead : MonoBehaviour
 							// Each piece kind has its own pair of preferred points on the side's
 							// dead-point object; Cutted falls back to Place1..Place8 when both are
 							// held.
-							Cutted( diePoint, n, "Place10", "Place15", true );
+							Cutted( ob, n, "Place10", "Place15", true );
 						}
 						else						
 						if(type==3)
 						{
-							Cutted( diePoint, b, "Place11", "Place14", true );
+							Cutted( ob, b, "Place11", "Place14", true );
 						}
 						else
 						if(type==2)
 						{
-							Cutted( diePoint, r, "Place9", "Place16", true );
+							Cutted( ob, r, "Place9", "Place16", true );
 						}
 						else						
 						if(type==4)
 						{
 							// The queen has a single point, so the same name is passed as both the
 							// first and the second choice.
-							Cutted( diePoint, q, "Place13", "Place13", true );
+							Cutted( ob, q, "Place13", "Place13", true );
 						}
 												
 					}
 				}
 				else
 				{
-					transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent<deadPlace>().trig = true;
-					transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent<deadPlace>().typeHold = type;
-					var diePoint = GameObject.Find( "DiePointB" );
+					((deadPlace)((deadPlace)transform.Find( "notePlace1" ).transform.Find( ("place" + (ii + 1)) ).GetComponent( typeof(deadPlace) ))).trig = true;
+					((deadPlace)((deadPlace)transform.Find( "notePlace1" ).transform.Find( ("place" + (ii + 1)) ).GetComponent( typeof(deadPlace) ))).typeHold = type;
+					var ob = GameObject.Find( "DiePointB" );
 					if( mode == 1 )
 					{
 						if(type==0)
 						{
 							for( var i = 1; i <= 8; i++ )
 							{
-								if( !diePoint.transform.Find( "Place" + i ).GetComponent<deadPoint>().holded )
+								if( !((deadPoint)ob.transform.Find( ("Place" + i) ).GetComponent( typeof(deadPoint) )).holded )
 								{
-									var captured = (GameObject)Instantiate( p, diePoint.transform.Find( "Place" + i ).transform.position, transform.rotation );
-									diePoint.transform.Find( "Place" + i ).GetComponent<deadPoint>().killed = captured;
-									captured.GetComponent<Renderer>().enabled = true;
+									var obj = (GameObject)Instantiate( p, ob.transform.Find( ("Place" + i) ).transform.position, transform.rotation );
+									( ( deadPoint )ob.transform.Find( ("Place" + i) ).GetComponent( typeof(deadPoint) ) ).killed = obj;
+									( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).enabled = true;
 	
-									if( !white )
+									if( !color )
 									{
-										captured.GetComponent<Renderer>().material = GameObject.Find( "black_rook_scaled_a8" ).GetComponent<Renderer>().material;
-										captured.GetComponent<Renderer>().material.color = new Color(PlayerPrefs.GetInt("RGBModelRB", 255) / 255f,PlayerPrefs.GetInt("RGBModelGB", 255) / 255f,PlayerPrefs.GetInt("RGBModelBB", 255) / 255f,1);
+										( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).material = ( ( Renderer )GameObject.Find( "black_rook_scaled_a8" ).GetComponent( typeof(Renderer) ) ).material;
+										( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelRB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelGB", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelBB", 255)) / 255f,1);
 									}
 									else
 									{
-										captured.GetComponent<Renderer>().material.color = new Color(PlayerPrefs.GetInt("RGBModelR", 255) / 255f,PlayerPrefs.GetInt("RGBModelG", 255) / 255f,PlayerPrefs.GetInt("RGBModelB", 255) / 255f,1);
+										( ( Renderer )obj.GetComponent( typeof(Renderer) ) ).material.color = new Color((PlayerPrefs.GetInt("RGBModelR", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelG", 255)) / 255f,(PlayerPrefs.GetInt("RGBModelB", 255)) / 255f,1);
 									}	
 									
-									diePoint.transform.Find( "Place" + i ).GetComponent<deadPoint>().holded = true;
+									( ( deadPoint )ob.transform.Find( ("Place" + i) ).GetComponent( typeof(deadPoint) ) ).holded = true;
 									if( PlayerPrefs.GetInt("models_type", 0) == 0 )
-										captured.transform.rotation = Quaternion.Euler( 90, 90, 0 );
+										obj.transform.rotation = Quaternion.Euler( 90, 90, 0 );
 									else
-										captured.transform.rotation = Quaternion.Euler( -90, 90, 0 );				
+										obj.transform.rotation = Quaternion.Euler( -90, 90, 0 );				
 									break;
 								}
 							}
@@ -306,22 +308,22 @@ public class setDead : MonoBehaviour
 						else
 						if(type==1)
 						{
-							Cutted( diePoint, n, "Place10", "Place15", false );
+							Cutted( ob, n, "Place10", "Place15", false );
 						}
 						else						
 						if(type==3)
 						{
-							Cutted( diePoint, b, "Place11", "Place14", false );
+							Cutted( ob, b, "Place11", "Place14", false );
 						}
 						else
 						if(type==2)
 						{
-							Cutted( diePoint, r, "Place9", "Place16", false );
+							Cutted( ob, r, "Place9", "Place16", false );
 						}
 						else						
 						if(type==4)
 						{
-							Cutted( diePoint, q, "Place13", "Place13", false );
+							Cutted( ob, q, "Place13", "Place13", false );
 						}
 					}
 				}
@@ -330,14 +332,14 @@ public class setDead : MonoBehaviour
 			{
 				// The saved pointer is the starting slot for the next piece kind of this side. It
 				// is only updated when the count runs out inside the loop.
-				if(white)
+				if(color)
 				{				
-					pointerWP = slot;
+					pointerWP = ii;
 					
 				}
 				else
 				{
-					pointerBP = slot;
+					pointerBP = ii;
 
 				}
 				break;
@@ -353,25 +355,29 @@ public class setDead : MonoBehaviour
 	{		
 		// Both panels are cleared before any are refilled, so slots marked by an earlier call do
 		// not carry over. Mode 1 also empties all 16 dead points of each side.
-		for( int slot = 0; slot <= 15; slot++ )
+		for( int ii = 0; ii <= 15; ii++ )
 		{
-			transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent<deadPlace>().GetComponent<GUITexture>().texture = null;
-			transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent<deadPlace>().trig = false;
+			((GUITexture)((deadPlace)transform.Find( "notePlace0" ).transform.Find( ("place" + (ii + 1)) ).GetComponent( typeof(deadPlace) )).GetComponent( typeof(GUITexture) )).texture = null;
+			((deadPlace)((deadPlace)transform.Find( "notePlace0" ).transform.Find( ("place" + (ii + 1)) ).GetComponent( typeof(deadPlace) ))).trig = false;
 			if( mode == 1 )
 			{
-				var diePoint = GameObject.Find( "DiePointW" );
-				diePoint.transform.Find( "Place" + (slot + 1).ToString() ).GetComponent<deadPoint>().Clear();
+				var ob = (GameObject)null;
+
+				ob = GameObject.Find( "DiePointW" );
+				((deadPoint)ob.transform.Find( ("Place" + (ii + 1).ToString().ToString()) ).GetComponent( typeof(deadPoint) )).Clear();
 
 			}
 		}
-		for( int slot = 0; slot <= 15; slot++ )
+		for( int ii = 0; ii <= 15; ii++ )
 		{
-			transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent<deadPlace>().GetComponent<GUITexture>().texture = null;
-			transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent<deadPlace>().trig = false;
+			((GUITexture)((deadPlace)transform.Find( "notePlace1" ).transform.Find( ("place" + (ii + 1)) ).GetComponent( typeof(deadPlace) )).GetComponent( typeof(GUITexture) )).texture = null;
+			((deadPlace)((deadPlace)transform.Find( "notePlace1" ).transform.Find( ("place" + (ii + 1)) ).GetComponent( typeof(deadPlace) ))).trig = false;
 			if( mode == 1 )
 			{
-				var diePoint = GameObject.Find( "DiePointB" );
-				diePoint.transform.Find( "Place" + (slot + 1).ToString() ).GetComponent<deadPoint>().Clear();
+				var ob = (GameObject)null;
+
+				ob = GameObject.Find( "DiePointB" );
+				((deadPoint)ob.transform.Find( ("Place" + (ii + 1).ToString().ToString()) ).GetComponent( typeof(deadPoint) )).Clear();
 
 			}
 		}
@@ -441,70 +447,70 @@ public class setDead : MonoBehaviour
 		// Icons are drawn only up to the first unmarked slot, because slots are marked
 		// contiguously from slot 0. Several typeHold codes share one icon, for example 0, 6 and 10
 		// all show a pawn.
-		for( var slot = 0; slot < 15; slot++ )
+		for( var danyto = 0; danyto < 15; danyto++ )
 		{
-			if(!transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent<deadPlace>().trig)
+			if(!((deadPlace)((deadPlace)transform.Find( "notePlace1" ).transform.Find( ("place" + (danyto + 1)) ).GetComponent( typeof(deadPlace) ))).trig)
 			{
 				break;
 			}
-			var type = transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent<deadPlace>().typeHold;
+			var type = ((deadPlace)((deadPlace)transform.Find( "notePlace1" ).transform.Find( ("place" + (danyto + 1)) ).GetComponent( typeof(deadPlace) ))).typeHold;
 			if( type == 0 || type == 6 || type == 10)
 			{
-				transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent<GUITexture>().texture = txBP;
+				((GUITexture)transform.Find( "notePlace1" ).transform.Find( ("place" + (danyto + 1)) ).GetComponent( typeof(GUITexture) )).texture = txBP;
 			}
 			else if( type == 1 || type == 11 ) 
 			{ 
-			 	transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent<GUITexture>().texture = txBN;
+			 	((GUITexture)transform.Find( "notePlace1" ).transform.Find( ("place" + (danyto + 1)) ).GetComponent( typeof(GUITexture) )).texture = txBN;
 			}
 			else if( type == 2 || type == -2 || type == 16 || type == 12 )
 			{
-				transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent<GUITexture>().texture = txBR;		
+				((GUITexture)transform.Find( "notePlace1" ).transform.Find( ("place" + (danyto + 1)) ).GetComponent( typeof(GUITexture) )).texture = txBR;		
 			}
 			else if( type == 3 || type == 13 ) 
 			{ 
-				transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent<GUITexture>().texture = txBB;
+				((GUITexture)transform.Find( "notePlace1" ).transform.Find( ("place" + (danyto + 1)) ).GetComponent( typeof(GUITexture) )).texture = txBB;
 			}
 			else if( type == 4 || type == 14 ) 
 			{ 
-				transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent<GUITexture>().texture = txBQ;
+				((GUITexture)transform.Find( "notePlace1" ).transform.Find( ("place" + (danyto + 1)) ).GetComponent( typeof(GUITexture) )).texture = txBQ;
 			}
 			else if( type == 5 || type == -3 || type == 15 || type == 17 ) 
 			{ 
-				transform.Find( "notePlace1" ).transform.Find( "place" + (slot + 1) ).GetComponent<GUITexture>().texture = txBK;
+				((GUITexture)transform.Find( "notePlace1" ).transform.Find( ("place" + (danyto + 1)) ).GetComponent( typeof(GUITexture) )).texture = txBK;
 			}
 		}
 
 		// This loop does the same for the white panel, notePlace0, using the white textures.
-		for( var slot = 0; slot < 15; slot++ )
+		for( var danyto2 = 0; danyto2 < 15; danyto2++ )
 		{
-			if(!transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent<deadPlace>().trig)
+			if(!((deadPlace)((deadPlace)transform.Find( "notePlace0" ).transform.Find( ("place" + (danyto2 + 1)) ).GetComponent( typeof(deadPlace) ))).trig)
 			{
 				break;
 			}
-			var type = transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent<deadPlace>().typeHold;
-			 if( type == 0 || type == 6 || type == 10 )
+			var tipo = ((deadPlace)((deadPlace)transform.Find( "notePlace0" ).transform.Find( ("place" + (danyto2 + 1)) ).GetComponent( typeof(deadPlace) ))).typeHold;
+			 if( tipo == 0 || tipo == 6 || tipo == 10 )
 			{
-				transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent<GUITexture>().texture = txWP;
+				((GUITexture)transform.Find( "notePlace0" ).transform.Find( ("place" + (danyto2 + 1)) ).GetComponent( typeof(GUITexture) )).texture = txWP;
 			}
-			else if( type == 1 || type == 11 ) 
+			else if( tipo == 1 || tipo == 11 ) 
 			{ 
-			 	transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent<GUITexture>().texture = txWN;
+			 	((GUITexture)transform.Find( "notePlace0" ).transform.Find( ("place" + (danyto2 + 1)) ).GetComponent( typeof(GUITexture) )).texture = txWN;
 			}
-			else if( type == 2 || type == -2 || type == 16 || type == 12 )
+			else if( tipo == 2 || tipo == -2 || tipo == 16 || tipo == 12 )
 			{
-				transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent<GUITexture>().texture = txWR;		
+				((GUITexture)transform.Find( "notePlace0" ).transform.Find( ("place" + (danyto2 + 1)) ).GetComponent( typeof(GUITexture) )).texture = txWR;		
 			}
-			else if( type == 3 || type == 13 ) 
+			else if( tipo == 3 || tipo == 13 ) 
 			{ 
-				transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent<GUITexture>().texture = txWB;
+				((GUITexture)transform.Find( "notePlace0" ).transform.Find( ("place" + (danyto2 + 1)) ).GetComponent( typeof(GUITexture) )).texture = txWB;
 			}
-			else if( type == 4 || type == 14 ) 
+			else if( tipo == 4 || tipo == 14 ) 
 			{ 
-				transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent<GUITexture>().texture = txWQ;
+				((GUITexture)transform.Find( "notePlace0" ).transform.Find( ("place" + (danyto2 + 1)) ).GetComponent( typeof(GUITexture) )).texture = txWQ;
 			}
-			else if( type == 5 || type == -3 || type == 15 || type == 17 ) 
+			else if( tipo == 5 || tipo == -3 || tipo == 15 || tipo == 17 ) 
 			{ 
-				transform.Find( "notePlace0" ).transform.Find( "place" + (slot + 1) ).GetComponent<GUITexture>().texture = txWK;
+				((GUITexture)transform.Find( "notePlace0" ).transform.Find( ("place" + (danyto2 + 1)) ).GetComponent( typeof(GUITexture) )).texture = txWK;
 			}
 		}
 	}
