@@ -440,59 +440,59 @@ public partial class Scriptings : MonoBehaviour {
             queens[1] = Convert.ToInt32(data.Substring(7, 1));
             bishops[0] = Convert.ToInt32(data.Substring(8, 1));
             bishops[1] = Convert.ToInt32(data.Substring(9, 1));
-            int endPawns = 0;
-            int pawnsWthLen = 0;
+            int pos = 0;
+            int historyLength = 0;
             // The first "]" closes the history-length header. Index 10 is "[", so the length
             // digits run from 11 up to the "]". For example, "[3]" gives 3.
-            endPawns = data.IndexOf("]");
-            pawnsWthLen = Convert.ToInt32(data.Substring(11, endPawns - 11));
-            maxPawnsW = data.Substring(endPawns + 1, pawnsWthLen);
-            endPawns += pawnsWthLen;
-            maxPawnsB = data.Substring(endPawns + 1, pawnsWthLen);
-            endPawns += pawnsWthLen;
-            maxKnightsW = data.Substring(endPawns + 1, pawnsWthLen);
-            endPawns += pawnsWthLen;
-            maxKnightsB = data.Substring(endPawns + 1, pawnsWthLen);
-            endPawns += pawnsWthLen;
-            maxRooksW = data.Substring(endPawns + 1, pawnsWthLen);
-            endPawns += pawnsWthLen;
-            maxRooksB = data.Substring(endPawns + 1, pawnsWthLen);
-            endPawns += pawnsWthLen;
-            maxBishopsW = data.Substring(endPawns + 1, pawnsWthLen);
-            endPawns += pawnsWthLen;
-            maxBishopsB = data.Substring(endPawns + 1, pawnsWthLen);
-            endPawns += pawnsWthLen;
-            maxQueensW = data.Substring(endPawns + 1, pawnsWthLen);
-            endPawns += pawnsWthLen;
-            maxQueensB = data.Substring(endPawns + 1, pawnsWthLen);
-            endPawns += pawnsWthLen;
+            pos = data.IndexOf("]");
+            historyLength = Convert.ToInt32(data.Substring(11, pos - 11));
+            maxPawnsW = data.Substring(pos + 1, historyLength);
+            pos += historyLength;
+            maxPawnsB = data.Substring(pos + 1, historyLength);
+            pos += historyLength;
+            maxKnightsW = data.Substring(pos + 1, historyLength);
+            pos += historyLength;
+            maxKnightsB = data.Substring(pos + 1, historyLength);
+            pos += historyLength;
+            maxRooksW = data.Substring(pos + 1, historyLength);
+            pos += historyLength;
+            maxRooksB = data.Substring(pos + 1, historyLength);
+            pos += historyLength;
+            maxBishopsW = data.Substring(pos + 1, historyLength);
+            pos += historyLength;
+            maxBishopsB = data.Substring(pos + 1, historyLength);
+            pos += historyLength;
+            maxQueensW = data.Substring(pos + 1, historyLength);
+            pos += historyLength;
+            maxQueensB = data.Substring(pos + 1, historyLength);
+            pos += historyLength;
             // The next "]" after the history strings closes the move-list header. The Substring
             // takes that "]" plus the list's length in characters, and the following line drops
             // the "]".
-            loadedMoves = data.Substring(data.IndexOf("]", endPawns), Convert.ToInt32(data.Substring(data.IndexOf("[", endPawns) + 1, data.IndexOf("]", endPawns) - data.IndexOf("[", endPawns) - 1)) + 1);
+            loadedMoves = data.Substring(data.IndexOf("]", pos), Convert.ToInt32(data.Substring(data.IndexOf("[", pos) + 1, data.IndexOf("]", pos) - data.IndexOf("[", pos) - 1)) + 1);
             loadedMoves = loadedMoves.Substring(1, loadedMoves.Length - 1);
-            // endPawns now points at the single digit that tells how many digits of lastToRead
+            // pos now points at the single digit that tells how many digits of lastToRead
             // follow.
-            endPawns = data.IndexOf("]", endPawns) + loadedMoves.Length + 1;
-            loadedLastToRead = Convert.ToInt32(data.Substring(endPawns + 1, Convert.ToInt32(data.Substring(endPawns, 1))));
-            endPawns += Convert.ToInt32(data.Substring(endPawns, 1));
-            if (Convert.ToInt32(data.Substring(endPawns + 1, 1)) == 1) {
+            pos = data.IndexOf("]", pos) + loadedMoves.Length + 1;
+            loadedLastToRead = Convert.ToInt32(data.Substring(pos + 1, Convert.ToInt32(data.Substring(pos, 1))));
+            pos += Convert.ToInt32(data.Substring(pos, 1));
+            if (Convert.ToInt32(data.Substring(pos + 1, 1)) == 1) {
                 C0.c0_sidemoves = 1;
             } else {
                 C0.c0_sidemoves = -1;
             }
-            endPawns += 1;
+            pos += 1;
             // A time flag of "1" is followed by two characters for each side's minutes, then two
             // characters for each side's seconds.
-            if (Convert.ToInt32(data.Substring(endPawns + 1, 1)) == 1) {
-                endPawns += 1;
-                timeMinutesW = Convert.ToInt32(data.Substring(endPawns + 1, 2));
-                endPawns += 2;
-                timeMinutesB = Convert.ToInt32(data.Substring(endPawns + 1, 2));
-                endPawns += 2;
-                timeSecondsW = Convert.ToInt32(data.Substring(endPawns + 1, 2));
-                endPawns += 2;
-                timeSecondsB = Convert.ToInt32(data.Substring(endPawns + 1, 2));
+            if (Convert.ToInt32(data.Substring(pos + 1, 1)) == 1) {
+                pos += 1;
+                timeMinutesW = Convert.ToInt32(data.Substring(pos + 1, 2));
+                pos += 2;
+                timeMinutesB = Convert.ToInt32(data.Substring(pos + 1, 2));
+                pos += 2;
+                timeSecondsW = Convert.ToInt32(data.Substring(pos + 1, 2));
+                pos += 2;
+                timeSecondsB = Convert.ToInt32(data.Substring(pos + 1, 2));
                 // The first-move grace time is not stored in the file. It comes from the current
                 // PlayerPrefs setting.
                 timeFirstMove = PlayerPrefs.GetInt("FirstMoveTime", 0);
@@ -730,25 +730,25 @@ public partial class Scriptings : MonoBehaviour {
         W = Screen.width;
         H = Screen.height;
         // models_type 0–2 selects a model pack; any other value enables none.
-        int dimP = PlayerPrefs.GetInt("models_type", 0);
-        if (dimP == 0) {
+        int modelsType = PlayerPrefs.GetInt("models_type", 0);
+        if (modelsType == 0) {
             DifferentModelPacks001.SetActive(true);
-        } else if (dimP == 1) {
+        } else if (modelsType == 1) {
             DifferentModelPacks002.SetActive(true);
-        } else if (dimP == 2) {
+        } else if (modelsType == 2) {
             DifferentModelPacks003.SetActive(true);
         }
-        int dimT = PlayerPrefs.GetInt("TextureMap", 0);
+        int textureMap = PlayerPrefs.GetInt("TextureMap", 0);
         // TextureMap 0–4 selects a board texture; other values leave the material unchanged.
-        if (dimT == 0) {
+        if (textureMap == 0) {
             ((Renderer)GameObject.Find("board").GetComponent(typeof(Renderer))).material.mainTexture = (Texture)DifferentMapTexturePacks001;
-        } else if (dimT == 1) {
+        } else if (textureMap == 1) {
             ((Renderer)GameObject.Find("board").GetComponent(typeof(Renderer))).material.mainTexture = (Texture)DifferentMapTexturePacks002;
-        } else if (dimT == 2) {
+        } else if (textureMap == 2) {
             ((Renderer)GameObject.Find("board").GetComponent(typeof(Renderer))).material.mainTexture = (Texture)DifferentMapTexturePacks003;
-        } else if (dimT == 3) {
+        } else if (textureMap == 3) {
             ((Renderer)GameObject.Find("board").GetComponent(typeof(Renderer))).material.mainTexture = (Texture)DifferentMapTexturePacks004;
-        } else if (dimT == 4) {
+        } else if (textureMap == 4) {
             ((Renderer)GameObject.Find("board").GetComponent(typeof(Renderer))).material.mainTexture = (Texture)DifferentMapTexturePacks005;
         }
     }
@@ -1122,9 +1122,9 @@ public partial class Scriptings : MonoBehaviour {
     /// "d7". Applying it twice returns the original square.
     /// </summary>
     public virtual string Revert_at(string ats) {
-        char rached1_help = Convert.ToChar(Convert.ToInt32('a') + (Convert.ToInt32('h') - Convert.ToInt32(ats[0])));
+        char colLetter = Convert.ToChar(Convert.ToInt32('a') + (Convert.ToInt32('h') - Convert.ToInt32(ats[0])));
         string char2_help = (9 - Convert.ToInt32(ats.Substring(1, 1))).ToString();
-        return rached1_help + char2_help;
+        return colLetter + char2_help;
     }
 
     public virtual void MouseMovement() {
@@ -1244,57 +1244,57 @@ public partial class Scriptings : MonoBehaviour {
     }
 
     public virtual void findLights() {
-        string rached1 = String.Empty;
+        string colLetter = String.Empty;
         if (drag1_at != String.Empty) {
             for (int col = 0; col <= 7; col++) {
                 switch (col) {
                     case 0:
-                        rached1 = "a";
+                        colLetter = "a";
                         break;
                     case 1:
-                        rached1 = "b";
+                        colLetter = "b";
                         break;
                     case 2:
-                        rached1 = "c";
+                        colLetter = "c";
                         break;
                     case 3:
-                        rached1 = "d";
+                        colLetter = "d";
                         break;
                     case 4:
-                        rached1 = "e";
+                        colLetter = "e";
                         break;
                     case 5:
-                        rached1 = "f";
+                        colLetter = "f";
                         break;
                     case 6:
-                        rached1 = "g";
+                        colLetter = "g";
                         break;
                     case 7:
-                        rached1 = "h";
+                        colLetter = "h";
                         break;
                 }
                 for (int row = 1; row <= 8; row++) {
-                    if (C0.c0_D_can_be_moved(drag1_at, rached1 + row)) {
+                    if (C0.c0_D_can_be_moved(drag1_at, colLetter + row)) {
                         if (C0.c0_side < 0) {
                             // A target gets the attack light when a piece stands there. It also
                             // gets it for en passant: the dragged piece is a pawn, the last move
                             // was a pawn move, and it ended beside the pawn on the target file.
-                            if (GameObject.Find("piece_" + rached1 + row) != null || (((pieceDie)GameObject.Find("piece_" + drag1_at).GetComponent(typeof(pieceDie))).figureType == "pawn" && C0.c0_lastmovepawn != 0 && C0.c0_D_last_move_was().Substring(2, 2) == rached1 + drag1_at.Substring(1, 1))) {
-                                ((Light)((Component)GameObject.Find("plane_" + Revert_at(rached1 + row)).transform.Find("AttackLight")).gameObject.GetComponent(typeof(Light))).enabled = true;
+                            if (GameObject.Find("piece_" + colLetter + row) != null || (((pieceDie)GameObject.Find("piece_" + drag1_at).GetComponent(typeof(pieceDie))).figureType == "pawn" && C0.c0_lastmovepawn != 0 && C0.c0_D_last_move_was().Substring(2, 2) == colLetter + drag1_at.Substring(1, 1))) {
+                                ((Light)((Component)GameObject.Find("plane_" + Revert_at(colLetter + row)).transform.Find("AttackLight")).gameObject.GetComponent(typeof(Light))).enabled = true;
                             }else {
-                                ((Light)((Component)GameObject.Find("plane_" + Revert_at(rached1 + row)).transform.Find("MoveLight")).gameObject.GetComponent(typeof(Light))).enabled = true;
+                                ((Light)((Component)GameObject.Find("plane_" + Revert_at(colLetter + row)).transform.Find("MoveLight")).gameObject.GetComponent(typeof(Light))).enabled = true;
                             }
-                            ((Renderer)((Component)GameObject.Find("plane_" + Revert_at(rached1 + row)).transform.Find("LightKeeper")).gameObject.GetComponent(typeof(Renderer))).enabled = true;
+                            ((Renderer)((Component)GameObject.Find("plane_" + Revert_at(colLetter + row)).transform.Find("LightKeeper")).gameObject.GetComponent(typeof(Renderer))).enabled = true;
                             // Lit planes are recorded so RollBackAction can switch them off again.
-                            lastPlaceLight.Add(GameObject.Find("plane_" + Revert_at(rached1 + row)));
+                            lastPlaceLight.Add(GameObject.Find("plane_" + Revert_at(colLetter + row)));
                         }else {
-                            if (GameObject.Find("piece_" + rached1 + row) != null || (((pieceDie)GameObject.Find("piece_" + drag1_at).GetComponent(typeof(pieceDie))).figureType == "pawn" && C0.c0_lastmovepawn != 0 && C0.c0_D_last_move_was().Substring(2, 2) == rached1 + drag1_at.Substring(1, 1))) {
-                                ((Light)((Component)GameObject.Find("plane_" + rached1 + row).transform.Find("AttackLight")).gameObject.GetComponent(typeof(Light))).enabled = true;
+                            if (GameObject.Find("piece_" + colLetter + row) != null || (((pieceDie)GameObject.Find("piece_" + drag1_at).GetComponent(typeof(pieceDie))).figureType == "pawn" && C0.c0_lastmovepawn != 0 && C0.c0_D_last_move_was().Substring(2, 2) == colLetter + drag1_at.Substring(1, 1))) {
+                                ((Light)((Component)GameObject.Find("plane_" + colLetter + row).transform.Find("AttackLight")).gameObject.GetComponent(typeof(Light))).enabled = true;
                             }else {
-                                ((Light)((Component)GameObject.Find("plane_" + rached1 + row).transform.Find("MoveLight")).gameObject.GetComponent(typeof(Light))).enabled = true;
+                                ((Light)((Component)GameObject.Find("plane_" + colLetter + row).transform.Find("MoveLight")).gameObject.GetComponent(typeof(Light))).enabled = true;
                             }
-                            ((Renderer)((Component)GameObject.Find("plane_" + rached1 + row).transform.Find("LightKeeper")).gameObject.GetComponent(typeof(Renderer))).enabled = true;
-                            lastPlaceLight.Add(GameObject.Find("plane_" + rached1 + row));
+                            ((Renderer)((Component)GameObject.Find("plane_" + colLetter + row).transform.Find("LightKeeper")).gameObject.GetComponent(typeof(Renderer))).enabled = true;
+                            lastPlaceLight.Add(GameObject.Find("plane_" + colLetter + row));
                         }
                     }
                 }
