@@ -447,70 +447,70 @@ public class setDead : MonoBehaviour
 		// Icons are drawn only up to the first unmarked slot, because slots are marked
 		// contiguously from slot 0. Several typeHold codes share one icon, for example 0, 6 and 10
 		// all show a pawn.
-		for( var danyto = 0; danyto < 15; danyto++ )
+		for( var slot = 0; slot < 15; slot++ )
 		{
-			if(!((deadPlace)((deadPlace)transform.Find( "notePlace1" ).transform.Find( ("place" + (danyto + 1)) ).GetComponent( typeof(deadPlace) ))).trig)
+			if(!((deadPlace)((deadPlace)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) ))).trig)
 			{
 				break;
 			}
-			var type = ((deadPlace)((deadPlace)transform.Find( "notePlace1" ).transform.Find( ("place" + (danyto + 1)) ).GetComponent( typeof(deadPlace) ))).typeHold;
+			var type = ((deadPlace)((deadPlace)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) ))).typeHold;
 			if( type == 0 || type == 6 || type == 10)
 			{
-				((GUITexture)transform.Find( "notePlace1" ).transform.Find( ("place" + (danyto + 1)) ).GetComponent( typeof(GUITexture) )).texture = txBP;
+				((GUITexture)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(GUITexture) )).texture = txBP;
 			}
 			else if( type == 1 || type == 11 ) 
 			{ 
-			 	((GUITexture)transform.Find( "notePlace1" ).transform.Find( ("place" + (danyto + 1)) ).GetComponent( typeof(GUITexture) )).texture = txBN;
+			 	((GUITexture)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(GUITexture) )).texture = txBN;
 			}
 			else if( type == 2 || type == -2 || type == 16 || type == 12 )
 			{
-				((GUITexture)transform.Find( "notePlace1" ).transform.Find( ("place" + (danyto + 1)) ).GetComponent( typeof(GUITexture) )).texture = txBR;		
+				((GUITexture)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(GUITexture) )).texture = txBR;		
 			}
 			else if( type == 3 || type == 13 ) 
 			{ 
-				((GUITexture)transform.Find( "notePlace1" ).transform.Find( ("place" + (danyto + 1)) ).GetComponent( typeof(GUITexture) )).texture = txBB;
+				((GUITexture)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(GUITexture) )).texture = txBB;
 			}
 			else if( type == 4 || type == 14 ) 
 			{ 
-				((GUITexture)transform.Find( "notePlace1" ).transform.Find( ("place" + (danyto + 1)) ).GetComponent( typeof(GUITexture) )).texture = txBQ;
+				((GUITexture)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(GUITexture) )).texture = txBQ;
 			}
 			else if( type == 5 || type == -3 || type == 15 || type == 17 ) 
 			{ 
-				((GUITexture)transform.Find( "notePlace1" ).transform.Find( ("place" + (danyto + 1)) ).GetComponent( typeof(GUITexture) )).texture = txBK;
+				((GUITexture)transform.Find( "notePlace1" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(GUITexture) )).texture = txBK;
 			}
 		}
 
 		// This loop does the same for the white panel, notePlace0, using the white textures.
-		for( var danyto2 = 0; danyto2 < 15; danyto2++ )
+		for( var slot = 0; slot < 15; slot++ )
 		{
-			if(!((deadPlace)((deadPlace)transform.Find( "notePlace0" ).transform.Find( ("place" + (danyto2 + 1)) ).GetComponent( typeof(deadPlace) ))).trig)
+			if(!((deadPlace)((deadPlace)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) ))).trig)
 			{
 				break;
 			}
-			var tipo = ((deadPlace)((deadPlace)transform.Find( "notePlace0" ).transform.Find( ("place" + (danyto2 + 1)) ).GetComponent( typeof(deadPlace) ))).typeHold;
-			 if( tipo == 0 || tipo == 6 || tipo == 10 )
+			var type = ((deadPlace)((deadPlace)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(deadPlace) ))).typeHold;
+			 if( type == 0 || type == 6 || type == 10 )
 			{
-				((GUITexture)transform.Find( "notePlace0" ).transform.Find( ("place" + (danyto2 + 1)) ).GetComponent( typeof(GUITexture) )).texture = txWP;
+				((GUITexture)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(GUITexture) )).texture = txWP;
 			}
-			else if( tipo == 1 || tipo == 11 ) 
+			else if( type == 1 || type == 11 ) 
 			{ 
-			 	((GUITexture)transform.Find( "notePlace0" ).transform.Find( ("place" + (danyto2 + 1)) ).GetComponent( typeof(GUITexture) )).texture = txWN;
+			 	((GUITexture)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(GUITexture) )).texture = txWN;
 			}
-			else if( tipo == 2 || tipo == -2 || tipo == 16 || tipo == 12 )
+			else if( type == 2 || type == -2 || type == 16 || type == 12 )
 			{
-				((GUITexture)transform.Find( "notePlace0" ).transform.Find( ("place" + (danyto2 + 1)) ).GetComponent( typeof(GUITexture) )).texture = txWR;		
+				((GUITexture)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(GUITexture) )).texture = txWR;		
 			}
-			else if( tipo == 3 || tipo == 13 ) 
+			else if( type == 3 || type == 13 ) 
 			{ 
-				((GUITexture)transform.Find( "notePlace0" ).transform.Find( ("place" + (danyto2 + 1)) ).GetComponent( typeof(GUITexture) )).texture = txWB;
+				((GUITexture)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(GUITexture) )).texture = txWB;
 			}
-			else if( tipo == 4 || tipo == 14 ) 
+			else if( type == 4 || type == 14 ) 
 			{ 
-				((GUITexture)transform.Find( "notePlace0" ).transform.Find( ("place" + (danyto2 + 1)) ).GetComponent( typeof(GUITexture) )).texture = txWQ;
+				((GUITexture)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(GUITexture) )).texture = txWQ;
 			}
-			else if( tipo == 5 || tipo == -3 || tipo == 15 || tipo == 17 ) 
+			else if( type == 5 || type == -3 || type == 15 || type == 17 ) 
 			{ 
-				((GUITexture)transform.Find( "notePlace0" ).transform.Find( ("place" + (danyto2 + 1)) ).GetComponent( typeof(GUITexture) )).texture = txWK;
+				((GUITexture)transform.Find( "notePlace0" ).transform.Find( ("place" + (slot + 1)) ).GetComponent( typeof(GUITexture) )).texture = txWK;
 			}
 		}
 	}
