@@ -62,7 +62,7 @@ public class SGUI : MonoBehaviour
           if (Event.current.type == EventType.MouseUp)
           {
             // The panel's texture tells which button the press began on.
-            if (hold && GetComponent<GUITexture>().texture == SavePanelCancel)
+            if (hold && ((GUITexture)GetComponent(typeof(GUITexture))).texture == SavePanelCancel)
             {
               hold = false;
               ((Scriptings)GameObject.Find("Script2").GetComponent(typeof(Scriptings))).blockToChoose = false;
@@ -88,7 +88,7 @@ public class SGUI : MonoBehaviour
         {
           if (Event.current.type == EventType.MouseUp)
           {
-            if (hold && GetComponent<GUITexture>().texture == SavePanelOK)
+            if (hold && ((GUITexture)GetComponent(typeof(GUITexture))).texture == SavePanelOK)
             {
               // The typed text is joined to the persistent data folder as given, so an empty name
               // points at that folder itself.

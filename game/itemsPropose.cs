@@ -1,5 +1,4 @@
 using System;
-using UnityEngine;
 
 [Serializable]
 public class itemsPropose : UnityEngine.MonoBehaviour
@@ -65,7 +64,7 @@ public class itemsPropose : UnityEngine.MonoBehaviour
     public virtual void Update()
     {
         // The button shows off unless the item shown is in use, which the branches below mark.
-        this.buttonToSet.GetComponent<GUITexture>().texture = this.itemOff;
+        ((UnityEngine.GUITexture)this.buttonToSet.GetComponent(typeof(UnityEngine.GUITexture))).texture = (UnityEngine.Texture)this.itemOff;
         int tag = this.tagID;
         if (0 == tag) 
         {
@@ -150,9 +149,9 @@ public class itemsPropose : UnityEngine.MonoBehaviour
                                 ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Description")).GetComponent(typeof(UnityEngine.GUIText))).text = "Стандартный пакет\nмоделей, со всеми\nфигурами.";
                             }
                         }
-                        if (PlayerPrefs.GetInt("models_type", 0) == 0) 
+                        if (UnityEngine.PlayerPrefs.GetInt("models_type", 0) == 0) 
                         {
-                            this.buttonToSet.GetComponent<GUITexture>().texture = this.itemTurned;
+                            ((UnityEngine.GUITexture)((UnityEngine.Component)this.buttonToSet.GetComponent(typeof(UnityEngine.GUITexture)))).texture = (UnityEngine.Texture)this.itemTurned;
                         }
                         this.setID = "models_default";
                     }
@@ -202,7 +201,7 @@ public class itemsPropose : UnityEngine.MonoBehaviour
                         ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Name")).GetComponent(typeof(UnityEngine.GUIText))).text = System.String.Empty;
                         ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Category")).GetComponent(typeof(UnityEngine.GUIText))).text = System.String.Empty;
                         ((UnityEngine.GUIText)((UnityEngine.Component)this.TEX.transform.Find("Description")).GetComponent(typeof(UnityEngine.GUIText))).text = System.String.Empty;
-                        this.setID = String.Empty;
+                        this.setID = System.String.Empty;
                     }
                 }
                 else
@@ -242,21 +241,21 @@ public class itemsPropose : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void OnGUI()
     {
-        Transform button = this.buttonToSet.transform;
-        Vector2 mouse = Event.current.mousePosition;
-        if (Event.current.type == EventType.MouseUp && mouse.x / Screen.width >= button.position.x - button.localScale.x / 2 && mouse.x / Screen.width <= button.position.x + button.localScale.x / 2 && mouse.y / Screen.height >= 1 - button.position.y - button.localScale.y / 2 && mouse.y / Screen.height <= 1 - button.position.y + button.localScale.y / 2)
+        UnityEngine.Transform b = this.buttonToSet.transform;
+        UnityEngine.Vector2 m = UnityEngine.Event.current.mousePosition;
+        if (UnityEngine.Event.current.type == UnityEngine.EventType.MouseUp && m.x / UnityEngine.Screen.width >= b.position.x - b.localScale.x / 2 && m.x / UnityEngine.Screen.width <= b.position.x + b.localScale.x / 2 && m.y / UnityEngine.Screen.height >= 1 - b.position.y - b.localScale.y / 2 && m.y / UnityEngine.Screen.height <= 1 - b.position.y + b.localScale.y / 2)
         {
             if (this.setID == "models_default")
             {
-                PlayerPrefs.SetInt("models_type", 0);
+                UnityEngine.PlayerPrefs.SetInt("models_type", 0);
             }
             else if (this.setID == "models_advanced")
             {
-                PlayerPrefs.SetInt("models_type", 2);
+                UnityEngine.PlayerPrefs.SetInt("models_type", 2);
             }
             else if (this.setID == "textures_default")
             {
-                PlayerPrefs.SetInt("textures_type", 0);
+                UnityEngine.PlayerPrefs.SetInt("textures_type", 0);
             }
         }
     }

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// This component sends a captured piece to a free graveyard slot for its colour and moves it there
 /// smoothly. Another component starts the process by setting DIE to true.
@@ -208,7 +206,7 @@ public class pieceDie : UnityEngine.MonoBehaviour
             // Runs every frame while DIE is set, including the frame the slot was chosen. If no
             // slot was free, DiePoint keeps its old value (the origin by default), so the piece
             // flies there instead.
-            distance = Vector3.Distance(this.transform.position, this.DiePoint);
+            distance = UnityEngine.Vector3.Distance(this.transform.position, this.DiePoint);
             // Slerp only approaches the target and never quite lands on it, so the 0.1 threshold
             // is what ends the flight. The piece stops within 0.1 of the slot, not exactly on it.
             if (distance > 0.1f)

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 [System.Serializable]
 public class setMap : UnityEngine.MonoBehaviour
 {
@@ -28,7 +26,7 @@ public class setMap : UnityEngine.MonoBehaviour
 		H = UnityEngine.Screen.height;
 		// A stored value outside 0–4 leaves lastObj as assigned in the Inspector, and that object
 		// is the one shown.
-		int mapIndex = PlayerPrefs.GetInt("TextureMap", 0);
+		int mapIndex = UnityEngine.PlayerPrefs.GetInt("TextureMap", 0);
 		if (mapIndex == 0)
 		{
 			lastObj = obj1;
